@@ -2,15 +2,12 @@ using System;
 using System.Runtime.InteropServices;
 using Rhino;
 using Rhino.Commands;
-using madCAM;
 using System.Windows.Forms;
 using Rhino.Geometry;
 using Rhino.Display;
 using System.Linq;
 using Eto.Forms;
 using System.Resources;
-using MCTranslate;
-using MCECommon;
 
 using Eto.Drawing;
 

@@ -2,10 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using madCAM;
 using Rhino;
 using Rhino.Geometry;
-using CommonMethods;
 
 namespace valvilin
 {

@@ -1,7 +1,6 @@
 using Rhino;
 using Rhino.Commands;
 using Rhino.Geometry;
-using MadCAM.Position;
 using jaltaVel;
 using Rhino.Input;
 using Rhino.Input.Custom;
@@ -12,15 +11,10 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using madCAMLib;
-using MadCAM.PostProcess;
-using static madCAMLib.McModel;
-using static madCAMLib.FiveAxis;
-using static jaltaVel.Localize;
-using static selmeLin.LocalizeEto;
+using static jaltaVel.LocalizeClass;
+using static jaltaVel.LocalizeEtoClass;
 using PockettingLib;
-using Box = MadCAM.Position.Box;
 using RegionTools;
-using MadCAM;
 
 namespace valvilin
 {

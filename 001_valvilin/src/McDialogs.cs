@@ -261,7 +261,7 @@ namespace valvilin
     {
       // When PrevCutter is set, the defaults are skipped, so the values already in the dialogs
       // stay in place.
-      if (!Mc.Cutter.PrevCutter)
+      if (!Mc.Cutter.PrevCutter.get)
       {
         (MC_Dlgs[0].dlg as RoughingDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[1].dlg as ZlevelDLG).DefaultSettings(d, tool, offset);
@@ -305,7 +305,7 @@ namespace valvilin
       return false;
     }
     //-------------------------------
-    public static bool ShowDialog(RunMode runmode, int index, string name, string method, string direction, bool stockmodel)
+    public static bool ShowDialog(RunMode runmode, int index, string name, string method, string direction = "", bool stockmodel = false)
     {
       try
       {

@@ -1,5 +1,3 @@
-using madCAM;
-using madLib;
 using Rhino;
 using Rhino.Commands;
 using Rhino.Input.Custom;

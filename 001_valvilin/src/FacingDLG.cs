@@ -1,0 +1,253 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace valvilin
+{
+    public class FacingDLG : Form
+    {
+        private IContainer components;
+        private GroupBox Step_Size;
+        private Label label1;
+        private TextBox MaterialTop;
+        private Label label2;
+        private TextBox MaterialBottom;
+        private Label label3;
+        private TextBox StepDown;
+        private Label label4;
+        private TextBox StepOver;
+        private GroupBox Method;
+        private RadioButton X;
+        private RadioButton Y;
+        private GroupBox Traverse;
+        private Label label5;
+        private TextBox Safe_Clearance;
+        private Button OKButton;
+        private Button Cancel;
+        private Button Help;
+        private Button PickButton1;
+        private Label Cutterlabel;
+
+        public FacingDLG()
+        {
+            InitializeComponent();
+            DarkModeHelper.ApplyRhinoTheme(this);
+        }
+
+        public void DefaultSettings(double d, double tool, double offset)
+        {
+            MaterialTop.Text = "0";
+            MaterialBottom.Text = "0";
+            StepDown.Text = Util.DoubleToStr(0.25 * d);
+            StepOver.Text = Util.DoubleToStr(0.5 * d);
+            Safe_Clearance.Text = Util.DoubleToStr(0.5 * d);
+        }
+
+        private void HelpButton_Click(object sender, EventArgs e)
+        {
+            Mc.ViewHelp("html/hs250.htm");
+        }
+
+        private void FacingDLG_Load(object sender, EventArgs e)
+        {
+            Cutterlabel.Text = Mc.Cutter.CutterName;
+        }
+
+        private void PickButton1_Click(object sender, EventArgs e)
+        {
+            if (McDialogs.Cutter.ShowDialog() == DialogResult.OK && McDialogs.Cutter.SetCutter() && !RegionTools.ClippingPlanes.IsPlanesVisible())
+            {
+                RegionTools.ClippingPlanes.ReSetClippingPlanes();
+            }
+            Cutterlabel.Text = Mc.Cutter.CutterName;
+        }
+
+        private void NumericalKeyCheck(object sender, KeyPressEventArgs e)
+        {
+            McDialogs.NumericalChecker(sender, ref e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new Container();
+            Step_Size = new GroupBox();
+            label1 = new Label();
+            MaterialTop = new TextBox();
+            label2 = new Label();
+            MaterialBottom = new TextBox();
+            label3 = new Label();
+            StepDown = new TextBox();
+            label4 = new Label();
+            StepOver = new TextBox();
+            Method = new GroupBox();
+            X = new RadioButton();
+            Y = new RadioButton();
+            Traverse = new GroupBox();
+            label5 = new Label();
+            Safe_Clearance = new TextBox();
+            OKButton = new Button();
+            Cancel = new Button();
+            Help = new Button();
+            PickButton1 = new Button();
+            Cutterlabel = new Label();
+            Step_Size.SuspendLayout();
+            Method.SuspendLayout();
+            Traverse.SuspendLayout();
+            SuspendLayout();
+            Step_Size.Controls.Add(label1);
+            Step_Size.Controls.Add(MaterialTop);
+            Step_Size.Controls.Add(label2);
+            Step_Size.Controls.Add(MaterialBottom);
+            Step_Size.Controls.Add(label3);
+            Step_Size.Controls.Add(StepDown);
+            Step_Size.Controls.Add(label4);
+            Step_Size.Controls.Add(StepOver);
+            Step_Size.Location = new Point(12, 50);
+            Step_Size.Name = "Step_Size";
+            Step_Size.Size = new Size(467, 70);
+            Step_Size.TabIndex = 1;
+            Step_Size.TabStop = false;
+            Step_Size.Text = "Step Size";
+            label1.AutoSize = true;
+            label1.Location = new Point(21, 20);
+            label1.Name = "label1";
+            label1.Text = "Material top";
+            MaterialTop.Location = new Point(21, 37);
+            MaterialTop.Name = "MaterialTop";
+            MaterialTop.Size = new Size(76, 20);
+            MaterialTop.TabIndex = 1;
+            MaterialTop.Text = "0";
+            MaterialTop.KeyPress += NumericalKeyCheck;
+            label2.AutoSize = true;
+            label2.Location = new Point(131, 20);
+            label2.Name = "label2";
+            label2.Text = "Material bottom";
+            MaterialBottom.Location = new Point(131, 37);
+            MaterialBottom.Name = "MaterialBottom";
+            MaterialBottom.Size = new Size(76, 20);
+            MaterialBottom.TabIndex = 2;
+            MaterialBottom.Text = "0";
+            MaterialBottom.KeyPress += NumericalKeyCheck;
+            label3.AutoSize = true;
+            label3.Location = new Point(241, 20);
+            label3.Name = "label3";
+            label3.Text = "Step Down";
+            StepDown.Location = new Point(241, 37);
+            StepDown.Name = "StepDown";
+            StepDown.Size = new Size(76, 20);
+            StepDown.TabIndex = 3;
+            StepDown.Text = "2";
+            StepDown.KeyPress += NumericalKeyCheck;
+            label4.AutoSize = true;
+            label4.Location = new Point(351, 20);
+            label4.Name = "label4";
+            label4.Text = "Step Over";
+            StepOver.Location = new Point(351, 37);
+            StepOver.Name = "StepOver";
+            StepOver.Size = new Size(76, 20);
+            StepOver.TabIndex = 4;
+            StepOver.Text = "2";
+            StepOver.KeyPress += NumericalKeyCheck;
+            Method.Controls.Add(X);
+            Method.Controls.Add(Y);
+            Method.Location = new Point(12, 126);
+            Method.Name = "Method";
+            Method.Size = new Size(467, 55);
+            Method.TabIndex = 2;
+            Method.TabStop = false;
+            Method.Text = "Method";
+            X.AutoSize = true;
+            X.Checked = true;
+            X.Location = new Point(21, 24);
+            X.Name = "X";
+            X.TabIndex = 1;
+            X.TabStop = true;
+            X.Text = "ZigZag X";
+            Y.AutoSize = true;
+            Y.Location = new Point(131, 24);
+            Y.Name = "Y";
+            Y.TabIndex = 2;
+            Y.Text = "ZigZag Y";
+            Traverse.Controls.Add(label5);
+            Traverse.Controls.Add(Safe_Clearance);
+            Traverse.Location = new Point(12, 187);
+            Traverse.Name = "Traverse";
+            Traverse.Size = new Size(467, 70);
+            Traverse.TabIndex = 3;
+            Traverse.TabStop = false;
+            Traverse.Text = "SafeClearance";
+            label5.AutoSize = true;
+            label5.Location = new Point(21, 20);
+            label5.Name = "label5";
+            label5.Text = "Safe Clearance";
+            Safe_Clearance.Location = new Point(21, 37);
+            Safe_Clearance.Name = "Safe_Clearance";
+            Safe_Clearance.Size = new Size(76, 20);
+            Safe_Clearance.TabIndex = 1;
+            Safe_Clearance.KeyPress += NumericalKeyCheck;
+            OKButton.DialogResult = DialogResult.OK;
+            OKButton.Location = new Point(124, 275);
+            OKButton.Name = "OKButton";
+            OKButton.Size = new Size(75, 23);
+            OKButton.TabIndex = 4;
+            OKButton.Text = "OK";
+            Cancel.DialogResult = DialogResult.Cancel;
+            Cancel.Location = new Point(205, 275);
+            Cancel.Name = "Cancel";
+            Cancel.Size = new Size(75, 23);
+            Cancel.TabIndex = 5;
+            Cancel.Text = "Cancel";
+            Help.Location = new Point(286, 275);
+            Help.Name = "Help";
+            Help.Size = new Size(75, 23);
+            Help.TabIndex = 6;
+            Help.Text = "Help";
+            Help.Click += HelpButton_Click;
+            PickButton1.Location = new Point(361, 15);
+            PickButton1.Name = "PickButton1";
+            PickButton1.Size = new Size(118, 23);
+            PickButton1.TabIndex = 42;
+            PickButton1.Text = "Select Cutter";
+            PickButton1.Click += PickButton1_Click;
+            Cutterlabel.Font = new Font("Microsoft Sans Serif", 9.75f);
+            Cutterlabel.Location = new Point(12, 15);
+            Cutterlabel.Name = "Cutterlabel";
+            Cutterlabel.Size = new Size(343, 23);
+            Cutterlabel.TabIndex = 43;
+            Cutterlabel.TextAlign = ContentAlignment.MiddleRight;
+            AutoScaleDimensions = new SizeF(6f, 13f);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(491, 315);
+            Controls.Add(Cutterlabel);
+            Controls.Add(PickButton1);
+            Controls.Add(Step_Size);
+            Controls.Add(Method);
+            Controls.Add(Traverse);
+            Controls.Add(OKButton);
+            Controls.Add(Cancel);
+            Controls.Add(Help);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            Name = "FacingDLG";
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Facing";
+            Load += FacingDLG_Load;
+            Step_Size.ResumeLayout(false);
+            Step_Size.PerformLayout();
+            Method.ResumeLayout(false);
+            Method.PerformLayout();
+            Traverse.ResumeLayout(false);
+            Traverse.PerformLayout();
+            ResumeLayout(false);
+        }
+    }
+}

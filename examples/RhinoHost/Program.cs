@@ -1,0 +1,31 @@
+// The start: the Rhino stand-in with the plug-in loaded, running host and command lines from a script file or standard input.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Rhino.Runtime;
+
+namespace RhinoHost
+{
+  static class Program
+  {
+    [STAThread]
+    static int Main(string[] args)
+    {
+      StandIn.Start();
+      var plugin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "valvilin.dll");
+      if (File.Exists(plugin))
+      {
+        // what the plug-in's installer would have written, pointing at the data shipped beside it
+        InstallerValues.Write(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
+        StandIn.LoadPlugIn(plugin);
+      }
+      else Console.WriteLine("valvilin.dll not found: host lines only.");
+      var lines = new List<string>();
+      if (args.Length > 0) lines.AddRange(File.ReadAllLines(args[0]));
+      else for (string line; (line = Console.In.ReadLine()) != null;) lines.Add(line);
+      StandIn.RunScript(lines);
+      StandIn.Shutdown();
+      return 0;
+    }
+  }
+}

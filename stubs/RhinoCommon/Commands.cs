@@ -1,0 +1,67 @@
+// Stand-in for Rhino's RhinoCommon: commands (Command, RunMode, Result) and their events.
+using System;
+
+namespace Rhino.Commands
+{
+  public enum RunMode { Interactive = 0, Scripted = 1 }
+
+  public enum Result
+  {
+    Success = 0, Cancel = 1, Nothing = 2, Failure = 3, UnknownCommand = 4, CancelModelessDialog = 5, ExitRhino = 0x0FFFFFFF
+  }
+
+  [Flags]
+  public enum Style { None = 0, Hidden = 1, ScriptRunner = 2, Transparent = 4, DoNotRepeat = 8, NotUndoable = 16 }
+
+  [AttributeUsage(AttributeTargets.Class)]
+  public partial class CommandStyleAttribute : Attribute
+  {
+    public CommandStyleAttribute(Style styles) { Styles = styles; }
+    public Style Styles { get; }
+  }
+
+  public partial class CommandEventArgs : EventArgs
+  {
+    internal CommandEventArgs(Command cmd, Result result, RhinoDoc doc)
+    {
+      CommandEnglishName = cmd.EnglishName;
+      CommandLocalName = cmd.LocalName;
+      CommandPluginName = cmd.PlugIn?.Name ?? "";
+      CommandResult = result;
+      Document = doc;
+      CommandId = cmd.Id;
+    }
+    public string CommandEnglishName { get; }
+    public string CommandLocalName { get; }
+    public string CommandPluginName { get; }
+    public Result CommandResult { get; }
+    public RhinoDoc Document { get; }
+    public uint DocumentSerialNumber => Document?.RuntimeSerialNumber ?? 0;
+    public Guid CommandId { get; }
+  }
+
+  public abstract partial class Command
+  {
+    protected Command() { }
+
+    public abstract string EnglishName { get; }
+    public virtual string LocalName => EnglishName;
+    public Guid Id => GetType().GUID;
+    public PlugIns.PlugIn PlugIn { get; internal set; }
+    public static bool InCommand() { return Runtime.StandIn.CommandDepth > 0; }
+    public static bool InScriptRunnerCommand() { return Runtime.StandIn.CommandDepth > 0 && Runtime.StandIn.CurrentMode == RunMode.Scripted; }
+
+    protected abstract Result RunCommand(RhinoDoc doc, RunMode mode);
+
+    public static event EventHandler<CommandEventArgs> BeginCommand;
+    public static event EventHandler<CommandEventArgs> EndCommand;
+
+    internal Result Run(RhinoDoc doc, RunMode mode)
+    {
+      BeginCommand?.Invoke(this, new CommandEventArgs(this, Result.Success, doc));
+      Result rc = RunCommand(doc, mode);
+      EndCommand?.Invoke(this, new CommandEventArgs(this, rc, doc));
+      return rc;
+    }
+  }
+}

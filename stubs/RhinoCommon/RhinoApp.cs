@@ -1,0 +1,109 @@
+// Stand-in for Rhino's RhinoCommon: the application (RhinoApp), its toolbar files and settings events.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace Rhino
+{
+  public static partial class RhinoApp
+  {
+    /// <summary>Set by Exit: the host was asked to close (the process keeps running).</summary>
+    public static bool ExitRequested { get; internal set; }
+
+    public static void WriteLine() { Console.Out.WriteLine(); }
+    public static void WriteLine(string message) { Console.Out.WriteLine(message); }
+    public static void WriteLine(string format, object arg0) { Console.Out.WriteLine(Format(format, arg0)); }
+    public static void WriteLine(string format, object arg0, object arg1) { Console.Out.WriteLine(Format(format, arg0, arg1)); }
+    public static void WriteLine(string format, object arg0, object arg1, object arg2) { Console.Out.WriteLine(Format(format, arg0, arg1, arg2)); }
+    public static void WriteLine(string format, params object[] args) { Console.Out.WriteLine(Format(format, args)); }
+    public static void Write(string message) { Console.Out.Write(message); }
+    public static void Write(string format, object arg0) { Console.Out.Write(Format(format, arg0)); }
+    public static void Write(string format, object arg0, object arg1) { Console.Out.Write(Format(format, arg0, arg1)); }
+    public static void SetCommandPrompt(string prompt) { Console.Out.WriteLine(prompt); }
+
+    // A format string with no place holders prints as it is (Rhino does the same).
+    static string Format(string format, params object[] args)
+    {
+      try { return string.Format(format ?? "", args); }
+      catch (FormatException) { return format; }
+    }
+
+    public static IntPtr MainWindowHandle() { return IntPtr.Zero; }
+    public static int ExeVersion => 9;
+    public static int ExeServiceRelease => 0;
+    public static string Name => "Rhino";
+    public static Guid CurrentRhinoId => Guid.Empty;
+
+    public static void Exit() { Exit(false); }
+    public static void Exit(bool allowCancel)
+    {
+      ExitRequested = true;
+      WriteLine("Exit requested.");
+      Closing?.Invoke(null, EventArgs.Empty);
+    }
+
+    public static ToolbarFileCollection ToolbarFiles { get; } = new ToolbarFileCollection();
+
+    public static event EventHandler AppSettingsChanged;
+    public static event EventHandler Closing;
+    public static event EventHandler Idle;
+
+    internal static void RaiseAppSettingsChanged() { AppSettingsChanged?.Invoke(null, EventArgs.Empty); }
+    internal static void RaiseIdle() { Idle?.Invoke(null, EventArgs.Empty); }
+
+    /// <summary>Runs a script line as the host's command line would.</summary>
+    public static bool RunScript(string script, bool echo)
+    {
+      if (echo) WriteLine(script);
+      foreach (var line in script.Split('\n'))
+        Runtime.StandIn.RunLine(line.Trim());
+      return true;
+    }
+  }
+
+  namespace UI
+  {
+    public partial class ToolbarFile
+    {
+      internal ToolbarFile(string path) { Path = path; Name = System.IO.Path.GetFileNameWithoutExtension(path); }
+      public string Path { get; }
+      public string Name { get; }
+      public Guid Id { get; } = Guid.NewGuid();
+      public bool Close(bool prompt) { return RhinoApp.ToolbarFiles.Remove(this); }
+    }
+  }
+
+  /// <summary>The toolbar files the host has open (names only; nothing is shown).</summary>
+  public partial class ToolbarFileCollection : IEnumerable<UI.ToolbarFile>
+  {
+    readonly List<UI.ToolbarFile> files = new List<UI.ToolbarFile>();
+    public int Count => files.Count;
+    public UI.ToolbarFile this[int index] => files[index];
+
+    public UI.ToolbarFile FindByName(string name, bool ignoreCase)
+    {
+      var cmp = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+      return files.Find(f => string.Equals(f.Name, name, cmp));
+    }
+
+    public UI.ToolbarFile FindByPath(string path)
+    {
+      return files.Find(f => string.Equals(f.Path, path, StringComparison.OrdinalIgnoreCase));
+    }
+
+    public UI.ToolbarFile Open(string path)
+    {
+      if (!File.Exists(path)) return null;
+      var f = FindByPath(path);
+      if (f != null) return f;
+      f = new UI.ToolbarFile(path);
+      files.Add(f);
+      RhinoApp.WriteLine("Toolbar file opened: " + f.Name);
+      return f;
+    }
+
+    internal bool Remove(UI.ToolbarFile f) { return files.Remove(f); }
+    public IEnumerator<UI.ToolbarFile> GetEnumerator() { return files.GetEnumerator(); }
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return files.GetEnumerator(); }
+  }
+}

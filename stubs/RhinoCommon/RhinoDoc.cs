@@ -1,0 +1,102 @@
+// Stand-in for Rhino's RhinoCommon: the document (objects, layers, groups, views, units, tolerance, events).
+using System;
+using Rhino.DocObjects;
+using Rhino.DocObjects.Tables;
+using Rhino.Geometry;
+
+namespace Rhino
+{
+  public enum UnitSystem
+  {
+    None = 0, Angstroms = 12, Nanometers = 13, Microns = 1, Millimeters = 2, Centimeters = 3, Decimeters = 14,
+    Meters = 4, Dekameters = 15, Hectometers = 16, Kilometers = 5, Microinches = 6, Mils = 7, Inches = 8,
+    Feet = 9, Yards = 19, Miles = 10, PrinterPoints = 20, PrinterPicas = 21, NauticalMiles = 22,
+    AstronomicalUnits = 23, LightYears = 24, Parsecs = 25, CustomUnits = 11, Unset = 255
+  }
+
+  public enum MeshingParameterStyle { None = 0, Fast = 1, Quality = 2, Custom = 9, PerObject = 100 }
+
+  public partial class DocumentEventArgs : EventArgs
+  {
+    internal DocumentEventArgs(RhinoDoc doc) { Document = doc; }
+    public RhinoDoc Document { get; }
+    public uint DocumentSerialNumber => Document?.RuntimeSerialNumber ?? 0;
+    public int DocumentId => (int)DocumentSerialNumber;
+  }
+
+  public partial class DocumentOpenEventArgs : DocumentEventArgs
+  {
+    internal DocumentOpenEventArgs(RhinoDoc doc, string fileName, bool merge, bool reference) : base(doc)
+    {
+      FileName = fileName; Merge = merge; Reference = reference;
+    }
+    public string FileName { get; }
+    public bool Merge { get; }
+    public bool Reference { get; }
+  }
+
+  public partial class RhinoDoc
+  {
+    static uint nextSerial;
+    public RhinoDoc()
+    {
+      RuntimeSerialNumber = ++nextSerial;
+      Layers = new LayerTable(this);
+      Objects = new ObjectTable(this);
+      Groups = new GroupTable(this);
+      Views = new Display.ViewTable(this);
+    }
+
+    public static RhinoDoc ActiveDoc { get; set; }
+    public uint RuntimeSerialNumber { get; }
+    public ObjectTable Objects { get; }
+    public LayerTable Layers { get; }
+    public GroupTable Groups { get; }
+    public Display.ViewTable Views { get; }
+    public string Name { get; set; } = "Untitled";
+    public string Path { get; set; }
+    public bool Modified { get; set; }
+    public UnitSystem ModelUnitSystem { get; set; } = UnitSystem.Millimeters;
+    public double ModelAbsoluteTolerance { get; set; } = 0.01;
+    public double ModelAngleToleranceRadians { get; set; } = Math.PI / 180.0;
+    public double ModelAngleToleranceDegrees { get { return RhinoMath.ToDegrees(ModelAngleToleranceRadians); } set { ModelAngleToleranceRadians = RhinoMath.ToRadians(value); } }
+    public double ModelRelativeTolerance { get; set; }
+    public double PageAbsoluteTolerance { get; set; } = 0.01;
+    public UnitSystem PageUnitSystem { get; set; } = UnitSystem.Millimeters;
+    public bool IsHeadless => true;
+
+    public ObjectAttributes CreateDefaultAttributes()
+    {
+      return new ObjectAttributes { LayerIndex = Layers.CurrentLayerIndex };
+    }
+
+    public MeshingParameterStyle MeshingParameterStyle { get; set; } = MeshingParameterStyle.Fast;
+    internal MeshingParameters MeshingParameters => customMesh ?? MeshingParameters.Default;
+    MeshingParameters customMesh;
+    public MeshingParameters GetMeshingParameters(MeshingParameterStyle style)
+    {
+      return style == MeshingParameterStyle.Custom && customMesh != null ? customMesh
+           : style == MeshingParameterStyle.Quality ? MeshingParameters.QualityRenderMesh : MeshingParameters.FastRenderMesh;
+    }
+    public MeshingParameters GetCurrentMeshingParameters() { return GetMeshingParameters(MeshingParameterStyle); }
+    public void SetCustomMeshingParameters(MeshingParameters mp) { customMesh = mp; MeshingParameterStyle = MeshingParameterStyle.Custom; }
+
+    public static event EventHandler<DocumentOpenEventArgs> BeginOpenDocument;
+    public static event EventHandler<DocumentOpenEventArgs> EndOpenDocument;
+    public static event EventHandler<DocumentEventArgs> CloseDocument;
+    public static event EventHandler<DocumentEventArgs> NewDocument;
+
+    /// <summary>Opens a new empty document as Rhino's Open would (raises BeginOpenDocument/EndOpenDocument).</summary>
+    internal static RhinoDoc OpenNew(string fileName)
+    {
+      if (ActiveDoc != null) CloseDocument?.Invoke(null, new DocumentEventArgs(ActiveDoc));
+      var doc = new RhinoDoc();
+      if (!string.IsNullOrEmpty(fileName)) { doc.Name = System.IO.Path.GetFileNameWithoutExtension(fileName); doc.Path = fileName; }
+      ActiveDoc = doc;
+      BeginOpenDocument?.Invoke(null, new DocumentOpenEventArgs(doc, fileName, false, false));
+      EndOpenDocument?.Invoke(null, new DocumentOpenEventArgs(doc, fileName, false, false));
+      return doc;
+    }
+    internal static void RaiseNewDocument(RhinoDoc doc) { NewDocument?.Invoke(null, new DocumentEventArgs(doc)); }
+  }
+}
