@@ -45,6 +45,7 @@ namespace valvilin
             Drive_Surface.Controls.AddRange(new Control[] { label1, SrfHeight, label2, SrfDepth });
             Close_Button = new Button { Name = "Close_Button", Text = "Close", Location = new Point(127, 104), TabIndex = 1 };
             Close_Button.Click += (sender, e) => Hide();
+            FormClosed += (sender, e) => McDialogs.DriveSurfaceOptions = null;
             ClientSize = new Size(214, 139);
             Controls.AddRange(new Control[] { Drive_Surface, Close_Button });
             FormBorderStyle = FormBorderStyle.FixedToolWindow;

@@ -60,11 +60,17 @@ namespace valvilin
         {
             Surface_Axis.Enabled = (ToolAxis.SelectedTab == SurfaceTab);
             Tilted_Axis.Enabled = (ToolAxis.SelectedTab == TiltTab);
+            // a page chosen from the command line raises SelectedIndexChanged only once the tab
+            // control has its window
+            if (!ToolAxis.IsHandleCreated)
+            {
+                IntPtr handle = ToolAxis.Handle;
+            }
         }
 
         private void HelpButton_Click(object sender, EventArgs e)
         {
-            Mc.ViewHelp("html/hs300.htm");
+            Mc.ViewHelp("html/hs320.htm");
         }
 
         private void FiveAxisProfilingDLG_Load(object sender, EventArgs e)

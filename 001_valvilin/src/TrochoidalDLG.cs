@@ -12,22 +12,24 @@ namespace valvilin
     {
         private static TrochoidalDLG dlg = null;
 
-        private Label StepOverLabel = new Label { ID = "StepOverLabel", Text = "Step over" };
-        private TextBox StepOver = new TextBox { ID = "StepOver", Text = "1.0" };
-        private Label TrochoidRadiusLabel = new Label { ID = "TrochoidRadiusLabel", Text = "Trochoid radius" };
-        private TextBox TrochoidRadius = new TextBox { ID = "TrochoidRadius", Text = "2.0" };
-        private CheckBox Climb = new CheckBox { ID = "Climb", Text = "Climb milling", Checked = true };
-        private Button OKButton = new Button { ID = "OKButton", Text = "OK" };
-        private Button CancelButton = new Button { ID = "CancelButton", Text = "Cancel" };
+        private Label StepOverLabel = new Label { Text = "Step over" };
+        private TextBox StepOver = new TextBox { Text = "1.0" };
+        private Label TrochoidRadiusLabel = new Label { Text = "Trochoid radius" };
+        private TextBox TrochoidRadius = new TextBox { Text = "2.0" };
+        private CheckBox Climb = new CheckBox { Text = "Climb milling", Checked = true };
+        private Button OKButton = new Button { Text = "OK" };
+        private Button CancelButton = new Button { Text = "Cancel" };
 
         public TrochoidalDLG()
         {
             Title = "Trochoidal";
             Properties["Name"] = "TrochoidalDLG";
             // LocalizeEtoClass keys the controls by their Name property.
-            foreach (Control c in new Control[] { StepOverLabel, StepOver, TrochoidRadiusLabel, TrochoidRadius, Climb, OKButton, CancelButton })
+            string[] names = { "StepOverLabel", "StepOver", "TrochoidRadiusLabel", "TrochoidRadius", "Climb", "OKButton", "CancelButton" };
+            Control[] named = { StepOverLabel, StepOver, TrochoidRadiusLabel, TrochoidRadius, Climb, OKButton, CancelButton };
+            for (int i = 0; i < names.Length; i++)
             {
-                c.Properties["Name"] = c.ID;
+                named[i].Properties["Name"] = names[i];
             }
             OKButton.Click += (sender, e) => Close(true);
             CancelButton.Click += (sender, e) => Close(false);

@@ -69,6 +69,13 @@ namespace valvilin
                     }
                 }
             }
+            // A page chosen from the command line raises SelectedIndexChanged only when the tab
+            // control has its window; with it, the chosen page's group is enabled again before its
+            // options are asked for.
+            if (!Levels.IsHandleCreated)
+            {
+                IntPtr handle = Levels.Handle;
+            }
         }
 
         private void Levels_SelectedIndexChanged(object sender, EventArgs e)

@@ -12,6 +12,13 @@ namespace RhinoHost
     static int Main(string[] args)
     {
       StandIn.Start();
+      var lines = new List<string>();
+      if (args.Length > 0) lines.AddRange(File.ReadAllLines(args[0]));
+      else for (string line; (line = Console.In.ReadLine()) != null;) lines.Add(line);
+      // the host's own settings at the top of the script (Language, DarkMode) hold before the plug-in loads
+      int first = 0;
+      while (first < lines.Count && (lines[first].StartsWith("Language ") || lines[first].StartsWith("DarkMode ")))
+        StandIn.RunLine(lines[first++]);
       var plugin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "valvilin.dll");
       if (File.Exists(plugin))
       {
@@ -20,10 +27,7 @@ namespace RhinoHost
         StandIn.LoadPlugIn(plugin);
       }
       else Console.WriteLine("valvilin.dll not found: host lines only.");
-      var lines = new List<string>();
-      if (args.Length > 0) lines.AddRange(File.ReadAllLines(args[0]));
-      else for (string line; (line = Console.In.ReadLine()) != null;) lines.Add(line);
-      StandIn.RunScript(lines);
+      StandIn.RunScript(lines.GetRange(first, lines.Count - first));
       StandIn.Shutdown();
       return 0;
     }

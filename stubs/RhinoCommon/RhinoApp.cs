@@ -28,7 +28,7 @@ namespace Rhino
       catch (FormatException) { return format; }
     }
 
-    public static IntPtr MainWindowHandle() { return IntPtr.Zero; }
+    public static IntPtr MainWindowHandle() { return Runtime.WinFormsDialogs.MainWindowHandle(); }
     public static int ExeVersion => 9;
     public static int ExeServiceRelease => 0;
     public static string Name => "Rhino";

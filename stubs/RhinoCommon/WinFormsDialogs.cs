@@ -54,6 +54,28 @@ namespace Rhino.Runtime
       }
     }
 
+    static Form mainWindow;
+    /// <summary>
+    /// The host's main window: a Windows Forms window that is never shown, so forms can take it as their
+    /// owner (Mono looks the owner up by its handle). No display: IntPtr.Zero.
+    /// </summary>
+    internal static IntPtr MainWindowHandle()
+    {
+      if (mainWindow == null)
+      {
+        try
+        {
+          mainWindow = new Form { Text = "Rhino", ShowInTaskbar = false };
+          var h = mainWindow.Handle;
+        }
+        catch (TypeInitializationException)
+        {
+          return IntPtr.Zero;
+        }
+      }
+      return mainWindow.Handle;
+    }
+
     static IButtonControl FindButton(Control parent, string text)
     {
       foreach (Control c in parent.Controls)

@@ -269,14 +269,6 @@ int k_cutter_params(kcutterparams *c)
     return 0;
 }
 
-int k_rotary(double origin[3], double axis[3])
-{
-    int i;
-    if (!rotary_set) return 0;
-    for (i = 0; i < 3; i++) { origin[i] = rot_o[i]; axis[i] = rot_a[i]; }
-    return 1;
-}
-
 int k_model_loaded(void)
 {
     return model_loaded;

@@ -27,8 +27,8 @@ int k_cutter(double *diameter, double *cornerradius, double *length);  /* 0 if n
 
 /* more read-only helpers of the kernel's state */
 double k_tolerance(void);          /* machining tolerance (options), > 0 */
-int k_model_height(double x, double y, double *z);  /* top of the model mesh at x,y; 0 when none there */
-int k_rotary(double origin[3], double axis[3]);     /* rotary axis set by the C#; 0 if none */
+int k_model_height(double x, double y, double *z);  /* top of the model mesh at x,y (in the model plane, world XY
+                                                       unless SetModelPlane set another); 0 when none there */
 
 /* Exports of the stand-in beyond KERNEL.md (C# signatures; optional, for the axis-mode and indexed code):
      bool SetRotaryAxis(double x0, double y0, double z0, double x1, double y1, double z1);   // false if p0 == p1

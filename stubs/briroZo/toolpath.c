@@ -152,14 +152,13 @@ static void emit(int type, kpoly *f)
 static void move_to(kpoly *f, const kpoint *start)
 {
     kpoly r = { 0 };
-    double za = start->z + clearance;
-    if (za > zsafe) za = zsafe;
+    double zs = fmax(zsafe, start->z), za = fmin(start->z + clearance, zs);
     if (have_cur) {
         poly_add(&r, cur.x, cur.y, cur.z);
-        if (cur.z < zsafe) poly_add(&r, cur.x, cur.y, zsafe);
+        if (cur.z < zs) poly_add(&r, cur.x, cur.y, zs);
     }
-    poly_add(&r, start->x, start->y, zsafe);
-    if (za < zsafe) poly_add(&r, start->x, start->y, za);
+    poly_add(&r, start->x, start->y, zs);
+    if (za < zs) poly_add(&r, start->x, start->y, za);
     emit(1, &r);
     free(r.p);
     f->n = 0;
@@ -211,6 +210,51 @@ static int inside_pockets(double x, double y)
     return !any || in;
 }
 
+/* a level whose points all lie on the model at or above the level before it repeats that level */
+static int level_repeats(const double b[6], int alongy, int np, int ns, double stepover, double level, double above)
+{
+    double umin = alongy ? b[1] : b[0], umax = alongy ? b[4] : b[3];
+    double vmin = alongy ? b[0] : b[1], vmax = alongy ? b[3] : b[4];
+    int k, s;
+    for (k = 0; k <= np; k++) {
+        double v = (k == np) ? vmax : vmin + k * stepover;
+        for (s = 0; s <= ns; s++) {
+            double u = umin + (umax - umin) * s / ns;
+            double x = alongy ? v : u, y = alongy ? u : v;
+            if (height_at(x, y, level) < above - 1e-9) return 0;
+        }
+    }
+    return 1;
+}
+
+/* a point of a pass: its place, its height, and whether it is cut (inside the regions, the
+   pocket curves and, re-machining, under the remaining stock) */
+static int zz_point(int alongy, double v, double u, double level, int pockets, int remachine, double *x, double *y, double *z)
+{
+    int in;
+    *x = alongy ? v : u;
+    *y = alongy ? u : v;
+    *z = height_at(*x, *y, level);
+    in = k_inside_regions(*x, *y) && (!pockets || inside_pockets(*x, *y));
+    if (in && remachine) {
+        double h;
+        in = k_stock_height(*x, *y, &h) ? h > *z + tol : 1;
+    }
+    return in;
+}
+
+/* the last point inside between uo (outside) and ui (inside), by bisection */
+static void boundary(int alongy, double v, double uo, double ui, double level, int pockets, int remachine, double *x, double *y, double *z)
+{
+    int i;
+    for (i = 0; i < 30 && fabs(ui - uo) > 0.1 * tol; i++) {
+        double um = 0.5 * (uo + ui);
+        if (zz_point(alongy, v, um, level, pockets, remachine, x, y, z)) ui = um;
+        else uo = um;
+    }
+    zz_point(alongy, v, ui, level, pockets, remachine, x, y, z);
+}
+
 static int zigzag(const double b[6], double stepover, double stepdown, double ztop, double zlimit, int pockets, int remachine)
 {
     int alongy = pflag("Y");
@@ -233,9 +277,12 @@ static int zigzag(const double b[6], double stepover, double stepdown, double zt
     ns = (int)ceil((umax - umin) / sstep);
     if (ns < 1) ns = 1;
     if (ns > 4000) ns = 4000;
+    /* a bound on the work: coarser samples along the passes of a very fine path */
+    if ((double)nlev * (np + 1) * (ns + 1) > 4e6) ns = (int)fmax(2.0, 4e6 / ((double)nlev * (np + 1)));
 
     for (l = 0; l < nlev; l++) {
         int open = 0, prevpass = -2, prevend = 0;
+        if (l > 0 && level_repeats(b, alongy, np, ns, stepover, levels[l], levels[l - 1])) continue;
         for (k = 0; k <= np; k++) {
             double v = (k == np) ? vmax : vmin + k * stepover;
             int fwd = (k % 2) == 0;
@@ -243,22 +290,30 @@ static int zigzag(const double b[6], double stepover, double stepdown, double zt
             run.n = 0;
             for (s = 0; s <= ns + 1; s++) {
                 int in = 0;
-                double u = 0, x = 0, y = 0, z = 0;
-                if (s <= ns) {
-                    u = fwd ? umin + (umax - umin) * s / ns : umax - (umax - umin) * s / ns;
-                    x = alongy ? v : u;
-                    y = alongy ? u : v;
-                    z = height_at(x, y, levels[l]);
-                    in = k_inside_regions(x, y) && (!pockets || inside_pockets(x, y));
-                    if (in && remachine) {
-                        double h;
-                        in = k_stock_height(x, y, &h) ? h > z + tol : 1;
-                    }
-                }
+                double x = 0, y = 0, z = 0;
+                if (s <= ns) in = zz_point(alongy, v, fwd ? umin + (umax - umin) * s / ns : umax - (umax - umin) * s / ns,
+                                           levels[l], pockets, remachine, &x, &y, &z);
                 if (in) {
-                    if (run.n == 0) s0 = s;
+                    if (run.n == 0) {
+                        s0 = s;
+                        if (s > 0) {
+                            /* the boundary between the sample outside and this one */
+                            double uo = fwd ? umin + (umax - umin) * (s - 1) / ns : umax - (umax - umin) * (s - 1) / ns;
+                            double ui = fwd ? umin + (umax - umin) * s / ns : umax - (umax - umin) * s / ns;
+                            double bx, by, bz;
+                            boundary(alongy, v, uo, ui, levels[l], pockets, remachine, &bx, &by, &bz);
+                            poly_add(&run, bx, by, bz);
+                        }
+                    }
                     poly_add(&run, x, y, z);
                     continue;
+                }
+                if (run.n > 0 && s <= ns) {
+                    double ui = fwd ? umin + (umax - umin) * (s - 1) / ns : umax - (umax - umin) * (s - 1) / ns;
+                    double uo = fwd ? umin + (umax - umin) * s / ns : umax - (umax - umin) * s / ns;
+                    double bx, by, bz;
+                    boundary(alongy, v, uo, ui, levels[l], pockets, remachine, &bx, &by, &bz);
+                    poly_add(&run, bx, by, bz);
                 }
                 if (run.n == 0) continue;
                 /* a run of points inside ends here */
@@ -535,7 +590,12 @@ int k_toolpath_command(const char *cmd)
     parse_command(cmd);
     k_curveset_clear(k_toolpath());
     have_cur = 0;
-    if (!k_model_loaded() || !k_cutter_params(&c) || !k_box_local(b)) return 0;
+    if (!k_model_loaded() || !k_box_local(b)) return 0;
+    /* every method but drilling needs the cutter; the drill moves need only the points */
+    if (!k_cutter_params(&c)) {
+        if (!is_method("Drill")) return 0;
+        memset(&c, 0, sizeof(c));
+    }
     k_curveset_clear(&curves);
     for (i = 0; i < k_curveset(2)->count; i++) {
         kcurve *src = &k_curveset(2)->items[i], *dst = k_curveset_add(&curves, src->type, src->n, NULL);

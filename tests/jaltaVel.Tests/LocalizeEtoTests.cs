@@ -45,7 +45,8 @@ namespace jaltaVel.Tests
             var area = (TextArea)typeof(selmeLin.LocalizeDLG).GetField("textArea",
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
             var editor = area.ParentWindow;
-            Assert.Contains("Label_StepLabel><Step over><", area.Text);
+            // shown, the helper reads the owner's language file: there is none, so the box is empty
+            Assert.True(string.IsNullOrEmpty(area.Text));
 
             area.Text = "Label_StepLabel><Step over><Schritt><";
             FindButton(editor, "Apply").PerformClick();

@@ -60,6 +60,14 @@ namespace valvilin.Tests
             return pts;
         }
 
+        // the toolpath's points and, at the end of a main program, home: the middle of the box bottom
+        static List<Point3d> ProgramPoints(RhinoDoc doc)
+        {
+            var pts = ToolpathPoints(doc);
+            pts.Add(new Point3d(50, 30, 0));
+            return pts;
+        }
+
         // the end points of the G0/G1 lines of an NC file
         static List<Point3d> Moves(string file)
         {
@@ -79,9 +87,9 @@ namespace valvilin.Tests
 
         static void AssertSamePoints(List<Point3d> expected, List<Point3d> actual)
         {
-            Assert.Equal(expected.Count, actual.Count);
-            for (int i = 0; i < expected.Count; i++)
+            for (int i = 0; i < Math.Min(expected.Count, actual.Count); i++)
                 Assert.True(expected[i].DistanceTo(actual[i]) < 0.001, i + ": " + expected[i] + " / " + actual[i]);
+            Assert.Equal(expected.Count, actual.Count);
         }
 
         //-------------------------------
@@ -95,20 +103,21 @@ namespace valvilin.Tests
             string[] text = File.ReadAllLines(nc);
             Assert.Equal(new[] { "%", "Opart" }, text.Take(2));
             Assert.Equal(new[] { "M30", "%" }, text.Skip(text.Length - 2));
-            Assert.Contains("G1 X", text.First(l => l.StartsWith("G1 ")) + " F1000");
+            Assert.EndsWith(" F1000", text.First(l => l.StartsWith("G1 ")));
+            // the time counted from the lengths, written in when the file is saved
+            Assert.Matches(@"^\(MACHINING TIME (\d+ \w+ )+\)$", text[3]);
             var first = Moves(nc);
-            AssertSamePoints(ToolpathPoints(doc), first);
+            AssertSamePoints(ProgramPoints(doc), first);
 
             // another toolpath: the file follows it
             doc = Roughing("20");
             StandIn.RunScript(new[] { "-MC_PostProcess", nc });
             var second = Moves(nc);
-            AssertSamePoints(ToolpathPoints(doc), second);
+            AssertSamePoints(ProgramPoints(doc), second);
             Assert.NotEqual(first.Count, second.Count);
 
             // no model: Check_Model refuses before anything is written
-            StandIn.Start();
-            Mc.ResetModel();
+            StandIn.RunLine("OpenDocument");
             File.Delete(nc);
             StandIn.Input.Enqueue(nc);
             Assert.Equal(Result.Failure, StandIn.RunCommand("-MC_PostProcess"));
@@ -153,11 +162,15 @@ namespace valvilin.Tests
 
         //-------------------------------
         [Fact]
-        public void Sub_post_processor_named_elsewhere_is_looked_for_beside_the_main_one()
+        public void Sub_post_processor_named_elsewhere_is_looked_for_beside_the_main_one_and_the_external_program_runs()
         {
             string dir = TempDir();
             string main = Path.Combine(dir, "Main.txt");
-            File.WriteAllText(main, File.ReadAllText(SamplePost).Replace("*TOOLPATH_START*", "*SUB_POST_PROCESSOR*\n/elsewhere/Sub.txt\n*TOOLPATH_START*\nM98 ([SUBPROGRAM])"));
+            string prog = Path.Combine(dir, "seen.sh");
+            File.WriteAllText(prog, "#!/bin/sh\ncp \"$1\" \"$1.seen\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + prog).WaitForExit();
+            File.WriteAllText(main, File.ReadAllText(SamplePost).Replace("*TOOLPATH_START*",
+                "*SUB_POST_PROCESSOR*\n/elsewhere/Sub.txt\n*EXTERNAL_PROGRAM*\n" + prog + "\n*TOOLPATH_START*\nM98 ([SUBPROGRAM])"));
             File.WriteAllLines(Path.Combine(dir, "Sub.txt"), new[] { "*FILE_EXTENSION*", "sub", "*PROGRAM_START*", "(SUB [METHOD])",
                 "*RAPID_MOVE*", "G0 X[X] Y[Y] Z[Z]", "*FEED_MOVE*", "G1 X[X] Y[Y] Z[Z]", "*PROGRAM_END*", "M99" });
             var doc = Roughing("20");
@@ -173,13 +186,16 @@ namespace valvilin.Tests
                 Assert.Equal("M99", text.Last());
                 AssertSamePoints(ToolpathPoints(doc), Moves(sub));
                 Assert.Contains(File.ReadAllLines(nc), l => l.StartsWith("M98 (") && l.EndsWith("_Roughing_BALL_END_6.sub)"));
+                // the post processor's external program is started with the NC file
+                for (int i = 0; i < 50 && !File.Exists(nc + ".seen"); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal(File.ReadAllText(nc), File.ReadAllText(nc + ".seen"));
 
                 // no sub post processor there either: the main program only
                 File.Delete(Path.Combine(dir, "Sub.txt"));
                 File.Delete(sub);
                 StandIn.RunScript(new[] { "-MC_PostProcess", nc });
                 Assert.Empty(Directory.GetFiles(dir, "*.sub"));
-                AssertSamePoints(ToolpathPoints(doc), Moves(nc));
+                AssertSamePoints(ProgramPoints(doc), Moves(nc));
             }
             finally
             {
@@ -199,8 +215,9 @@ namespace valvilin.Tests
             SimulatorDLG sim = McDialogs.CutSimulator;
             Assert.True(sim.Visible);
             string info = sim.Controls.Find("SimInfo", true).Single().Text;
-            int moves = ToolpathPoints(doc).Count - 1;
-            Assert.Contains("Toolpaths: 1   Moves: ", info);
+            int moves = doc.Objects.Where(o => !string.IsNullOrEmpty(o.Attributes.GetUserString(GetMCObjects.CommandKey)))
+                .Sum(o => ((Curve)o.Geometry).TryGetPolyline(out Polyline pl) ? pl.Count - 1 : 0);
+            Assert.Contains("Toolpaths: 1   Moves: " + moves + "   ", info);
             Assert.Contains("Cutter: D6", info);
             Assert.Contains("Stock: 100 x 60 x 20", info);
             sim.Close();

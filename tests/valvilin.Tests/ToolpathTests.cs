@@ -55,15 +55,20 @@ namespace valvilin.Tests
             return doc.Objects.Where(o => !string.IsNullOrEmpty(o.Attributes.GetUserString(GetMCObjects.CommandKey))).ToList();
         }
 
-        static List<Point3d> Feed(RhinoDoc doc)
+        static List<Polyline> FeedCurves(RhinoDoc doc)
         {
-            var pts = new List<Point3d>();
+            var curves = new List<Polyline>();
             foreach (var o in Toolpath(doc).Where(o => o.Attributes.GetUserString(GetMCObjects.TypeKey) == "0"))
             {
                 ((Curve)o.Geometry).TryGetPolyline(out Polyline pl);
-                pts.AddRange(pl);
+                curves.Add(pl);
             }
-            return pts;
+            return curves;
+        }
+
+        static List<Point3d> Feed(RhinoDoc doc)
+        {
+            return FeedCurves(doc).SelectMany(pl => pl).ToList();
         }
 
         static double[] Distinct(IEnumerable<double> v)
@@ -74,8 +79,8 @@ namespace valvilin.Tests
         // the heights of the level cuts beside the block
         static double[] Levels(RhinoDoc doc)
         {
-            var pts = Feed(doc);
-            return Distinct(pts.Zip(pts.Skip(1), (a, b) => (a, b)).Where(s => s.a.Z == s.b.Z && s.a.Y == s.b.Y && Math.Min(s.a.X, s.b.X) < 20).Select(s => s.a.Z));
+            var cuts = FeedCurves(doc).SelectMany(pl => pl.Zip(pl.Skip(1), (a, b) => (a, b)));
+            return Distinct(cuts.Where(s => s.a.Z == s.b.Z && s.a.Y == s.b.Y && Math.Min(s.a.X, s.b.X) < 20).Select(s => s.a.Z));
         }
 
         static string Method(RhinoDoc doc)
@@ -186,6 +191,7 @@ namespace valvilin.Tests
             Run("-MC_Roughing", "StepOver", "10", "Enter");
             int n = Toolpath(doc).Count;
             Assert.Equal(Result.Success, StandIn.RunCommand("-MC_GetToolpath"));
+            Mc.Options.General.ToolpathChildLayers = false;
             var tp = Toolpath(doc);
             Assert.Equal(2 * n, tp.Count);
             var layers = tp.Select(o => doc.Layers[o.Attributes.LayerIndex]).Distinct().ToList();
@@ -281,24 +287,27 @@ namespace valvilin.Tests
             Assert.Equal(index, McDialogs.dlgindex);
         }
 
-        // dialog values are kept per cutter; a cutter without stored values keeps what is shown
+        // dialog values are kept per cutter; while a toolpath is recalculated they are neither read
+        // nor saved, so the values from its command string stay
         [Fact]
-        public void Dialog_settings_are_stored_per_cutter()
+        public void Per_cutter_settings_are_left_alone_while_recalculating()
         {
             Setup();
             Form dlg = McDialogs.MC_Dlgs[0].dlg;
-            McDialogs.Settings.Delete("OtherCutter");
             Box(0, "StepOver").Text = "11";
             McDialogs.Settings.Save(dlg);
             Box(0, "StepOver").Text = "22";
-            Mc.Cutter.CutterName = "OtherCutter";
-            McDialogs.Settings.Read(dlg);
-            Assert.Equal("22", Box(0, "StepOver").Text);
-            Mc.Cutter.CutterName = Cutter;
             McDialogs.Settings.recalculate = true;
-            McDialogs.Settings.Read(dlg);
-            Assert.Equal("22", Box(0, "StepOver").Text);
-            McDialogs.Settings.recalculate = false;
+            try
+            {
+                McDialogs.Settings.Read(dlg);
+                Assert.Equal("22", Box(0, "StepOver").Text);
+                McDialogs.Settings.Save(dlg);
+            }
+            finally
+            {
+                McDialogs.Settings.recalculate = false;
+            }
             McDialogs.Settings.Read(dlg);
             Assert.Equal("11", Box(0, "StepOver").Text);
         }

@@ -37,12 +37,11 @@ namespace Rhino.Runtime.EtoHeadless
           break;
         case "ShowModal":
         case "Show":
-          // the window "appears". A modal dialog runs now: its Shown handlers, the answer, return. A
-          // modeless window would show when the host's message loop runs next, which a headless host never does.
+          // the window "appears" and its Shown handlers run. A modal dialog then gets its answer and returns.
           Set("Visible", true);
+          if (Widget != null) Invoke(Widget, "OnShown", EventArgs.Empty);
           if (name == "ShowModal")
           {
-            if (Widget != null) Invoke(Widget, "OnShown", EventArgs.Empty);
             var texts = (Widget as Eto.Forms.Container)?.Children.OfType<Label>().Select(l => l.Text) ?? Enumerable.Empty<string>();
             Console.Out.WriteLine("[" + Get("Title", typeof(string)) + "] " + string.Join(" ", texts));
             AnswerDialog();

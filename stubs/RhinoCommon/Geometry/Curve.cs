@@ -17,7 +17,8 @@ namespace Rhino.Geometry
     public virtual int Degree => 1;
     public int Dimension => 3;
     public virtual int SpanCount { get { var ts = new List<double>(); Sample(ts, new List<Point3d>()); return Math.Max(1, ts.Count - 1); } }
-    public override bool IsValid => Domain.IsValid && Domain.Length != 0;
+    // a curve whose points all coincide is no curve
+    public override bool IsValid => Domain.IsValid && Domain.Length != 0 && GetLength() > RhinoMath.ZeroTolerance;
 
     internal Polyline SamplePolyline()
     {

@@ -10,7 +10,7 @@ namespace Rhino.Input.Custom
   /// <summary>
   /// Picks document objects. Objects selected before the prompt are taken at once when pre-selection is
   /// allowed; otherwise the answer line gives them: object ids (separated by spaces or commas, "id:face" for
-  /// one face of a polysurface), "Enter" for the objects selected now, or an option.
+  /// one face of a polysurface, "id:eN" one edge), "Enter" for the objects selected now, or an option.
   /// </summary>
   public partial class GetObject : GetBaseClass
   {
@@ -84,6 +84,7 @@ namespace Rhino.Input.Custom
           if (!Guid.TryParse(parts[0], out Guid id) || doc.Objects.Find(id) == null) { ok = false; break; }
           var o = doc.Objects.Find(id);
           if (parts.Length > 1 && int.TryParse(parts[1], out int fi)) refs.Add(new ObjRef(o, new ComponentIndex(ComponentIndexType.BrepFace, fi)));
+          else if (parts.Length > 1 && parts[1].StartsWith("e") && int.TryParse(parts[1].Substring(1), out int ei)) refs.Add(new ObjRef(o, new ComponentIndex(ComponentIndexType.BrepEdge, ei)));
           else refs.Add(new ObjRef(o));
         }
         if (ok && refs.Count > 0)
@@ -133,6 +134,11 @@ namespace Rhino.Input.Custom
         if ((f & (ObjectType.Surface | ObjectType.Brep)) != 0) yield return r;
         yield break;
       }
+      if (r.GeometryComponentIndex.ComponentIndexType == ComponentIndexType.BrepEdge)
+      {
+        if ((f & ObjectType.EdgeFilter) != 0 && r.Edge() != null) yield return r;
+        yield break;
+      }
       if (f == ObjectType.AnyObject || f == ObjectType.None) { yield return r; yield break; }
       if (type == ObjectType.Brep || type == ObjectType.Extrusion)
       {
@@ -142,6 +148,9 @@ namespace Rhino.Input.Custom
         { yield return r; yield break; }
         if ((f & ObjectType.Surface) != 0 && SubObjectSelect)
           for (int i = 0; i < faces; i++) yield return new ObjRef(o, new ComponentIndex(ComponentIndexType.BrepFace, i));
+        // edges asked for: a polysurface gives its edges
+        if ((f & ObjectType.EdgeFilter) != 0 && (f & ObjectType.Surface) == 0)
+          for (int i = 0; i < (b?.Edges.Count ?? 0); i++) yield return new ObjRef(o, new ComponentIndex(ComponentIndexType.BrepEdge, i));
         yield break;
       }
       if ((type & f) != 0) yield return r;
