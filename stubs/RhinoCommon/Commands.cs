@@ -58,21 +58,10 @@ namespace Rhino.Commands
 
     internal Result Run(RhinoDoc doc, RunMode mode)
     {
-      Raise(BeginCommand, new CommandEventArgs(this, Result.Success, doc));
+      RhinoApp.Raise(BeginCommand, new CommandEventArgs(this, Result.Success, doc));
       Result rc = RunCommand(doc, mode);
-      Raise(EndCommand, new CommandEventArgs(this, rc, doc));
+      RhinoApp.Raise(EndCommand, new CommandEventArgs(this, rc, doc));
       return rc;
-    }
-
-    // as the host does, a handler that throws is reported and the others still run
-    void Raise(EventHandler<CommandEventArgs> handlers, CommandEventArgs e)
-    {
-      if (handlers == null) return;
-      foreach (EventHandler<CommandEventArgs> h in handlers.GetInvocationList())
-      {
-        try { h(this, e); }
-        catch (Exception ex) { RhinoApp.WriteLine("Exception in an event handler: " + ex.Message); }
-      }
     }
   }
 }

@@ -57,7 +57,7 @@ namespace Rhino.Display
     public static event EventHandler<ViewEventArgs> Create;
     public static event EventHandler<ViewEventArgs> Destroy;
     public static event EventHandler<ViewEventArgs> SetActive;
-    internal static void RaiseDestroy(RhinoView v) { Destroy?.Invoke(null, new ViewEventArgs(v)); }
+    internal static void RaiseDestroy(RhinoView v) { RhinoApp.Raise(Destroy, new ViewEventArgs(v)); }
   }
 
   public partial class RhinoViewport

@@ -39,7 +39,7 @@ namespace Rhino
     {
       ExitRequested = true;
       WriteLine("Exit requested.");
-      Closing?.Invoke(null, EventArgs.Empty);
+      Raise(Closing, EventArgs.Empty);
     }
 
     public static ToolbarFileCollection ToolbarFiles { get; } = new ToolbarFileCollection();
@@ -48,8 +48,19 @@ namespace Rhino
     public static event EventHandler Closing;
     public static event EventHandler Idle;
 
-    internal static void RaiseAppSettingsChanged() { AppSettingsChanged?.Invoke(null, EventArgs.Empty); }
-    internal static void RaiseIdle() { Idle?.Invoke(null, EventArgs.Empty); }
+    internal static void RaiseAppSettingsChanged() { Raise(AppSettingsChanged, EventArgs.Empty); }
+    internal static void RaiseIdle() { Raise(Idle, EventArgs.Empty); }
+
+    /// <summary>As the host does, a handler that throws is reported and the others still run.</summary>
+    internal static void Raise(Delegate handlers, EventArgs e)
+    {
+      if (handlers == null) return;
+      foreach (var h in handlers.GetInvocationList())
+      {
+        try { h.DynamicInvoke(null, e); }
+        catch (System.Reflection.TargetInvocationException ex) { WriteLine("Exception in an event handler: " + ex.InnerException?.Message); }
+      }
+    }
 
     /// <summary>Runs a script line as the host's command line would.</summary>
     public static bool RunScript(string script, bool echo)

@@ -89,14 +89,14 @@ namespace Rhino
     /// <summary>Opens a new empty document as Rhino's Open would (raises BeginOpenDocument/EndOpenDocument).</summary>
     internal static RhinoDoc OpenNew(string fileName)
     {
-      if (ActiveDoc != null) CloseDocument?.Invoke(null, new DocumentEventArgs(ActiveDoc));
+      if (ActiveDoc != null) RhinoApp.Raise(CloseDocument, new DocumentEventArgs(ActiveDoc));
       var doc = new RhinoDoc();
       if (!string.IsNullOrEmpty(fileName)) { doc.Name = System.IO.Path.GetFileNameWithoutExtension(fileName); doc.Path = fileName; }
       ActiveDoc = doc;
-      BeginOpenDocument?.Invoke(null, new DocumentOpenEventArgs(doc, fileName, false, false));
-      EndOpenDocument?.Invoke(null, new DocumentOpenEventArgs(doc, fileName, false, false));
+      RhinoApp.Raise(BeginOpenDocument, new DocumentOpenEventArgs(doc, fileName, false, false));
+      RhinoApp.Raise(EndOpenDocument, new DocumentOpenEventArgs(doc, fileName, false, false));
       return doc;
     }
-    internal static void RaiseNewDocument(RhinoDoc doc) { NewDocument?.Invoke(null, new DocumentEventArgs(doc)); }
+    internal static void RaiseNewDocument(RhinoDoc doc) { RhinoApp.Raise(NewDocument, new DocumentEventArgs(doc)); }
   }
 }

@@ -9,6 +9,7 @@ namespace Rhino.Runtime
     static bool hooked;
     static Timer timer;
     static Form waiting;
+    static DateTime since;
 
     /// <summary>Watches the message loop: a modal form that is shown while DialogAnswer is set gets that answer.</summary>
     internal static void Hook()
@@ -34,10 +35,12 @@ namespace Rhino.Runtime
       var answer = StandIn.DialogAnswer;
       if (answer == null)
       {
-        // nobody will close it: say so once
+        // nobody will close it: say so once, and after half a minute without an answer cancel it
         foreach (Form f in Application.OpenForms)
-          if (f.Modal && f.Visible && waiting != f) { waiting = f; Console.Out.WriteLine("Dialog \"" + f.Text + "\" is open, no answer set (StandIn.DialogAnswer)."); }
-        return;
+          if (f.Modal && f.Visible && waiting != f) { waiting = f; since = DateTime.Now; Console.Out.WriteLine("Dialog \"" + f.Text + "\" is open, no answer set (StandIn.DialogAnswer)."); }
+        if (waiting == null || !waiting.Visible || (DateTime.Now - since).TotalSeconds < 30) return;
+        Console.Out.WriteLine("Dialog \"" + waiting.Text + "\" cancelled: no answer.");
+        answer = "Cancel";
       }
       bool ok = answer.Equals("OK", StringComparison.OrdinalIgnoreCase) || answer.Equals("Yes", StringComparison.OrdinalIgnoreCase);
       foreach (Form f in Application.OpenForms)

@@ -64,6 +64,13 @@ namespace valvilin.Tests
             return dir;
         }
 
+        // the library goes, and the plug-in is pointed back at the sample one for the tests after
+        static void DeleteLibrary(string dir)
+        {
+            Directory.Delete(dir, true);
+            Mc.Cutter.CuttersPath = Library;
+        }
+
         static bool Load(string path, string name)
         {
             bool update = false;
@@ -203,7 +210,7 @@ namespace valvilin.Tests
             StandIn.DialogAnswer = null;
             Assert.False(File.Exists(Path.Combine(dir, "COPY.ctr")));
             Assert.Null(Registry.CurrentUser.OpenSubKey(key));
-            Directory.Delete(dir, true);
+            DeleteLibrary(dir);
         }
 
         //-------------------------------
@@ -243,7 +250,7 @@ namespace valvilin.Tests
             Assert.Equal("2.5", StepOver);
 
             McDialogs.Settings.Delete("BALL_END_6");
-            Directory.Delete(dir, true);
+            DeleteLibrary(dir);
         }
 
         //-------------------------------
@@ -261,7 +268,7 @@ namespace valvilin.Tests
             StandIn.DialogAnswer = null;
             Assert.Equal("BALL_END_6", Mc.Cutter.PrevCutter.Name);
             Assert.Equal("BALL_END_6", Mc.Cutter.LastCutterName);
-            Directory.Delete(dir, true);
+            DeleteLibrary(dir);
         }
     }
 }

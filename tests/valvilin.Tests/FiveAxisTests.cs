@@ -27,21 +27,25 @@ namespace valvilin.Tests
         // a new document: the box 100 x 50 x 20 as the model, the sample cutter
         public FiveAxisTests()
         {
+            string data = Path.Combine(Path.GetDirectoryName(typeof(valvilinPlugIn).Assembly.Location), "data");
             if (!StandIn.CommandNames.Contains("MC_FourAxis"))
             {
                 StandIn.Start();
-                RhinoHost.InstallerValues.Write(Path.Combine(Path.GetDirectoryName(typeof(valvilinPlugIn).Assembly.Location), "data"));
+                RhinoHost.InstallerValues.Write(data);
                 Registry.CurrentUser.CreateSubKey(Mc.AppSubKey).SetValue("CheckInet", "Yes");
                 Assert.NotNull(StandIn.LoadPlugIn(typeof(valvilinPlugIn).Assembly.Location));
             }
             StandIn.Start();
             StandIn.DialogAnswer = null;
+            Dispose();
             doc = RhinoDoc.ActiveDoc;
             box = doc.Objects.AddBrep(Brep.CreateFromBox(new BoundingBox(0, 0, 0, 100, 50, 20)));
             Assert.Equal(Result.Success, Run("-MC_SelectModel", box.ToString()));
+            Mc.Cutter.CuttersPath = Path.Combine(data, "Cutters", "Cutters_mm");
             Assert.Equal(Result.Success, Run("-MC_Cutter", "BALL_END_6"));
         }
 
+        // three axes, no drive surface, the default axes
         public void Dispose()
         {
             StandIn.Input.Clear();
