@@ -16,7 +16,7 @@ done
 dotnet build valvilin.sln -nologo -v:q -clp:ErrorsOnly
 flock -u 9
 if [ "$1" = "test" ]; then
-  RUNNER=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48 2>/dev/null | head -1)
+  RUNNER=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48
   export MONO_IOMAP=all
   set +e
   xvfb-run -a mono "$RUNNER/xunit.console.exe" $(ls tests/*/bin/*.Tests.dll) -parallel none -noshadow | tee /tmp/valvilin-test.log
