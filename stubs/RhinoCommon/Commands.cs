@@ -48,8 +48,6 @@ namespace Rhino.Commands
     public virtual string LocalName => EnglishName;
     public Guid Id => GetType().GUID;
     public PlugIns.PlugIn PlugIn { get; internal set; }
-    public static bool InCommand() { return Runtime.StandIn.CommandDepth > 0; }
-    public static bool InScriptRunnerCommand() { return Runtime.StandIn.CommandDepth > 0 && Runtime.StandIn.CurrentMode == RunMode.Scripted; }
 
     protected abstract Result RunCommand(RhinoDoc doc, RunMode mode);
 

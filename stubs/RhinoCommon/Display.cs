@@ -23,10 +23,7 @@ namespace Rhino.Display
     public int RedrawCount { get; private set; }
     public void Redraw() { RedrawCount++; }
     public bool RedrawEnabled { get; set; } = true;
-    public RhinoView[] GetViewList(bool includeStandardViews, bool includePageViews) { return includeStandardViews ? views.ToArray() : new RhinoView[0]; }
-    public RhinoView[] GetStandardRhinoViews() { return views.ToArray(); }
     public RhinoView Find(string mainViewportName, bool compareCaptions) { return views.Find(v => string.Equals(v.MainViewport.Name, mainViewportName, StringComparison.OrdinalIgnoreCase)); }
-    public void EnableRedraw(bool enable, bool redrawDocument, bool redrawLayers) { RedrawEnabled = enable; }
     public IEnumerator<RhinoView> GetEnumerator() { return views.GetEnumerator(); }
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -47,8 +44,6 @@ namespace Rhino.Display
     public RhinoDoc Document { get; }
     public RhinoViewport MainViewport { get; }
     public RhinoViewport ActiveViewport => MainViewport;
-    public Guid ActiveViewportID => MainViewport.Id;
-    public bool Maximized { get; set; }
     public Rectangle ClientRectangle => new Rectangle(0, 0, 800, 600);
     public Rectangle ScreenRectangle => new Rectangle(0, 0, 800, 600);
     public Size Size => ClientRectangle.Size;
@@ -56,7 +51,6 @@ namespace Rhino.Display
     public IntPtr Handle => IntPtr.Zero;
     public static event EventHandler<ViewEventArgs> Create;
     public static event EventHandler<ViewEventArgs> Destroy;
-    public static event EventHandler<ViewEventArgs> SetActive;
     internal static void RaiseDestroy(RhinoView v) { RhinoApp.Raise(Destroy, new ViewEventArgs(v)); }
   }
 
@@ -76,12 +70,8 @@ namespace Rhino.Display
     public DisplayModeDescription DisplayMode { get; set; } = DisplayModeDescription.Wireframe;
     public void SetConstructionPlane(Plane plane) { cplane = plane; }
     public void SetConstructionPlane(DocObjects.ConstructionPlane cplane) { this.cplane = cplane.Plane; }
-    public bool ZoomExtents() { return true; }
-    public bool ZoomBoundingBox(BoundingBox box) { return box.IsValid; }
     public bool IsPerspectiveProjection => Name == "Perspective";
-    public bool IsParallelProjection => !IsPerspectiveProjection;
     public Vector3d CameraDirection => Name == "Perspective" ? new Vector3d(-1, 1, -1) : -cplane.ZAxis;
-    public Point3d CameraLocation => Point3d.Origin - CameraDirection * 100;
     public Rectangle Bounds => new Rectangle(0, 0, 800, 600);
     public Size Size => Bounds.Size;
   }
@@ -108,7 +98,6 @@ namespace Rhino.Display
   public partial class CalculateBoundingBoxEventArgs : DrawEventArgs
   {
     public BoundingBox BoundingBox { get; private set; } = BoundingBox.Empty;
-    public void IncludeBoundingBox(BoundingBox box) { var b = BoundingBox; b.Union(box); BoundingBox = b; }
   }
 
   /// <summary>The drawing calls of a view; a headless host draws nothing.</summary>
@@ -126,20 +115,13 @@ namespace Rhino.Display
     public void DrawCurve(Curve curve, Color color, int thickness) { }
     public void DrawCircle(Circle circle, Color color) { }
     public void DrawCircle(Circle circle, Color color, int thickness) { }
-    public void DrawArc(Arc arc, Color color) { }
     public void DrawPoint(Point3d point, Color color) { }
     public void DrawPoint(Point3d point, PointStyle style, int radius, Color color) { }
-    public void DrawPoints(IEnumerable<Point3d> points, PointStyle style, int radius, Color color) { }
     public void DrawBrepWires(Brep brep, Color color) { }
     public void DrawBrepWires(Brep brep, Color color, int wireDensity) { }
     public void DrawBrepShaded(Brep brep, DisplayMaterial material) { }
-    public void DrawMeshWires(Mesh mesh, Color color) { }
-    public void DrawMeshShaded(Mesh mesh, DisplayMaterial material) { }
     public void DrawBox(Box box, Color color) { }
     public void DrawBox(BoundingBox box, Color color) { }
-    public void DrawArrow(Line line, Color color) { }
-    public void DrawDot(Point3d worldPosition, string text) { }
-    public void Draw2dText(string text, Color color, Point3d worldPosition, bool middleJustified) { }
   }
 
   public partial class DisplayModeDescription

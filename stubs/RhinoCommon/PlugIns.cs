@@ -14,7 +14,6 @@ namespace Rhino.PlugIns
     public string Name => Assembly.GetName().Name;
     public string Version => Assembly.GetName().Version.ToString();
     public Guid Id => GetType().GUID;
-    public virtual PlugInLoadTime LoadTime => PlugInLoadTime.WhenNeeded;
     public System.Collections.Generic.List<Commands.Command> Commands { get; } = new System.Collections.Generic.List<Commands.Command>();
 
     protected virtual LoadReturnCode OnLoad(ref string errorMessage) { return LoadReturnCode.Success; }
@@ -23,7 +22,6 @@ namespace Rhino.PlugIns
     internal LoadReturnCode Load(ref string errorMessage) { return OnLoad(ref errorMessage); }
     internal void Shutdown() { OnShutdown(); }
 
-    public Commands.Command[] GetCommands() { return Commands.ToArray(); }
     public PersistentSettings Settings { get; } = new PersistentSettings();
   }
 
@@ -32,12 +30,7 @@ namespace Rhino.PlugIns
   {
     readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
     public string GetString(string key, string defaultValue) { return values.TryGetValue(key, out var v) ? (string)v : defaultValue; }
-    public void SetString(string key, string value) { values[key] = value; }
     public int GetInteger(string key, int defaultValue) { return values.TryGetValue(key, out var v) ? (int)v : defaultValue; }
-    public void SetInteger(string key, int value) { values[key] = value; }
     public bool GetBool(string key, bool defaultValue) { return values.TryGetValue(key, out var v) ? (bool)v : defaultValue; }
-    public void SetBool(string key, bool value) { values[key] = value; }
-    public double GetDouble(string key, double defaultValue) { return values.TryGetValue(key, out var v) ? (double)v : defaultValue; }
-    public void SetDouble(string key, double value) { values[key] = value; }
   }
 }

@@ -30,9 +30,7 @@ namespace Rhino
 
     public static IntPtr MainWindowHandle() { return Runtime.WinFormsDialogs.MainWindowHandle(); }
     public static int ExeVersion => 9;
-    public static int ExeServiceRelease => 0;
     public static string Name => "Rhino";
-    public static Guid CurrentRhinoId => Guid.Empty;
 
     public static void Exit() { Exit(false); }
     public static void Exit(bool allowCancel)

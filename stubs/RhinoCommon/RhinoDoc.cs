@@ -21,7 +21,6 @@ namespace Rhino
     internal DocumentEventArgs(RhinoDoc doc) { Document = doc; }
     public RhinoDoc Document { get; }
     public uint DocumentSerialNumber => Document?.RuntimeSerialNumber ?? 0;
-    public int DocumentId => (int)DocumentSerialNumber;
   }
 
   public partial class DocumentOpenEventArgs : DocumentEventArgs
@@ -55,15 +54,9 @@ namespace Rhino
     public Display.ViewTable Views { get; }
     public string Name { get; set; } = "Untitled";
     public string Path { get; set; }
-    public bool Modified { get; set; }
     public UnitSystem ModelUnitSystem { get; set; } = UnitSystem.Millimeters;
     public double ModelAbsoluteTolerance { get; set; } = 0.01;
     public double ModelAngleToleranceRadians { get; set; } = Math.PI / 180.0;
-    public double ModelAngleToleranceDegrees { get { return RhinoMath.ToDegrees(ModelAngleToleranceRadians); } set { ModelAngleToleranceRadians = RhinoMath.ToRadians(value); } }
-    public double ModelRelativeTolerance { get; set; }
-    public double PageAbsoluteTolerance { get; set; } = 0.01;
-    public UnitSystem PageUnitSystem { get; set; } = UnitSystem.Millimeters;
-    public bool IsHeadless => true;
 
     public ObjectAttributes CreateDefaultAttributes()
     {

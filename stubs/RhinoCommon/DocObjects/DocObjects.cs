@@ -46,15 +46,10 @@ namespace Rhino.DocObjects
     public ObjectColorSource ColorSource { get; set; }
     public Color PlotColor { get; set; } = Color.Black;
     public double PlotWeight { get; set; }
-    public ObjectPlotWeightSource PlotWeightSource { get; set; }
     public int LinetypeIndex { get; set; } = -1;
-    public ObjectLinetypeSource LinetypeSource { get; set; }
-    public int MaterialIndex { get; set; } = -1;
     public ObjectDecoration ObjectDecoration { get; set; }
     public ObjectMode Mode { get; set; }
     public bool Visible { get; set; } = true;
-    public int WireDensity { get; set; } = 1;
-    public string Url { get; set; }
 
     public bool SetUserString(string key, string value)
     {
@@ -66,13 +61,10 @@ namespace Rhino.DocObjects
     public NameValueCollection GetUserStrings() { return new NameValueCollection(userStrings); }
     public int UserStringCount => userStrings.Count;
     public bool DeleteUserString(string key) { userStrings.Remove(key); return true; }
-    public void DeleteAllUserStrings() { userStrings.Clear(); }
 
-    public int GroupCount => groups.Count;
     public int[] GetGroupList() { return groups.Count == 0 ? null : groups.ToArray(); }
     public void AddToGroup(int groupIndex) { if (groupIndex >= 0 && !groups.Contains(groupIndex)) groups.Add(groupIndex); }
     public void RemoveFromGroup(int groupIndex) { groups.Remove(groupIndex); }
-    public void RemoveFromAllGroups() { groups.Clear(); }
   }
 
   public partial class RhinoObject
@@ -98,14 +90,12 @@ namespace Rhino.DocObjects
     public bool IsNormal => Attributes.Mode == ObjectMode.Normal;
     public bool Visible => Attributes.Visible && !IsHidden;
     internal bool selected;
-    public int IsSelected(bool checkSubObjects) { return selected ? 2 : 0; }
     public bool IsSelectable() { return IsNormal && !IsDeleted; }
     public int Select(bool on) { return Select(on, true); }
     public int Select(bool on, bool syncHighlight)
     {
       if (on && !IsSelectable()) return 0;
       selected = on;
-      if (on) Document?.Objects.NoteSelected(this);
       return on ? 2 : 0;
     }
     public bool Highlight(bool enable) { return true; }
@@ -115,10 +105,6 @@ namespace Rhino.DocObjects
       Attributes.ObjectId = Id;
       return true;
     }
-    public Curve CurveGeometry => Geometry as Curve;
-    public Brep BrepGeometry => Geometry as Brep;
-    public Mesh MeshGeometry => Geometry as Mesh;
-    public GeometryBase DuplicateGeometry() { return Geometry.Duplicate(); }
 
     /// <summary>The render/analysis meshes of a surface object (made by CreateMeshes, or on demand).</summary>
     public Mesh[] GetMeshes(MeshType meshType)
@@ -139,14 +125,12 @@ namespace Rhino.DocObjects
       if (Geometry is Mesh) return 1;
       return meshes?.Length ?? 0;
     }
-    public bool GetRenderMeshParameters(out MeshingParameters mp) { mp = meshingParameters ?? Document?.MeshingParameters; return mp != null; }
     public int CreateMeshes(MeshType meshType, MeshingParameters parameters, bool ignoreCustomParameters)
     {
       meshingParameters = parameters ?? MeshingParameters.Default;
       meshes = MakeMeshes(meshingParameters);
       return meshes.Length;
     }
-    public static int GetRenderMeshes(IEnumerable<RhinoObject> rhinoObjects, bool okToCreate, bool returnAllObjects) { return 0; }
     public override string ToString() { return ObjectType + " " + Id; }
   }
 
@@ -179,7 +163,6 @@ namespace Rhino.DocObjects
     }
     public InstanceDefinition InstanceDefinition { get; }
     public Transform InstanceXform { get; }
-    public Point3d InsertionPoint => InstanceXform * Point3d.Origin;
   }
 
   public partial class InstanceDefinition
@@ -242,14 +225,12 @@ namespace Rhino.DocObjects
     }
     public Mesh Mesh() { return obj?.Geometry as Mesh; }
     public Point Point() { return obj?.Geometry as Point; }
-    public Point3d SelectionPoint() { return Point3d.Unset; }
     public void Dispose() { }
   }
 
   public partial class Layer
   {
     public Layer() { }
-    public static Layer GetDefaultLayerProperties() { return new Layer(); }
     internal RhinoDoc doc;
     public int Index { get; internal set; } = -1;
     public Guid Id { get; internal set; } = Guid.NewGuid();
@@ -271,7 +252,6 @@ namespace Rhino.DocObjects
     public bool IsExpanded { get; set; } = true;
     public bool IsDeleted { get; internal set; }
     public int LinetypeIndex { get; set; } = -1;
-    public int RenderMaterialIndex { get; set; } = -1;
     public bool IsValid => !string.IsNullOrEmpty(Name);
     public Layer[] GetChildren()
     {
@@ -280,8 +260,6 @@ namespace Rhino.DocObjects
       foreach (var l in doc.Layers) if (!l.IsDeleted && l.ParentLayerId == Id && Id != Guid.Empty) kids.Add(l);
       return kids.Count == 0 ? null : kids.ToArray();
     }
-    public bool IsChildOf(Layer otherLayer) { return otherLayer != null && ParentLayerId == otherLayer.Id; }
-    public bool IsParentOf(Layer otherLayer) { return otherLayer != null && otherLayer.ParentLayerId == Id; }
     public bool CommitChanges() { return doc != null && Index >= 0; }
     public void CopyAttributesFrom(Layer otherLayer)
     {
@@ -306,11 +284,6 @@ namespace Rhino.DocObjects
     public bool LockedObjects { get; set; } = true;
     public bool HiddenObjects { get; set; }
     public bool DeletedObjects { get; set; }
-    public bool ActiveObjects { get; set; } = true;
-    public bool ReferenceObjects { get; set; } = true;
-    public bool IncludeLights { get; set; }
-    public bool IncludeGrips { get; set; }
-    public bool IncludePhantoms { get; set; }
     public bool SelectedObjectsFilter { get; set; }
     public bool VisibleFilter { get; set; }
     public ObjectType ObjectTypeFilter { get; set; } = ObjectType.AnyObject;

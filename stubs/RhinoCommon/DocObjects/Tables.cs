@@ -93,8 +93,6 @@ namespace Rhino.DocObjects.Tables
     public RhinoObject Find(Guid objectId) { return objects.Find(o => o.Id == objectId && !o.IsDeleted); }
     public RhinoObject Find(uint runtimeSerialNumber) { return objects.Find(o => o.RuntimeSerialNumber == runtimeSerialNumber && !o.IsDeleted); }
     public RhinoObject FindId(Guid id) { return Find(id); }
-    public GeometryBase FindGeometry(Guid id) { return Find(id)?.Geometry; }
-    public RhinoObject MostRecentObject() { return objects.LastOrDefault(o => !o.IsDeleted); }
     public RhinoObject[] FindByLayer(Layer layer) { return layer == null ? null : FindByLayerIndex(layer.Index); }
     public RhinoObject[] FindByLayer(string layerName) { return FindByLayer(doc.Layers.FindName(layerName)); }
     RhinoObject[] FindByLayerIndex(int index) { return objects.Where(o => !o.IsDeleted && o.Attributes.LayerIndex == index).ToArray(); }
@@ -143,7 +141,6 @@ namespace Rhino.DocObjects.Tables
       foreach (var o in objects) if (o.selected) { o.selected = false; n++; }
       return n;
     }
-    internal void NoteSelected(RhinoObject o) { }
 
     public bool Delete(Guid objectId, bool quiet) { return Delete(Find(objectId), quiet); }
     public bool Delete(ObjRef objref, bool quiet) { return Delete(objref?.Object(), quiet); }
@@ -161,7 +158,6 @@ namespace Rhino.DocObjects.Tables
       return objects.Remove(rhinoObject);
     }
     public bool Purge(uint runtimeSerialNumber) { return Purge(objects.Find(o => o.RuntimeSerialNumber == runtimeSerialNumber)); }
-    public bool Undelete(RhinoObject rhinoObject) { if (rhinoObject == null || !rhinoObject.IsDeleted) return false; rhinoObject.IsDeleted = false; return true; }
 
     public bool Replace(Guid objectId, GeometryBase geometry)
     {
@@ -198,8 +194,6 @@ namespace Rhino.DocObjects.Tables
     public Guid Duplicate(Guid objectId) { return Transform(objectId, Geometry.Transform.Identity, false); }
     public bool Hide(Guid objectId, bool ignoreLayerMode) { var o = Find(objectId); if (o == null) return false; o.Attributes.Mode = ObjectMode.Hidden; o.selected = false; return true; }
     public bool Show(Guid objectId, bool ignoreLayerMode) { var o = Find(objectId); if (o == null) return false; o.Attributes.Mode = ObjectMode.Normal; return true; }
-    public bool Lock(Guid objectId, bool ignoreLayerMode) { var o = Find(objectId); if (o == null) return false; o.Attributes.Mode = ObjectMode.Locked; o.selected = false; return true; }
-    public bool Unlock(Guid objectId, bool ignoreLayerMode) { return Show(objectId, ignoreLayerMode); }
 
     public IEnumerator<RhinoObject> GetEnumerator() { return objects.Where(o => !o.IsDeleted).ToList().GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
@@ -219,7 +213,6 @@ namespace Rhino.DocObjects.Tables
     public int ActiveCount => layers.Count(l => !l.IsDeleted);
     public Layer this[int index] => layers[index];
     public int CurrentLayerIndex { get; private set; }
-    public Layer CurrentLayer => layers[CurrentLayerIndex];
     public bool SetCurrentLayerIndex(int layerIndex, bool quiet)
     {
       if (layerIndex < 0 || layerIndex >= layers.Count || layers[layerIndex].IsDeleted) return false;

@@ -22,8 +22,6 @@ namespace Rhino.Geometry
     public override bool IsValid => faces.Count > 0;
     public bool IsSurface => faces.Count == 1;
     public bool IsSolid => edges.Count > 0 && edges.All(e => e.faceIndices.Count == 2);
-    public bool IsManifold => edges.All(e => e.faceIndices.Count <= 2);
-    public BrepSolidOrientation SolidOrientation => IsSolid ? BrepSolidOrientation.Outward : BrepSolidOrientation.None;
 
     internal BrepFace AddFace(Surface surface, Curve outerLoop)
     {
@@ -95,7 +93,6 @@ namespace Rhino.Geometry
       brep.BuildEdges();
       return brep;
     }
-    public static Brep CreateFromCylinder(Cylinder cylinder, bool capBottom, bool capTop) { return cylinder.ToBrep(capBottom, capTop); }
     public static Brep[] CreatePlanarBreps(Curve inputLoop) { return CreatePlanarBreps(new[] { inputLoop }, RhinoMath.SqrtEpsilon); }
     public static Brep[] CreatePlanarBreps(Curve inputLoop, double tolerance) { return CreatePlanarBreps(new[] { inputLoop }, tolerance); }
     public static Brep[] CreatePlanarBreps(IEnumerable<Curve> inputLoops) { return CreatePlanarBreps(inputLoops, RhinoMath.SqrtEpsilon); }
@@ -153,7 +150,6 @@ namespace Rhino.Geometry
     {
       return edges.Where(e => !nakedOnly || e.faceIndices.Count == 1).Select(e => e.curve.DuplicateCurve()).ToArray();
     }
-    public Curve[] DuplicateNakedEdgeCurves(bool outer, bool inner) { return DuplicateEdgeCurves(true); }
 
     public Point3d ClosestPoint(Point3d testPoint)
     {
@@ -183,7 +179,6 @@ namespace Rhino.Geometry
       foreach (var x in meshes) m.Append(x);
       return m.IsPointInside(point, tolerance, strictlyIn);
     }
-    public double GetArea() { return Mesh.CreateFromBrep(this, MeshingParameters.Default).Sum(x => x.Area()); }
   }
 
   public enum BrepSolidOrientation { None = 0, Outward = 1, Inward = -1, Unknown = 2 }
@@ -220,7 +215,6 @@ namespace Rhino.Geometry
     }
     public override bool IsClosed(int direction) { return surface.IsClosed(direction); }
     public BrepLoop OuterLoop => new BrepLoop(this);
-    public BrepLoop[] Loops => new[] { OuterLoop };
     internal override Curve[] BoundaryCurves()
     {
       if (loop == null) return surface.BoundaryCurves();
@@ -229,7 +223,6 @@ namespace Rhino.Geometry
       return new[] { loop.DuplicateCurve() };
     }
     public override BoundingBox GetBoundingBox(bool accurate) { return loop != null ? loop.GetBoundingBox(true) : surface.GetBoundingBox(accurate); }
-    public int[] AdjacentEdges() { return Brep.edges.Where(e => e.faceIndices.Contains(FaceIndex)).Select(e => e.EdgeIndex).ToArray(); }
     public int[] AdjacentFaces() { return Brep.edges.Where(e => e.faceIndices.Contains(FaceIndex)).SelectMany(e => e.faceIndices).Where(i => i != FaceIndex).Distinct().ToArray(); }
     public Brep DuplicateFace(bool duplicateMeshes)
     {
@@ -245,7 +238,6 @@ namespace Rhino.Geometry
       // a face copied alone is its surface
       return surface.Duplicate();
     }
-    public Mesh GetMesh(MeshType meshType) { return Mesh.CreateFromBrep(DuplicateFace(false), MeshingParameters.Default).FirstOrDefault(); }
   }
 
   public partial class BrepLoop
@@ -253,8 +245,6 @@ namespace Rhino.Geometry
     readonly BrepFace face;
     internal BrepLoop(BrepFace face) { this.face = face; }
     public BrepFace Face => face;
-    public BrepLoopType LoopType => BrepLoopType.Outer;
-    public int LoopIndex => face.FaceIndex;
     /// <summary>The loop as one closed curve.</summary>
     public Curve To3dCurve()
     {
@@ -273,8 +263,6 @@ namespace Rhino.Geometry
     public int EdgeIndex { get; }
     public Curve EdgeCurve => curve;
     public int[] AdjacentFaces() { return faceIndices.ToArray(); }
-    public EdgeAdjacency Valence => faceIndices.Count == 1 ? EdgeAdjacency.Naked : faceIndices.Count == 2 ? EdgeAdjacency.Interior : EdgeAdjacency.NonManifold;
-    public Point3d StartVertexLocation => curve.PointAtStart;
     public override Interval Domain { get { return curve.Domain; } set { curve.Domain = value; } }
     internal override void Sample(List<double> ts, List<Point3d> pts) { curve.Sample(ts, pts); }
     public override Point3d PointAt(double t) { return curve.PointAt(t); }

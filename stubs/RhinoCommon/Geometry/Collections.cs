@@ -55,9 +55,6 @@ namespace Rhino.Collections
       return best;
     }
     public void Transform(Transform xform) { for (int i = 0; i < items.Count; i++) items[i] = xform * items[i]; }
-    public void SetAllX(double x) { for (int i = 0; i < items.Count; i++) items[i] = new Point3d(x, items[i].Y, items[i].Z); }
-    public void SetAllY(double y) { for (int i = 0; i < items.Count; i++) items[i] = new Point3d(items[i].X, y, items[i].Z); }
-    public void SetAllZ(double z) { for (int i = 0; i < items.Count; i++) items[i] = new Point3d(items[i].X, items[i].Y, z); }
     public double[] X { get { var a = new double[items.Count]; for (int i = 0; i < a.Length; i++) a[i] = items[i].X; return a; } }
     public double[] Y { get { var a = new double[items.Count]; for (int i = 0; i < a.Length; i++) a[i] = items[i].Y; return a; } }
     public double[] Z { get { var a = new double[items.Count]; for (int i = 0; i < a.Length; i++) a[i] = items[i].Z; return a; } }
@@ -84,7 +81,6 @@ namespace Rhino.Geometry
 
     public bool IsValid => Count >= 2;
     public bool IsClosed => Count >= 3 && this[0].DistanceTo(this[Count - 1]) <= RhinoMath.ZeroTolerance;
-    public bool IsClosedWithinTolerance(double tolerance) { return Count >= 3 && this[0].DistanceTo(this[Count - 1]) <= tolerance; }
     public int SegmentCount => Math.Max(0, Count - 1);
     public double Length
     {
@@ -145,8 +141,6 @@ namespace Rhino.Geometry
         if (this[i].DistanceTo(this[i - 1]) <= tolerance && Count > 2) { RemoveAt(i); removed++; }
       return removed;
     }
-    public int CollapseShortSegments(double tolerance) { return DeleteShortSegments(tolerance); }
-    public PolylineCurve ToPolylineCurve() { return new PolylineCurve(this); }
     public NurbsCurve ToNurbsCurve() { return new NurbsCurve(this); }
     public static Polyline CreateInscribedPolygon(Circle circle, int sideCount)
     {

@@ -16,7 +16,6 @@ namespace Rhino.Geometry
     public abstract Interval Domain { get; set; }
     public virtual int Degree => 1;
     public int Dimension => 3;
-    public virtual int SpanCount { get { var ts = new List<double>(); Sample(ts, new List<Point3d>()); return Math.Max(1, ts.Count - 1); } }
     // a curve whose points all coincide is no curve
     public override bool IsValid => Domain.IsValid && Domain.Length != 0 && GetLength() > RhinoMath.ZeroTolerance;
 
@@ -85,7 +84,6 @@ namespace Rhino.Geometry
       }
     }
     public bool IsClosable(double tolerance) { var pl = SamplePolyline(); return pl.Count >= 3 && pl[0].DistanceTo(pl[pl.Count - 1]) <= tolerance; }
-    public virtual bool IsPeriodic => false;
     public bool IsPlanar() { return IsPlanar(RhinoMath.ZeroTolerance); }
     public bool IsPlanar(double tolerance) { return TryGetPlane(out Plane p, tolerance); }
     public bool IsInPlane(Plane testPlane) { return IsInPlane(testPlane, RhinoMath.ZeroTolerance); }
@@ -126,7 +124,6 @@ namespace Rhino.Geometry
       return true;
     }
     public virtual bool IsPolyline() { return false; }
-    public bool IsArc() { return TryGetArc(out Arc a); }
     public bool IsCircle() { return TryGetCircle(out Circle c); }
     public virtual bool TryGetPolyline(out Polyline polyline) { polyline = null; return false; }
     public virtual bool TryGetArc(out Arc arc) { arc = Arc.Unset; return false; }
@@ -143,7 +140,6 @@ namespace Rhino.Geometry
       var t = d.Trim(subdomain);
       return t == null ? 0 : t.GetLength();
     }
-    public bool IsShort(double tolerance) { return GetLength() <= tolerance; }
 
     /// <summary>The parameter at the given arc length from the start.</summary>
     public bool LengthParameter(double segmentLength, out double t)

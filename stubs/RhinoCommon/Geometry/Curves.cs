@@ -41,7 +41,6 @@ namespace Rhino.Geometry
       domain = new Interval(0, Math.Max(0, this.points.Count - 1));
     }
     public PolylineCurve(PolylineCurve other) { points = new Polyline(other.points); domain = other.domain; }
-    public int PointCount => points.Count;
     public Point3d Point(int index) { return points[index]; }
     public void SetPoint(int index, Point3d point) { points[index] = point; }
     public Polyline ToPolyline() { return points.Duplicate(); }
@@ -79,9 +78,7 @@ namespace Rhino.Geometry
     public ArcCurve(Circle circle, double t0, double t1) : this(circle) { domain = new Interval(t0, t1); }
     public ArcCurve(ArcCurve other) { arc = other.arc; domain = other.domain; isCircle = other.isCircle; }
     public Arc Arc => arc;
-    public bool IsCompleteCircle => isCircle;
     public double Radius => arc.Radius;
-    public double AngleRadians => arc.Angle;
     public double AngleDegrees => arc.AngleDegrees;
     public override int Degree => 2;
     public override Interval Domain { get { return domain; } set { domain = value; } }
@@ -167,7 +164,6 @@ namespace Rhino.Geometry
     public bool SetPoint(int index, double x, double y, double z) { return SetPoint(index, new Point3d(x, y, z)); }
     public bool SetPoint(int index, Point3d point, double weight) { return SetPoint(index, point); }
     public bool GetPoint(int index, out Point3d point) { point = owner.cv[index]; return true; }
-    public Polyline ControlPolygon() { return owner.cv.Duplicate(); }
     public IEnumerator<ControlPoint> GetEnumerator() { return owner.cv.Select(p => new ControlPoint(p)).GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -214,14 +210,10 @@ namespace Rhino.Geometry
       if (periodic && pl.Count > 2 && pl[0] != pl[pl.Count - 1]) pl.Add(pl[0]);
       return pl.Count < 2 ? null : new NurbsCurve(pl) { degree = Math.Max(1, Math.Min(degree, pl.Count - 1)) };
     }
-    public static NurbsCurve CreateFromLine(Line line) { return line.ToNurbsCurve(); }
-    public static NurbsCurve CreateFromCircle(Circle circle) { return circle.ToNurbsCurve(); }
-    public static NurbsCurve CreateFromArc(Arc arc) { return arc.ToNurbsCurve(); }
     public NurbsCurvePointList Points => new NurbsCurvePointList(this);
     public NurbsCurveKnotList Knots => new NurbsCurveKnotList(this);
     public override int Degree => degree;
     public int Order => degree + 1;
-    public bool IsRational => false;
     public override Interval Domain { get { return domain; } set { domain = value; } }
     internal override void Sample(List<double> ts, List<Point3d> pts)
     {
@@ -234,7 +226,6 @@ namespace Rhino.Geometry
       polyline = degree == 1 ? cv.Duplicate() : null;
       return degree == 1;
     }
-    public bool IncreaseDegree(int desiredDegree) { if (desiredDegree < degree) return false; degree = desiredDegree; return true; }
     public override bool Transform(Transform xform) { cv.Transform(xform); return true; }
     public override bool Reverse() { cv.Reverse(); domain = new Interval(-domain.T1, -domain.T0); return true; }
     public override NurbsCurve ToNurbsCurve() { return new NurbsCurve(this); }
@@ -247,8 +238,6 @@ namespace Rhino.Geometry
     List<Curve> segments = new List<Curve>();
     public PolyCurve() { }
     public int SegmentCount => segments.Count;
-    public Curve SegmentCurve(int index) { return segments[index]; }
-    public Curve[] Explode() { return segments.Select(c => c.DuplicateCurve()).ToArray(); }
     public override Curve[] DuplicateSegments() { return segments.SelectMany(c => c.DuplicateSegments()).ToArray(); }
     public bool Append(Curve curve) { segments.Add(curve.DuplicateCurve()); return true; }
     public bool Append(Line line) { return Append(new LineCurve(line)); }

@@ -29,7 +29,6 @@ namespace Rhino.Geometry
     public ComponentIndexType ComponentIndexType { get; }
     public int Index { get; }
     public static ComponentIndex Unset => new ComponentIndex(ComponentIndexType.InvalidType, -1);
-    public bool IsUnset() { return ComponentIndexType == ComponentIndexType.InvalidType; }
   }
 
   public abstract partial class GeometryBase : Runtime.CommonObject
@@ -69,7 +68,6 @@ namespace Rhino.Geometry
     }
     /// <summary>Called on a memberwise clone to make its own copies of what the original holds by reference.</summary>
     protected virtual void CopyFrom(GeometryBase source) { }
-    public GeometryBase DuplicateShallow() { return Duplicate(); }
 
     public bool SetUserString(string key, string value)
     {
@@ -80,8 +78,6 @@ namespace Rhino.Geometry
     public NameValueCollection GetUserStrings() { return new NameValueCollection(userStrings); }
     public int UserStringCount => userStrings.Count;
     public bool DeleteUserString(string key) { userStrings.Remove(key); return true; }
-    public bool IsDeformable => true;
-    public bool MakeDeformable() { return true; }
     public ComponentIndex ComponentIndex() { return Geometry.ComponentIndex.Unset; }
   }
 
@@ -101,7 +97,6 @@ namespace Rhino.Geometry
     public PointCloud(IEnumerable<Point3d> points) { this.points.AddRange(points); }
     public int Count => points.Count;
     public void Add(Point3d point) { points.Add(point); }
-    public Point3d[] GetPoints() { return points.ToArray(); }
     public override DocObjects.ObjectType ObjectType => DocObjects.ObjectType.PointSet;
     public override bool Transform(Transform xform) { for (int i = 0; i < points.Count; i++) points[i] = xform * points[i]; return true; }
     public override BoundingBox GetBoundingBox(bool accurate) { return new BoundingBox(points); }

@@ -16,28 +16,19 @@ namespace Rhino.Geometry
     public static MeshingParameters Default => new MeshingParameters();
     public static MeshingParameters FastRenderMesh => new MeshingParameters { GridAngle = Math.PI / 9, GridAmplification = 1 };
     public static MeshingParameters QualityRenderMesh => new MeshingParameters { GridAngle = Math.PI / 36, GridMinCount = 16, RefineGrid = true };
-    public static MeshingParameters Minimal => new MeshingParameters { GridAngle = 0, SimplePlanes = true };
-    public static MeshingParameters Coarse => FastRenderMesh;
     public static MeshingParameters Smooth => QualityRenderMesh;
     public static MeshingParameters DocumentCurrentSetting(RhinoDoc doc) { return doc?.GetCurrentMeshingParameters() ?? Default; }
     public MeshingParameters Duplicate() { return (MeshingParameters)MemberwiseClone(); }
     public double Tolerance { get; set; }
     public double RelativeTolerance { get; set; }
-    public double MinimumTolerance { get; set; }
     public double MinimumEdgeLength { get; set; } = 0.0001;
     public double MaximumEdgeLength { get; set; }
     public double GridAngle { get; set; } = Math.PI / 9;
-    public double GridAspectRatio { get; set; } = 6;
     public double GridAmplification { get; set; } = 1;
     public int GridMinCount { get; set; }
-    public int GridMaxCount { get; set; }
-    public double RefineAngle { get; set; }
     public bool RefineGrid { get; set; } = true;
     public bool SimplePlanes { get; set; }
     public bool JaggedSeams { get; set; }
-    public bool ComputeCurvature { get; set; }
-    public bool ClosedObjectPostProcess { get; set; }
-    public int TextureRange { get; set; } = 2;
   }
 
   public partial struct MeshFace : IEquatable<MeshFace>
@@ -72,12 +63,7 @@ namespace Rhino.Geometry
     public void AddVertices(IEnumerable<Point3f> vertices) { foreach (var v in vertices) items.Add(v); }
     public bool SetVertex(int index, Point3d vertex) { items[index] = vertex; return true; }
     public bool SetVertex(int index, double x, double y, double z) { items[index] = new Point3d(x, y, z); return true; }
-    public Point3d Point3dAt(int index) { return items[index]; }
-    public Point3d[] ToPoint3dArray() { return items.ToArray(); }
-    public Point3f[] ToPoint3fArray() { return items.Select(p => (Point3f)p).ToArray(); }
-    public float[] ToFloatArray() { return items.SelectMany(p => new[] { (float)p.X, (float)p.Y, (float)p.Z }).ToArray(); }
     public void Clear() { items.Clear(); }
-    public bool UseDoublePrecisionVertices { get; set; }
     public IEnumerator<Point3f> GetEnumerator() { return items.Select(p => (Point3f)p).GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -92,7 +78,6 @@ namespace Rhino.Geometry
     public int Add(Vector3f normal) { items.Add(normal); return items.Count - 1; }
     public int Add(Vector3d normal) { items.Add((Vector3f)normal); return items.Count - 1; }
     public int Add(double x, double y, double z) { return Add(new Vector3d(x, y, z)); }
-    public bool SetNormal(int index, Vector3d normal) { items[index] = (Vector3f)normal; return true; }
     public void Clear() { items.Clear(); }
     /// <summary>Each vertex normal is the area weighted mean of its faces' normals.</summary>
     public bool ComputeNormals()
@@ -107,7 +92,6 @@ namespace Rhino.Geometry
       foreach (var s in sum) { var v = s; v.Unitize(); items.Add((Vector3f)v); }
       return mesh.Faces.Count > 0;
     }
-    public bool UnitizeNormals() { for (int i = 0; i < items.Count; i++) { var v = items[i]; v.Unitize(); items[i] = v; } return true; }
     public IEnumerator<Vector3f> GetEnumerator() { return items.GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -137,13 +121,9 @@ namespace Rhino.Geometry
     internal MeshFaceList(Mesh mesh) { this.mesh = mesh; }
     public int Count { get { return items.Count; } set { while (items.Count > value) items.RemoveAt(items.Count - 1); } }
     public MeshFace this[int index] { get { return items[index]; } set { items[index] = value; } }
-    public int QuadCount => items.Count(f => f.IsQuad);
-    public int TriangleCount => items.Count(f => f.IsTriangle);
     public int AddFace(int vertex1, int vertex2, int vertex3) { items.Add(new MeshFace(vertex1, vertex2, vertex3)); return items.Count - 1; }
     public int AddFace(int vertex1, int vertex2, int vertex3, int vertex4) { items.Add(new MeshFace(vertex1, vertex2, vertex3, vertex4)); return items.Count - 1; }
     public int AddFace(MeshFace face) { items.Add(face); return items.Count - 1; }
-    public int[] AddFaces(IEnumerable<MeshFace> faces) { return faces.Select(AddFace).ToArray(); }
-    public MeshFace GetFace(int index) { return items[index]; }
     public bool SetFace(int index, MeshFace face) { items[index] = face; return true; }
     public bool SetFace(int index, int a, int b, int c) { items[index] = new MeshFace(a, b, c); return true; }
     public bool SetFace(int index, int a, int b, int c, int d) { items[index] = new MeshFace(a, b, c, d); return true; }

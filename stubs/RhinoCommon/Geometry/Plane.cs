@@ -34,17 +34,12 @@ namespace Rhino.Geometry
     }
 
     public Point3d Origin { get { return origin; } set { origin = value; } }
-    public double OriginX { get { return origin.X; } set { origin.X = value; } }
-    public double OriginY { get { return origin.Y; } set { origin.Y = value; } }
-    public double OriginZ { get { return origin.Z; } set { origin.Z = value; } }
     public Vector3d XAxis { get { return xaxis; } set { xaxis = value; } }
     public Vector3d YAxis { get { return yaxis; } set { yaxis = value; } }
     public Vector3d ZAxis { get { return zaxis; } set { zaxis = value; } }
     public Vector3d Normal => zaxis;
 
     public static Plane WorldXY => new Plane { origin = Point3d.Origin, xaxis = Vector3d.XAxis, yaxis = Vector3d.YAxis, zaxis = Vector3d.ZAxis };
-    public static Plane WorldYZ => new Plane { origin = Point3d.Origin, xaxis = Vector3d.YAxis, yaxis = Vector3d.ZAxis, zaxis = Vector3d.XAxis };
-    public static Plane WorldZX => new Plane { origin = Point3d.Origin, xaxis = Vector3d.ZAxis, yaxis = Vector3d.XAxis, zaxis = Vector3d.YAxis };
     public static Plane Unset => new Plane { origin = Point3d.Unset, xaxis = Vector3d.Unset, yaxis = Vector3d.Unset, zaxis = Vector3d.Unset };
 
     public bool IsValid => origin.IsValid && zaxis.IsValid && !zaxis.IsZero && Math.Abs(xaxis * yaxis) < 1e-9 && Math.Abs(zaxis.Length - 1) < 1e-9;
@@ -63,8 +58,6 @@ namespace Rhino.Geometry
       return PointAt(s, t);
     }
     public double DistanceTo(Point3d testPoint) { return (testPoint - origin) * zaxis; }
-    public double[] GetPlaneEquation() { return new[] { zaxis.X, zaxis.Y, zaxis.Z, -(zaxis * (Vector3d)origin) }; }
-    public double ValueAt(Point3d p) { return (p - origin) * zaxis; }
     public bool RemapToPlaneSpace(Point3d ptSample, out Point3d ptPlane)
     {
       var d = ptSample - origin;
@@ -174,7 +167,6 @@ namespace Rhino.Geometry
         return true;
       }
     }
-    public bool IsIdentity => this == Identity;
 
     public static Transform Translation(Vector3d motion)
     {

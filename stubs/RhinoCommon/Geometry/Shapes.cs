@@ -17,12 +17,6 @@ namespace Rhino.Geometry
     }
     public Point3d From { get { return from; } set { from = value; } }
     public Point3d To { get { return to; } set { to = value; } }
-    public double FromX { get { return from.X; } set { from.X = value; } }
-    public double FromY { get { return from.Y; } set { from.Y = value; } }
-    public double FromZ { get { return from.Z; } set { from.Z = value; } }
-    public double ToX { get { return to.X; } set { to.X = value; } }
-    public double ToY { get { return to.Y; } set { to.Y = value; } }
-    public double ToZ { get { return to.Z; } set { to.Z = value; } }
     public static Line Unset => new Line(Point3d.Unset, Point3d.Unset);
     public bool IsValid => from.IsValid && to.IsValid && from != to;
     public double Length { get { return from.DistanceTo(to); } set { var d = UnitTangent; to = from + d * value; } }
@@ -44,7 +38,6 @@ namespace Rhino.Geometry
       return PointAt(t);
     }
     public double DistanceTo(Point3d testPoint, bool limitToFiniteSegment) { return testPoint.DistanceTo(ClosestPoint(testPoint, limitToFiniteSegment)); }
-    public double MinimumDistanceTo(Point3d testPoint) { return DistanceTo(testPoint, true); }
     public void Flip() { var t = from; from = to; to = t; }
     public bool Transform(Transform xform) { from = xform * from; to = xform * to; return true; }
     public bool Extend(double distanceFrom, double distanceTo)
@@ -54,7 +47,6 @@ namespace Rhino.Geometry
       return true;
     }
     public NurbsCurve ToNurbsCurve() { return new NurbsCurve(new Polyline(new[] { from, to })); }
-    public bool TryFitLineToPoints(IEnumerable<Point3d> points) { var l = new List<Point3d>(points); if (l.Count < 2) return false; from = l[0]; to = l[l.Count - 1]; return true; }
     public static bool operator ==(Line a, Line b) { return a.from == b.from && a.to == b.to; }
     public static bool operator !=(Line a, Line b) { return !(a == b); }
     public bool Equals(Line other) { return this == other; }
@@ -217,7 +209,6 @@ namespace Rhino.Geometry
       return true;
     }
     public Brep ToBrep() { return Brep.CreateFromBox(this); }
-    public Extrusion ToExtrusion() { return Extrusion.CreateBoxExtrusion(this, true); }
   }
 
   public partial struct Circle
@@ -245,7 +236,6 @@ namespace Rhino.Geometry
     public double Diameter { get { return 2 * radius; } set { radius = value / 2; } }
     public Point3d Center { get { return plane.Origin; } set { plane.Origin = value; } }
     public Vector3d Normal => plane.ZAxis;
-    public double Circumference => 2 * Math.PI * Math.Abs(radius);
     public bool IsValid => plane.IsValid && RhinoMath.IsValidDouble(radius) && radius > 0;
     public BoundingBox BoundingBox
     {
@@ -328,14 +318,11 @@ namespace Rhino.Geometry
     public double StartAngle { get { return angles.T0; } set { angles.T0 = value; } }
     public double EndAngle { get { return angles.T1; } set { angles.T1 = value; } }
     public double Angle { get { return angles.Length; } set { angles.T1 = angles.T0 + value; } }
-    public double StartAngleDegrees => RhinoMath.ToDegrees(StartAngle);
-    public double EndAngleDegrees => RhinoMath.ToDegrees(EndAngle);
     public double AngleDegrees => RhinoMath.ToDegrees(Angle);
     public double Length => Math.Abs(Angle * radius);
     public bool IsValid => plane.IsValid && radius > 0 && angles.IsValid && angles.Length != 0;
     public bool IsCircle => Math.Abs(Math.Abs(Angle) - 2 * Math.PI) < 1e-12;
     public Point3d StartPoint => PointAt(angles.T0);
-    public Point3d MidPoint => PointAt(angles.Mid);
     public Point3d EndPoint => PointAt(angles.T1);
     public Point3d PointAt(double t) { return plane.PointAt(radius * Math.Cos(t), radius * Math.Sin(t)); }
     public Vector3d TangentAt(double t) { return new Circle(plane, radius).TangentAt(t); }

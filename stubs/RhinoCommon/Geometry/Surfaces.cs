@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace Rhino.Geometry
 {
-  public enum IsoStatus { None = 0, X = 1, Y = 2, West = 3, South = 4, East = 5, North = 6 }
 
   public abstract partial class Surface : GeometryBase
   {
@@ -128,12 +127,10 @@ namespace Rhino.Geometry
       return new ReversedSurface(s, direction);
     }
     public Surface Transpose() { return new ReversedSurface((Surface)Duplicate(), -1); }
-    public Surface DuplicateSurface() { return (Surface)Duplicate(); }
     public Surface Rebuild(int uDegree, int vDegree, int uPointCount, int vPointCount)
     {
       return NurbsSurface.CreateFromSurfaceGrid(this, Math.Max(1, uPointCount - 1), Math.Max(1, vPointCount - 1));
     }
-    public bool SetDomain(int direction, Interval domain) { return SetDomainCore(direction, domain); }
     internal virtual bool SetDomainCore(int direction, Interval domain) { return false; }
   }
 
@@ -343,8 +340,6 @@ namespace Rhino.Geometry
     public int CountU => owner.grid.GetLength(0);
     public int CountV => owner.grid.GetLength(1);
     public int Count => CountU * CountV;
-    public ControlPoint GetControlPoint(int u, int v) { return new ControlPoint(owner.grid[u, v]); }
-    public bool SetControlPoint(int u, int v, ControlPoint cp) { owner.grid[u, v] = cp.Location; return true; }
     public bool SetPoint(int u, int v, Point3d point) { owner.grid[u, v] = point; return true; }
     public bool GetPoint(int u, int v, out Point3d point) { point = owner.grid[u, v]; return true; }
   }
@@ -374,14 +369,8 @@ namespace Rhino.Geometry
       var circle = new ArcCurve(cylinder.CircleAt(cylinder.Height1));
       return new Extrusion(circle, cylinder.Axis * (cylinder.Height2 - cylinder.Height1), capBottom && capTop);
     }
-    public Point3d PathStart => profile.PointAtStart;
-    public Point3d PathEnd => profile.PointAtStart + path;
     public Vector3d PathTangent { get { var v = path; v.Unitize(); return v; } }
-    public bool IsCappedAtBottom => capped;
-    public bool IsCappedAtTop => capped;
     public bool IsSolid => capped;
-    public int ProfileCount => 1;
-    public Curve Profile3d(int profileIndex, double s) { var c = profile.DuplicateCurve(); c.Translate(path * s); return c; }
     public override Interval Domain(int direction) { return direction == 0 ? profile.Domain : new Interval(0, path.Length); }
     public override Point3d PointAt(double u, double v) { var d = PathTangent; return profile.PointAt(u) + d * v; }
     public override bool Transform(Transform xform) { var s = profile.PointAtStart; profile.Transform(xform); path = xform * (s + path) - xform * s; return true; }
@@ -421,14 +410,11 @@ namespace Rhino.Geometry
     public Cylinder(Circle baseCircle) { basecircle = baseCircle; h1 = 0; h2 = 0; }
     public Cylinder(Circle baseCircle, double height) { basecircle = baseCircle; h1 = 0; h2 = height; }
     public static Cylinder Unset => new Cylinder(Circle.Unset);
-    public Plane BasePlane { get { return basecircle.Plane; } set { basecircle.Plane = value; } }
     public double Radius { get { return basecircle.Radius; } set { basecircle.Radius = value; } }
     public double Height1 { get { return h1; } set { h1 = value; } }
     public double Height2 { get { return h2; } set { h2 = value; } }
-    public double TotalHeight => h2 - h1;
     public Point3d Center => basecircle.Center;
     public Vector3d Axis => basecircle.Normal;
-    public bool IsFinite => h1 != h2;
     public bool IsValid => basecircle.IsValid;
     public Circle CircleAt(double linearParameter) { var c = basecircle; c.Center = basecircle.Center + Axis * linearParameter; return c; }
     public Line LineAt(double angularParameter) { var p = basecircle.PointAt(angularParameter); return new Line(p + Axis * h1, p + Axis * h2); }

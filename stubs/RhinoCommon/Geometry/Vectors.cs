@@ -49,7 +49,6 @@ namespace Rhino.Geometry
     public static Point3d Origin => new Point3d(0, 0, 0);
     public static Point3d Unset => new Point3d(RhinoMath.UnsetValue, RhinoMath.UnsetValue, RhinoMath.UnsetValue);
     public bool IsValid => RhinoMath.IsValidDouble(X) && RhinoMath.IsValidDouble(Y) && RhinoMath.IsValidDouble(Z);
-    public double MaximumCoordinate => Math.Max(Math.Abs(X), Math.Max(Math.Abs(Y), Math.Abs(Z)));
     public double this[int index]
     {
       get { return index == 0 ? X : index == 1 ? Y : index == 2 ? Z : throw new IndexOutOfRangeException(); }
@@ -62,11 +61,9 @@ namespace Rhino.Geometry
     {
       return Math.Abs(X - other.X) <= epsilon && Math.Abs(Y - other.Y) <= epsilon && Math.Abs(Z - other.Z) <= epsilon;
     }
-    public void Interpolate(Point3d a, Point3d b, double t) { this = a + (b - a) * t; }
     public static Point3d Add(Point3d p, Vector3d v) { return p + v; }
     public static Vector3d Subtract(Point3d a, Point3d b) { return a - b; }
     public static Point3d Multiply(Point3d p, double t) { return p * t; }
-    public static Point3d Divide(Point3d p, double t) { return p / t; }
     public static Point3d operator +(Point3d a, Point3d b) { return new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
     public static Point3d operator +(Point3d a, Vector3d b) { return new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
     public static Point3d operator +(Vector3d a, Point3d b) { return new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
@@ -130,7 +127,6 @@ namespace Rhino.Geometry
     public double SquareLength => X * X + Y * Y + Z * Z;
     public bool IsValid => RhinoMath.IsValidDouble(X) && RhinoMath.IsValidDouble(Y) && RhinoMath.IsValidDouble(Z);
     public bool IsZero => X == 0 && Y == 0 && Z == 0;
-    public bool IsUnitVector => Math.Abs(Length - 1.0) <= RhinoMath.SqrtEpsilon;
     public bool IsTiny() { return IsTiny(RhinoMath.ZeroTolerance); }
     public bool IsTiny(double tolerance) { return Math.Abs(X) <= tolerance && Math.Abs(Y) <= tolerance && Math.Abs(Z) <= tolerance; }
     public bool Unitize()
@@ -193,7 +189,6 @@ namespace Rhino.Geometry
     public static Vector3d Multiply(Vector3d a, double t) { return a * t; }
     public static Vector3d Add(Vector3d a, Vector3d b) { return a + b; }
     public static Vector3d Subtract(Vector3d a, Vector3d b) { return a - b; }
-    public static Vector3d Negate(Vector3d a) { return -a; }
     public static double VectorAngle(Vector3d a, Vector3d b)
     {
       if (!a.Unitize() || !b.Unitize()) return RhinoMath.UnsetValue;
@@ -315,24 +310,19 @@ namespace Rhino.Geometry
     public double Mid => 0.5 * (t0 + t1);
     public double Length => t1 - t0;
     public bool IsValid => RhinoMath.IsValidDouble(t0) && RhinoMath.IsValidDouble(t1);
-    public bool IsIncreasing => t0 < t1;
     public bool IsDecreasing => t0 > t1;
-    public bool IsSingleton => t0 == t1;
     public double ParameterAt(double normalizedParameter) { return t0 + normalizedParameter * (t1 - t0); }
     public double NormalizedParameterAt(double intervalParameter) { return t1 == t0 ? 0 : (intervalParameter - t0) / (t1 - t0); }
     public bool IncludesParameter(double t) { return t >= Min && t <= Max; }
     public bool IncludesParameter(double t, bool strict) { return strict ? t > Min && t < Max : IncludesParameter(t); }
-    public bool IncludesInterval(Interval other) { return IncludesParameter(other.t0) && IncludesParameter(other.t1); }
     public void Swap() { double t = t0; t0 = t1; t1 = t; }
     public void Reverse() { double t = -t0; t0 = -t1; t1 = t; }
-    public void MakeIncreasing() { if (t0 > t1) Swap(); }
     public void Grow(double value)
     {
       if (!IsValid) { t0 = t1 = value; return; }
       if (t0 <= t1) { if (value < t0) t0 = value; else if (value > t1) t1 = value; }
       else { if (value < t1) t1 = value; else if (value > t0) t0 = value; }
     }
-    public static Interval FromUnion(Interval a, Interval b) { return new Interval(Math.Min(a.Min, b.Min), Math.Max(a.Max, b.Max)); }
     public static Interval FromIntersection(Interval a, Interval b)
     {
       double lo = Math.Max(a.Min, b.Min), hi = Math.Min(a.Max, b.Max);

@@ -20,23 +20,8 @@ namespace Rhino.Input.Custom
     public GeometryAttributeFilter GeometryAttributeFilter { get; set; } = GeometryAttributeFilter.AcceptAllAttributes;
     public bool SubObjectSelect { get; set; } = true;
     public bool GroupSelect { get; set; }
-    public bool DeselectAllBeforePostSelect { get; set; } = true;
-    public bool OneByOnePostSelect { get; set; }
-    public bool ChooseOneQuestion { get; set; }
-    public bool BottomObjectPreference { get; set; }
-    public bool AlreadySelectedObjectSelect { get; set; }
-    public bool InactiveDetailPickEnabled { get; set; }
-    public bool ReferenceObjectSelect { get; set; } = true;
     public bool ObjectsWerePreselected { get; private set; }
     public void EnablePreSelect(bool enable, bool ignoreUnacceptablePreselectedObjects) { preSelect = enable; }
-    public void EnablePostSelect(bool enable) { }
-    public void EnableClearObjectsOnEntry(bool enable) { }
-    public void EnableUnselectObjectsOnExit(bool enable) { }
-    public void EnableSelPrevious(bool enable) { }
-    public void EnableHighlight(bool enable) { }
-    public void EnableIgnoreGrips(bool enable) { }
-    public void DisablePreSelect() { preSelect = false; }
-    public void SetCustomGeometryFilter(GetObjectGeometryFilter filter) { customFilter = filter; }
     GetObjectGeometryFilter customFilter;
     public virtual bool CustomGeometryFilter(RhinoObject rhObject, GeometryBase geometry, ComponentIndex componentIndex)
     {
@@ -46,7 +31,6 @@ namespace Rhino.Input.Custom
     public int ObjectCount => picked.Count;
     public ObjRef Object(int index) { return picked[index]; }
     public ObjRef[] Objects() { return picked.ToArray(); }
-    public void ClearObjects() { picked.Clear(); }
 
     public GetResult Get() { return GetMultiple(1, 1); }
     /// <summary>maximumNumber 0 takes any number.</summary>

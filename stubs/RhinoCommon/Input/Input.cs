@@ -173,22 +173,10 @@ namespace Rhino.Input.Custom
     internal double defaultNumber = RhinoMath.UnsetValue;
 
     public void SetCommandPrompt(string prompt) { this.prompt = prompt ?? ""; }
-    public void SetCommandPromptDefault(string defaultValue) { defaultString = defaultValue; }
     public void AcceptNothing(bool enable) { acceptNothing = enable; }
-    public void AcceptNumber(bool enable, bool acceptZero) { acceptNumber = enable; }
-    public void AcceptString(bool enable) { acceptString = enable; }
-    public void AcceptPoint(bool enable) { acceptPoint = enable; }
-    public void AcceptEnterWhenDone(bool enable) { acceptNothing = enable; }
-    public void AcceptUndo(bool enable) { }
-    public void AcceptColor(bool enable) { }
-    public void EnableTransparentCommands(bool enable) { }
-    public void SetWaitDuration(int milliseconds) { }
     public void SetDefaultString(string defaultValue) { defaultString = defaultValue; }
     public void SetDefaultNumber(double defaultNumber) { this.defaultNumber = defaultNumber; }
     public void SetDefaultInteger(int defaultValue) { defaultNumber = defaultValue; }
-    public void ClearDefault() { defaultString = null; defaultNumber = RhinoMath.UnsetValue; }
-    public void ClearCommandOptions() { options.Clear(); }
-    public bool GotDefault() { return result == GetResult.Nothing; }
 
     int Add(CommandLineOption o) { options.Add(new CommandLineOption(options.Count + 1, o.EnglishName) { toggle = o.toggle, integer = o.integer, number = o.number, list = o.list, CurrentListOptionIndex = o.CurrentListOptionIndex }); return options.Count; }
     public int AddOption(string englishOption) { return Add(new CommandLineOption(0, englishOption)); }
@@ -338,7 +326,6 @@ namespace Rhino.Input.Custom
   public partial class GetString : GetBaseClass
   {
     public GetResult Get() { return Read(false); }
-    public GetResult GetLiteralString() { return Read(true); }
     GetResult Read(bool literal)
     {
       var a = NextAnswer();
@@ -411,17 +398,9 @@ namespace Rhino.Input.Custom
   public partial class GetPoint : GetBaseClass
   {
     Point3d basePoint = Point3d.Unset;
-    public void SetBasePoint(Point3d point, bool showDistanceInStatusBar) { basePoint = point; }
-    public bool TryGetBasePoint(out Point3d basePoint) { basePoint = this.basePoint; return basePoint.IsValid; }
-    public void DrawLineFromPoint(Point3d startPoint, bool showDistanceInStatusBar) { }
-    public void EnableDrawLineFromPoint(bool enable) { }
-    public void PermitObjectSnap(bool permit) { }
-    public void PermitOrthoSnap(bool permit) { }
     public bool Constrain(Plane plane, bool allowElevator) { constraint = plane; return true; }
     public bool Constrain(Line line) { constraintLine = line; return true; }
-    public void ClearConstraints() { constraint = null; constraintLine = null; }
     Plane? constraint; Line? constraintLine;
-    public event EventHandler<GetPointDrawEventArgs> DynamicDraw;
     public event EventHandler<GetPointMouseEventArgs> MouseMove;
     public GetResult Get() { return Get(false); }
     public GetResult Get(bool onMouseUp)
@@ -452,7 +431,6 @@ namespace Rhino.Input.Custom
   public partial class GetPointDrawEventArgs : EventArgs
   {
     public Display.DisplayPipeline Display { get; } = new Display.DisplayPipeline();
-    public Point3d CurrentPoint { get; internal set; }
   }
   public partial class GetPointMouseEventArgs : EventArgs
   {
