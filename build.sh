@@ -18,12 +18,13 @@ flock -u 9
 if [ "$1" = "test" ]; then
   RUNNER=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48
   export MONO_IOMAP=all
+  LOG=$(mktemp)
   set +e
   # no app domain of its own: unloading one with Windows Forms loaded can hang Mono at the end
-  timeout 1200 xvfb-run -a mono "$RUNNER/xunit.console.exe" $(ls tests/*/bin/*.Tests.dll) -parallel none -noshadow -noappdomain | tee /tmp/valvilin-test.log
+  timeout 1200 xvfb-run -a mono "$RUNNER/xunit.console.exe" $(ls tests/*/bin/*.Tests.dll) -parallel none -noshadow -noappdomain | tee "$LOG"
   rc=${PIPESTATUS[0]}
   # the runner's summary: "GRAND TOTAL: total errors failed skipped time"
-  read -r total errors failed skipped <<< "$(grep -a "GRAND TOTAL:" /tmp/valvilin-test.log | tail -1 | awk '{print $3, $4, $5, $6}')"
+  read -r total errors failed skipped <<< "$(grep -a "GRAND TOTAL:" "$LOG" | tail -1 | awk '{print $3, $4, $5, $6}')"
   echo "$(( ${total:-0} - ${errors:-0} - ${failed:-0} - ${skipped:-0} )) passed, $(( ${errors:-0} + ${failed:-0} )) failed"
   # judged by the summary, also when Mono is slow to exit after printing it
   if [ -n "$total" ]; then rc=$(( ${errors:-0} + ${failed:-0} > 0 ? 1 : 0 )); else rc=1; fi

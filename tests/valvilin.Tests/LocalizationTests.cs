@@ -16,6 +16,7 @@ namespace valvilin.Tests
         static void LoadIn(int lcid)
         {
             StandIn.Start();
+            RhinoHost.InstallerValues.Write(Path.Combine(Path.GetDirectoryName(Plugin), "data"));
             StandIn.LanguageIdentifier = lcid;
             mcmsg.English = mcprompt.English = true;
             Assert.NotNull(StandIn.LoadPlugIn(Plugin));
