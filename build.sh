@@ -18,6 +18,8 @@ flock -u 9
 if [ "$1" = "test" ]; then
   RUNNER=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48
   export MONO_IOMAP=all
+  # the tests' user settings apart from the host's (Mono keeps the registry in files)
+  export MONO_REGISTRY_PATH=${MONO_REGISTRY_PATH:-$(mktemp -d)}
   LOG=$(mktemp)
   set +e
   # no app domain of its own: unloading one with Windows Forms loaded can hang Mono at the end

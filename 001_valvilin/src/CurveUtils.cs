@@ -207,6 +207,8 @@ namespace valvilin
                 {
                     par = crv.DivideByLength(dist, true);
                 }
+                // a curve shorter than the spacing gives no points
+                if (par == null) continue;
                 foreach (double t in par)
                 {
                     // if found, add line at internal index found.

@@ -273,6 +273,9 @@ namespace valvilin
         /// dialogs their defaults. It becomes PrevCutter (the cutter MC_Drill puts back) and the
         /// last cutter saved at shutdown.
         /// </summary>
+        // the cutter last sent to the kernel (a toolpath group's own one while it is posted or simulated)
+        private static string sent;
+
         public bool SetCutter()
         {
             string info = CheckCutter();
@@ -280,6 +283,7 @@ namespace valvilin
             if (info == "OK")
             {
                 Mc.Cutter.Set();
+                sent = Mc.Cutter.CutterName;
                 Mc.Cutter.Geometry.Create();
                 // Getting the previous cutter back (as MC_Drill does after drilling) keeps the
                 // values in the dialogs; any other cutter gives them its defaults.
@@ -300,13 +304,14 @@ namespace valvilin
 
         /// <summary>
         /// Loads the cutter name.ctr from path (else from the current cutter folder) and sets it.
-        /// update is set true when a cutter was read; the current cutter is not read again.
+        /// update is set true when a cutter was read; the current cutter is not read again while the
+        /// kernel holds it.
         /// </summary>
         public bool LoadSilent(string path, string name, ref bool update)
         {
             if (path == Mc.Cutter.CuttersPath)
             {
-                if (name == Mc.Cutter.CutterName)
+                if (name == Mc.Cutter.CutterName && name == sent)
                 {
                     return true;
                 }

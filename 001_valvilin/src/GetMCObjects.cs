@@ -27,6 +27,9 @@ namespace valvilin
         public const string IndexKey = "Index";          // its place in the toolpath
         public const string TypeKey = "Type";            // 0 cutting move, 1 rapid
 
+        // the command string and cutter of the toolpath the kernel computed last (McDialogs.ShowDialog)
+        public static string LastCommand = "", LastCutter = "";
+
         public struct Pass
         {
             public int type;
@@ -61,7 +64,7 @@ namespace valvilin
                 }
                 if (pnts.Count > 0) passes.Add(new Pass(type, pnts));
             }
-            return (AddToolpath(passes, McDialogs.paramstring, layerindex, groupindex));
+            return (AddToolpath(passes, LastCommand, layerindex, groupindex, LastCutter));
         }
 
         private static int AddLayer(string name, Guid parent, System.Drawing.Color color)
@@ -80,7 +83,7 @@ namespace valvilin
         /// ToolpathChildLayers is set), cutting moves and rapids in the cutter's colours, each
         /// keeping the command string, the cutter and its place in the toolpath.
         /// </summary>
-        public static bool AddToolpath(List<Pass> passes, string command, int layerindex, int groupindex)
+        public static bool AddToolpath(List<Pass> passes, string command, int layerindex, int groupindex, string cutter = null)
         {
             if (passes.Count == 0) return (false);
             RhinoDoc doc = RhinoDoc.ActiveDoc;
@@ -126,7 +129,7 @@ namespace valvilin
                 att.ColorSource = ObjectColorSource.ColorFromObject;
                 att.ObjectColor = passes[i].type == 0 ? Mc.Cutter.tpcolor : Mc.Cutter.rpcolor;
                 att.SetUserString(CommandKey, command);
-                att.SetUserString(CutterKey, Mc.Cutter.CutterName ?? "");
+                att.SetUserString(CutterKey, cutter ?? Mc.Cutter.CutterName ?? "");
                 att.SetUserString(IndexKey, i.ToString());
                 att.SetUserString(TypeKey, passes[i].type.ToString());
                 if (passes[i].points.Count == 1)

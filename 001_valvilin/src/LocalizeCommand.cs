@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
 using Rhino;
 using Rhino.Commands;
 
@@ -29,7 +31,11 @@ namespace valvilin
         /// </summary>
         protected override Rhino.Commands.Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            jaltaVel.LocalizeClass.editforms = McDialogs.GetDialogList();
+            List<Form> forms = McDialogs.GetDialogList();
+            // a dialog whose command is behind an edition check is left out while that check refuses
+            forms.RemoveAll(f => (f is FourAxisFunctionsDlg && !Mc.Command("Check_Fouraxis")) || (f is FiveAxisFunctionsDlg && !Mc.Command("Check_Expert")) ||
+                                 ((f is DriveSurfaceOptionsDlg || f is PerpLinesForm) && !Mc.Command("CHECK_PROFESSIONAL")));
+            jaltaVel.LocalizeClass.editforms = forms;
             if (jaltaVel.LocalizeClass.methodList.Count == 0)
             {
                 McDialogs.SetEtoDialogList();

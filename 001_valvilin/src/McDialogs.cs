@@ -436,6 +436,7 @@ namespace valvilin
                 SetMCObjects.CalculateStockModel();
               }
             }
+            SetMCObjects.ReloadCutter();
           }
           //------------------------------------------------
           paramstring = "";
@@ -460,6 +461,8 @@ namespace valvilin
           {
             return false;
           }
+          GetMCObjects.LastCommand = paramstring;
+          GetMCObjects.LastCutter = Mc.Cutter.CutterName;
           // Settings are stored only after the command succeeds, so a failed run never overwrites
           // the saved values.
           Settings.Save(MC_Dlgs[dlgindex].dlg);

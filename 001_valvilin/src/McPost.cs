@@ -34,7 +34,7 @@ namespace valvilin
 
         public static List<PostVariable> PostVariables = new List<PostVariable>();
         public static List<RegVariable> RegVariables = new List<RegVariable>();
-        public static int selectedindex = -1;
+        public static int selectedindex = 0;         // the variable chosen in the post dialog: the first one until another is
         public static string SubPostProcessor = "";
         public static string ExternalProg = "";
 

@@ -143,7 +143,7 @@ namespace valvilin
                 GetObjectCP.GeometryAttributeFilter = GeometryAttributeFilter.AcceptAllAttributes;
                 GetObjectCP.GetMultiple(1, 0);
                 var objrefs = GetObjectCP.Objects(); //Array of ObjRef objects
-                if (objrefs == null)
+                if (objrefs == null || objrefs.Length == 0)
                 {
                     return (false);
                 }

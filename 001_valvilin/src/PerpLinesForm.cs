@@ -127,6 +127,7 @@ namespace valvilin
 
             // The box text wins over any vector picked earlier.
             anglevector = Util.StrToVector3d(AngleVector.Text);
+            anglevector.Unitize();
 
             ObjRef[] csrfs, csrvs;
             ObjRef[] surfaces;

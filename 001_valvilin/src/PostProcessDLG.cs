@@ -93,24 +93,23 @@ namespace valvilin {
 
 
         /// <summary>
-        /// These handlers close the shared McDialogs.Post instance rather than this object. Only
-        /// command start checks that it is visible first.
+        /// These handlers close this dialog. Only command start checks that it is visible first.
         /// </summary>
         private void Rhino_OnBeginCommand(object sender, Rhino.Commands.CommandEventArgs e) {
-            if (McDialogs.Post.Visible == true)
-                McDialogs.Post.Close();
+            if (this.Visible == true)
+                this.Close();
         }
 
         private void Rhino_OnDestroyView(object sender, Rhino.Display.ViewEventArgs e) {
-            McDialogs.Post.Close();
+            this.Close();
         }
 
         private void Rhino_OnCloseRhino(object sender, EventArgs e) {
-            McDialogs.Post.Close();
+            this.Close();
         }
 
         private void Rhino_OnCloseDocument(object sender, Rhino.DocumentEventArgs e) {
-            McDialogs.Post.Close();
+            this.Close();
         }
 
 

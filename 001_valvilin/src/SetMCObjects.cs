@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using Rhino;
 using Rhino.DocObjects;
@@ -154,7 +155,23 @@ namespace valvilin
                 McDialogs.ToolpathName = RhinoDoc.ActiveDoc.Groups.GroupName(group);
             }
             foreach (TpCurve tc in curves) SendPoints(0, tc.type, tc.points);
+            // the group's cutter goes to the kernel; the user's stays the current one, which the
+            // callers load again after the groups (ReloadCutter)
+            string current = Mc.Cutter.CutterName, command = McDialogs.paramstring;
+            bool update = false;
+            if (File.Exists(Mc.Cutter.CuttersPath + "\\" + McDialogs.CutterName + ".ctr") && McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName, ref update))
+            {
+                Mc.Cutter.CutterName = current;
+                McDialogs.paramstring = command;
+            }
             return (curves.Count > 0);
+        }
+
+        // the user's current cutter in the kernel again, after the groups' own
+        public static void ReloadCutter()
+        {
+            bool update = false;
+            if (File.Exists(Mc.Cutter.CuttersPath + "\\" + Mc.Cutter.CutterName + ".ctr")) McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, Mc.Cutter.CutterName, ref update);
         }
 
         /// <summary>

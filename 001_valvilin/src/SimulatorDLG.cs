@@ -52,6 +52,7 @@ namespace valvilin
             }
             SetMCObjects.TpList.Reset(0);
             SetMCObjects.DisposeCurves();
+            SetMCObjects.ReloadCutter();
             int paths, moves, cells;
             double feed, rapid, diameter;
             double[] box = new double[6];

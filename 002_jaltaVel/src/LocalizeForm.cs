@@ -87,7 +87,7 @@ namespace jaltaVel
                 {
                     foreach (string rtf in fileNames)
                     {
-                        if (rtf.Trim() == f.Name)
+                        if (Path.GetFileNameWithoutExtension(rtf.Trim()) == f.Name)
                         {
                             ApplyWindowForm(f);
                             break;

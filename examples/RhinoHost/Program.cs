@@ -15,9 +15,9 @@ namespace RhinoHost
       var lines = new List<string>();
       if (args.Length > 0) lines.AddRange(File.ReadAllLines(args[0]));
       else for (string line; (line = Console.In.ReadLine()) != null;) lines.Add(line);
-      // the host's own settings at the top of the script (Language, DarkMode) hold before the plug-in loads
+      // the host's own settings at the top of the script (Language, DarkMode, Dialog) hold before the plug-in loads
       int first = 0;
-      while (first < lines.Count && (lines[first].StartsWith("Language ") || lines[first].StartsWith("DarkMode ")))
+      while (first < lines.Count && (lines[first].StartsWith("Language ") || lines[first].StartsWith("DarkMode ") || lines[first].StartsWith("Dialog ")))
         StandIn.RunLine(lines[first++]);
       var plugin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "valvilin.dll");
       if (File.Exists(plugin))

@@ -254,7 +254,10 @@ namespace Rhino.Runtime
             return;
           case "sellast":
             doc.Objects.UnselectAll();
-            foreach (var o in doc.Objects.AllObjectsSince(lastStart - 1)) o.Select(true);
+            // SelLast N: the last N objects added; without N, those the last line added
+            var last = doc.Objects.AllObjectsSince(parts.Length > 1 ? 0 : lastStart - 1);
+            if (parts.Length > 1) last = last.Skip(Math.Max(0, last.Count() - (int)Numbers(parts, 1)[0]));
+            foreach (var o in last) o.Select(true);
             RhinoApp.WriteLine(doc.Objects.GetSelectedObjects(false, false).Count() + " object(s) selected");
             return;
           case "selid":

@@ -20,6 +20,7 @@ int k_drill_count(void);
 void k_drill_point(int i, double p[3]);
 int k_point_in_curve(const kcurve *c, double x, double y); /* even-odd test in XY of a closed curve */
 int k_curve_closed(const kcurve *c);
-int k_toolpath_command(const char *cmd);                   /* toolpath.c: "METHOD:name=value:..." */
+int k_toolpath_command(const char *cmd);
+int TryGetClipLevels(double *top, double *bottom);         /* axis.c: 0 until levels were sent */                   /* toolpath.c: "METHOD:name=value:..." */
 
 #endif

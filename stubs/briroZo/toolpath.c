@@ -134,6 +134,8 @@ static kcurveset curves;                 /* the machining curves (set 2) in the 
 static kpoint cur;
 static int have_cur;
 static double zsafe, clearance, stock, tol, R, sstep;
+static int clip, above;                  /* clip levels sent; the last height was held at the clip top */
+static double cliptop, clipbottom;
 
 static void emit(int type, kpoly *f)
 {
@@ -177,12 +179,15 @@ static void finish(void)
     free(r.p);
 }
 
-/* the cutter's tip height at x,y: not below level, lifted onto the model plus the stock to leave */
+/* the cutter's tip height at x,y: not below level, lifted onto the model plus the stock to leave,
+   held between the clip levels (the top plus the stock) when they were sent */
 static double height_at(double x, double y, double level)
 {
     double z;
-    if (k_model_drop(x, y, &z) && z + stock > level) return z + stock;
-    return level;
+    if (clip && level < clipbottom) level = clipbottom;
+    if (k_model_drop(x, y, &z) && z + stock > level) level = z + stock;
+    above = clip && level - stock > cliptop + 1e-9;
+    return above ? cliptop + stock : level;
 }
 
 static void emit_feed_path(kpoly *pts)
@@ -235,7 +240,7 @@ static int zz_point(int alongy, double v, double u, double level, int pockets, i
     *x = alongy ? v : u;
     *y = alongy ? u : v;
     *z = height_at(*x, *y, level);
-    in = k_inside_regions(*x, *y) && (!pockets || inside_pockets(*x, *y));
+    in = !above && k_inside_regions(*x, *y) && (!pockets || inside_pockets(*x, *y));
     if (in && remachine) {
         double h;
         in = k_stock_height(*x, *y, &h) ? h > *z + tol : 1;
@@ -401,6 +406,28 @@ static int along_curves(const double b[6], int project)
     return k_toolpath()->count > 0;
 }
 
+/* the curve offset by d to the left of its direction in XY, its corners mitred */
+static void offset_left(const kcurve *c, double d, kcurve *out)
+{
+    int closed = k_curve_closed(c), i;
+    for (i = 0; i < c->n; i++) {
+        const kpoint *p = &c->p[i];
+        int a = i > 0 ? i - 1 : (closed ? c->n - 2 : -1), e = i + 1 < c->n ? i + 1 : (closed ? 1 : -1);
+        double n1x = 0, n1y = 0, n2x = 0, n2y = 0, l, k;
+        if (a >= 0 && (l = hypot(p->x - c->p[a].x, p->y - c->p[a].y)) > 0) { n1x = -(p->y - c->p[a].y) / l; n1y = (p->x - c->p[a].x) / l; }
+        if (e >= 0 && (l = hypot(c->p[e].x - p->x, c->p[e].y - p->y)) > 0) { n2x = -(c->p[e].y - p->y) / l; n2y = (c->p[e].x - p->x) / l; }
+        if (n1x == 0 && n1y == 0) { n1x = n2x; n1y = n2y; }
+        if (n2x == 0 && n2y == 0) { n2x = n1x; n2y = n1y; }
+        k = 1 + n1x * n2x + n1y * n2y;
+        if (k < 1e-6) k = 1e-6;
+        out->p[i].x = p->x + d * (n1x + n2x) / k;
+        out->p[i].y = p->y + d * (n1y + n2y) / k;
+        out->p[i].z = p->z;
+    }
+}
+
+/* the cutter beside each curve by its radius and the stock to leave: outside (left of an open
+   curve) unless RightInside, on it with OnCurve */
 static int profiling(const double b[6])
 {
     kcurveset *s = &curves;
@@ -408,17 +435,27 @@ static int profiling(const double b[6])
     double levels[1001];
     int nlev, i, l, k;
     kpoly pts = { 0 };
+    kcurve side = { 0 };
     if (s->count == 0) return 0;
     if (top < bottom) { double t = top; top = bottom; bottom = t; }
     nlev = curve_levels(top, bottom, sd, levels, 1001);
     for (l = 0; l < nlev; l++) {
         for (i = 0; i < s->count; i++) {
-            resample(&s->items[i], &pts, 0, 0, 0);
+            const kcurve *c = &s->items[i];
+            double d = pflag("OnCurve") ? 0 : R + stock, area = 0;
+            for (k = 0; k + 1 < c->n; k++) area += c->p[k].x * c->p[k + 1].y - c->p[k + 1].x * c->p[k].y;
+            /* the outside of a closed curve running counterclockwise is on its right */
+            if (pflag("RightInside") != (k_curve_closed(c) && area > 0)) d = -d;
+            side.n = c->n;
+            side.p = realloc(side.p, c->n * sizeof(kpoint));
+            offset_left(c, d, &side);
+            resample(&side, &pts, 0, 0, 0);
             for (k = 0; k < pts.n; k++) pts.p[k].z = height_at(pts.p[k].x, pts.p[k].y, levels[l]);
             emit_feed_path(&pts);
         }
     }
     free(pts.p);
+    free(side.p);
     finish();
     return k_toolpath()->count > 0;
 }
@@ -590,6 +627,7 @@ int k_toolpath_command(const char *cmd)
     parse_command(cmd);
     k_curveset_clear(k_toolpath());
     have_cur = 0;
+    clip = TryGetClipLevels(&cliptop, &clipbottom);
     if (!k_model_loaded() || !k_box_local(b)) return 0;
     /* every method but drilling needs the cutter; the drill moves need only the points */
     if (!k_cutter_params(&c)) {
@@ -638,6 +676,8 @@ int k_toolpath_command(const char *cmd)
         if (mt > mb) { ztop = mt; zlimit = mb; }
         else if (is_method("Facing") && k_model_zmax(&zm) && zm + stock > zlimit && zm + stock < b[5]) zlimit = zm + stock;
     }
+    /* the cuts stay between the clip levels: above the top nothing is cut */
+    if (clip) { ztop = fmin(ztop, cliptop); zlimit = fmax(zlimit, clipbottom); }
     return zigzag(b, stepover, stepdown, ztop, zlimit, is_method("Pocketing"),
                   is_method("ReRoughing") || is_method("ZLEVEL_REMACHINING") ||
                   is_method("Planar_ReMachining") || is_method("Contour_ReMachining"));

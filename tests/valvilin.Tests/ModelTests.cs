@@ -123,8 +123,11 @@ namespace valvilin.Tests
             McIndexed.TransformModel(front);
             Assert.Equal(Result.Success, Run("-MC_SelectStockModel", Add("Box 0 0 0 100 50 30").ToString()));
             Assert.Equal(front.ZAxis, McAxismode.Indexed.plane.ZAxis);
-            // the box is drawn in the indexed plane: its top (z 30 in the plane) lies at world y -30
-            Assert.Equal(-30, Named(Mc.StockBox.layername, "MC_Box_Top").Min.Y, 6);
+            // the box still encloses the stock, drawn in the indexed plane (z along world -y): its top
+            // is the stock's face at world y 0, its bottom the one at y 50
+            Assert.Equal(0, Named(Mc.StockBox.layername, "MC_Box_Top").Min.Y, 6);
+            Assert.Equal(50, Named(Mc.StockBox.layername, "MC_Box_Bottom").Max.Y, 6);
+            Assert.Equal(30, Named(Mc.StockBox.layername, "MC_Box_Top").Max.Z, 6);
         }
 
         //-------------------------------
