@@ -38,10 +38,6 @@ namespace valvilin
         public class Parameters
         {
             public static double Resolution = 0.5;     // size of a cell of the stock grid
-            public static int Speed = 50;              // simulation speed, 1..100
-            public static bool ShowToolpath = true;
-            public static Color StockColor = Color.FromArgb(190, 190, 190);
-            public static Color CutColor = Color.FromArgb(80, 160, 255);
 
             //-------------------------------
             // Colors are kept as Color.ToArgb() numbers; the color is always opaque.
@@ -54,19 +50,11 @@ namespace valvilin
             {
                 string s = RegGet("Resolution");
                 if (s != "") Resolution = Util.DVal(s);
-                if (int.TryParse(RegGet("Speed"), out int speed)) Speed = speed;
-                if (bool.TryParse(RegGet("ShowToolpath"), out bool show)) ShowToolpath = show;
-                if (int.TryParse(RegGet("StockColor"), out int stock)) StockColor = IntToColor(stock);
-                if (int.TryParse(RegGet("CutColor"), out int cut)) CutColor = IntToColor(cut);
             }
             //-------------------------------
             public static void RegSave()
             {
                 RegSet("Resolution", Util.DoubleToStr(Resolution));
-                RegSet("Speed", Speed.ToString());
-                RegSet("ShowToolpath", ShowToolpath.ToString());
-                RegSet("StockColor", StockColor.ToArgb().ToString());
-                RegSet("CutColor", CutColor.ToArgb().ToString());
             }
         }
         //===================================

@@ -39,7 +39,6 @@ namespace RhinoHost
             using (RegistryKey sim = Registry.LocalMachine.CreateSubKey(PluginSubKey + "Simulator Settings"))
             {
                 sim.SetValue("Resolution", "0.5");
-                sim.SetValue("Speed", "50");
             }
         }
     }
