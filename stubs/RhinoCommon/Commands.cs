@@ -5,20 +5,7 @@ namespace Rhino.Commands
 {
   public enum RunMode { Interactive = 0, Scripted = 1 }
 
-  public enum Result
-  {
-    Success = 0, Cancel = 1, Nothing = 2, Failure = 3, UnknownCommand = 4, CancelModelessDialog = 5, ExitRhino = 0x0FFFFFFF
-  }
-
-  [Flags]
-  public enum Style { None = 0, Hidden = 1, ScriptRunner = 2, Transparent = 4, DoNotRepeat = 8, NotUndoable = 16 }
-
-  [AttributeUsage(AttributeTargets.Class)]
-  public partial class CommandStyleAttribute : Attribute
-  {
-    public CommandStyleAttribute(Style styles) { Styles = styles; }
-    public Style Styles { get; }
-  }
+  public enum Result { Success = 0, Cancel = 1, Nothing = 2, Failure = 3, UnknownCommand = 4 }
 
   public partial class CommandEventArgs : EventArgs
   {
@@ -36,7 +23,6 @@ namespace Rhino.Commands
     public string CommandPluginName { get; }
     public Result CommandResult { get; }
     public RhinoDoc Document { get; }
-    public uint DocumentSerialNumber => Document?.RuntimeSerialNumber ?? 0;
     public Guid CommandId { get; }
   }
 

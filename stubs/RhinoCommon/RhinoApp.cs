@@ -13,13 +13,7 @@ namespace Rhino
     public static void WriteLine() { Console.Out.WriteLine(); }
     public static void WriteLine(string message) { Console.Out.WriteLine(message); }
     public static void WriteLine(string format, object arg0) { Console.Out.WriteLine(Format(format, arg0)); }
-    public static void WriteLine(string format, object arg0, object arg1) { Console.Out.WriteLine(Format(format, arg0, arg1)); }
-    public static void WriteLine(string format, object arg0, object arg1, object arg2) { Console.Out.WriteLine(Format(format, arg0, arg1, arg2)); }
-    public static void WriteLine(string format, params object[] args) { Console.Out.WriteLine(Format(format, args)); }
     public static void Write(string message) { Console.Out.Write(message); }
-    public static void Write(string format, object arg0) { Console.Out.Write(Format(format, arg0)); }
-    public static void Write(string format, object arg0, object arg1) { Console.Out.Write(Format(format, arg0, arg1)); }
-    public static void SetCommandPrompt(string prompt) { Console.Out.WriteLine(prompt); }
 
     // A format string with no place holders prints as it is (Rhino does the same).
     static string Format(string format, params object[] args)
@@ -30,7 +24,6 @@ namespace Rhino
 
     public static IntPtr MainWindowHandle() { return Runtime.WinFormsDialogs.MainWindowHandle(); }
     public static int ExeVersion => 9;
-    public static string Name => "Rhino";
 
     public static void Exit() { Exit(false); }
     public static void Exit(bool allowCancel)
@@ -44,10 +37,8 @@ namespace Rhino
 
     public static event EventHandler AppSettingsChanged;
     public static event EventHandler Closing;
-    public static event EventHandler Idle;
 
     internal static void RaiseAppSettingsChanged() { Raise(AppSettingsChanged, EventArgs.Empty); }
-    internal static void RaiseIdle() { Raise(Idle, EventArgs.Empty); }
 
     /// <summary>As the host does, a handler that throws is reported and the others still run.</summary>
     internal static void Raise(Delegate handlers, EventArgs e)
@@ -59,15 +50,6 @@ namespace Rhino
         catch (System.Reflection.TargetInvocationException ex) { WriteLine("Exception in an event handler: " + ex.InnerException?.Message); }
       }
     }
-
-    /// <summary>Runs a script line as the host's command line would.</summary>
-    public static bool RunScript(string script, bool echo)
-    {
-      if (echo) WriteLine(script);
-      foreach (var line in script.Split('\n'))
-        Runtime.StandIn.RunLine(line.Trim());
-      return true;
-    }
   }
 
   namespace UI
@@ -77,8 +59,6 @@ namespace Rhino
       internal ToolbarFile(string path) { Path = path; Name = System.IO.Path.GetFileNameWithoutExtension(path); }
       public string Path { get; }
       public string Name { get; }
-      public Guid Id { get; } = Guid.NewGuid();
-      public bool Close(bool prompt) { return RhinoApp.ToolbarFiles.Remove(this); }
     }
   }
 
@@ -86,8 +66,6 @@ namespace Rhino
   public partial class ToolbarFileCollection : IEnumerable<UI.ToolbarFile>
   {
     readonly List<UI.ToolbarFile> files = new List<UI.ToolbarFile>();
-    public int Count => files.Count;
-    public UI.ToolbarFile this[int index] => files[index];
 
     public UI.ToolbarFile FindByName(string name, bool ignoreCase)
     {
@@ -111,7 +89,6 @@ namespace Rhino
       return f;
     }
 
-    internal bool Remove(UI.ToolbarFile f) { return files.Remove(f); }
     public IEnumerator<UI.ToolbarFile> GetEnumerator() { return files.GetEnumerator(); }
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return files.GetEnumerator(); }
   }

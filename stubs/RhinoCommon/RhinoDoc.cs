@@ -6,21 +6,14 @@ using Rhino.Geometry;
 
 namespace Rhino
 {
-  public enum UnitSystem
-  {
-    None = 0, Angstroms = 12, Nanometers = 13, Microns = 1, Millimeters = 2, Centimeters = 3, Decimeters = 14,
-    Meters = 4, Dekameters = 15, Hectometers = 16, Kilometers = 5, Microinches = 6, Mils = 7, Inches = 8,
-    Feet = 9, Yards = 19, Miles = 10, PrinterPoints = 20, PrinterPicas = 21, NauticalMiles = 22,
-    AstronomicalUnits = 23, LightYears = 24, Parsecs = 25, CustomUnits = 11, Unset = 255
-  }
+  public enum UnitSystem { Millimeters = 2 }
 
-  public enum MeshingParameterStyle { None = 0, Fast = 1, Quality = 2, Custom = 9, PerObject = 100 }
+  public enum MeshingParameterStyle { Fast = 1, Quality = 2, Custom = 9 }
 
   public partial class DocumentEventArgs : EventArgs
   {
     internal DocumentEventArgs(RhinoDoc doc) { Document = doc; }
     public RhinoDoc Document { get; }
-    public uint DocumentSerialNumber => Document?.RuntimeSerialNumber ?? 0;
   }
 
   public partial class DocumentOpenEventArgs : DocumentEventArgs
@@ -56,7 +49,6 @@ namespace Rhino
     public string Path { get; set; }
     public UnitSystem ModelUnitSystem { get; set; } = UnitSystem.Millimeters;
     public double ModelAbsoluteTolerance { get; set; } = 0.01;
-    public double ModelAngleToleranceRadians { get; set; } = Math.PI / 180.0;
 
     public ObjectAttributes CreateDefaultAttributes()
     {

@@ -73,8 +73,6 @@ namespace Rhino.Runtime
       commands.Clear();
     }
 
-    public static IEnumerable<string> CommandNames => commands.Keys;
-
     /// <summary>Runs a command by English name; "-NAME" runs it scripted.</summary>
     public static Result RunCommand(string name)
     {

@@ -31,7 +31,7 @@ namespace valvilin.Tests
 
         static void Load()
         {
-            if (StandIn.CommandNames.Contains("MC_Cutter")) return;
+            if (valvilinPlugIn.Instance != null) return;
             StandIn.Start();
             RhinoHost.InstallerValues.Write(Data);
             Registry.CurrentUser.CreateSubKey(Mc.AppSubKey).SetValue("CheckInet", "Yes");
@@ -156,7 +156,7 @@ namespace valvilin.Tests
             Load();
             RhinoDoc doc = RhinoDoc.ActiveDoc;
             doc.Objects.UnselectAll();
-            doc.Objects.Select(doc.Objects.AddBrep(Brep.CreateFromBox(new BoundingBox(0, 0, 0, 100, 80, 20))));
+            doc.Objects.Select(doc.Objects.AddBrep(Brep.CreateFromBox(new BoundingBox(new Point3d(0, 0, 0), new Point3d(100, 80, 20)))));
             Assert.Equal(Result.Success, Run("-MC_SelectModel"));
             NoCutter();
             Assert.Equal(Result.Success, Run("-MC_Cutter", "BALL_END_6"));

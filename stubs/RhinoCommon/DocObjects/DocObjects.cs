@@ -11,20 +11,13 @@ namespace Rhino.DocObjects
   [Flags]
   public enum ObjectType : uint
   {
-    None = 0, Point = 1, PointSet = 2, Curve = 4, Surface = 8, Brep = 0x10, Mesh = 0x20, Light = 0x100,
-    Annotation = 0x200, InstanceDefinition = 0x800, InstanceReference = 0x1000, TextDot = 0x2000, Grip = 0x4000,
-    Detail = 0x8000, Hatch = 0x10000, MorphControl = 0x20000, SubD = 0x40000, BrepLoop = 0x80000,
-    PolysrfFilter = 0x200000, EdgeFilter = 0x400000, PolyedgeFilter = 0x800000, MeshVertex = 0x01000000,
-    MeshEdge = 0x02000000, MeshFace = 0x04000000, Cage = 0x08000000, Phantom = 0x10000000, ClipPlane = 0x20000000,
-    Extrusion = 0x40000000, AnyObject = 0xFFFFFFFF
+    None = 0, Point = 1, Curve = 4, Surface = 8, Brep = 0x10, Mesh = 0x20, InstanceDefinition = 0x800,
+    InstanceReference = 0x1000, PolysrfFilter = 0x200000, EdgeFilter = 0x400000, Extrusion = 0x40000000,
+    AnyObject = 0xFFFFFFFF
   }
 
-  public enum ObjectColorSource { ColorFromLayer = 0, ColorFromObject = 1, ColorFromMaterial = 2, ColorFromParent = 3 }
-  public enum ObjectPlotWeightSource { PlotWeightFromLayer = 0, PlotWeightFromObject = 1, PlotWeightFromParent = 3 }
-  public enum ObjectLinetypeSource { LinetypeFromLayer = 0, LinetypeFromObject = 1, LinetypeFromParent = 3 }
-  public enum ObjectMode { Normal = 0, Hidden = 1, Locked = 2, InstanceDefinitionObject = 3 }
-  [Flags]
-  public enum ObjectDecoration { None = 0, StartArrowhead = 8, EndArrowhead = 16, BothArrowhead = 24 }
+  public enum ObjectColorSource { ColorFromLayer = 0, ColorFromObject = 1 }
+  public enum ObjectMode { Normal = 0, Hidden = 1, Locked = 2 }
 
   public partial class ObjectAttributes
   {
@@ -44,10 +37,6 @@ namespace Rhino.DocObjects
     public int LayerIndex { get; set; }
     public Color ObjectColor { get; set; } = Color.Black;
     public ObjectColorSource ColorSource { get; set; }
-    public Color PlotColor { get; set; } = Color.Black;
-    public double PlotWeight { get; set; }
-    public int LinetypeIndex { get; set; } = -1;
-    public ObjectDecoration ObjectDecoration { get; set; }
     public ObjectMode Mode { get; set; }
     public bool Visible { get; set; } = true;
 
@@ -58,13 +47,9 @@ namespace Rhino.DocObjects
       return true;
     }
     public string GetUserString(string key) { return userStrings[key]; }
-    public NameValueCollection GetUserStrings() { return new NameValueCollection(userStrings); }
-    public int UserStringCount => userStrings.Count;
-    public bool DeleteUserString(string key) { userStrings.Remove(key); return true; }
 
     public int[] GetGroupList() { return groups.Count == 0 ? null : groups.ToArray(); }
     public void AddToGroup(int groupIndex) { if (groupIndex >= 0 && !groups.Contains(groupIndex)) groups.Add(groupIndex); }
-    public void RemoveFromGroup(int groupIndex) { groups.Remove(groupIndex); }
   }
 
   public partial class RhinoObject
@@ -97,13 +82,6 @@ namespace Rhino.DocObjects
       if (on && !IsSelectable()) return 0;
       selected = on;
       return on ? 2 : 0;
-    }
-    public bool Highlight(bool enable) { return true; }
-    public bool CommitChanges()
-    {
-      if (Document == null || IsDeleted) return false;
-      Attributes.ObjectId = Id;
-      return true;
     }
 
     /// <summary>The render/analysis meshes of a surface object (made by CreateMeshes, or on demand).</summary>
@@ -142,14 +120,6 @@ namespace Rhino.DocObjects
   {
     internal BrepObject(RhinoDoc doc, GeometryBase b, ObjectAttributes a) : base(doc, b, a) { }
   }
-  public partial class ExtrusionObject : RhinoObject
-  {
-    internal ExtrusionObject(RhinoDoc doc, Extrusion e, ObjectAttributes a) : base(doc, e, a) { }
-  }
-  public partial class MeshObject : RhinoObject
-  {
-    internal MeshObject(RhinoDoc doc, Mesh m, ObjectAttributes a) : base(doc, m, a) { }
-  }
   public partial class PointObject : RhinoObject
   {
     internal PointObject(RhinoDoc doc, Point p, ObjectAttributes a) : base(doc, p, a) { }
@@ -168,11 +138,7 @@ namespace Rhino.DocObjects
   public partial class InstanceDefinition
   {
     readonly RhinoObject[] objects;
-    internal InstanceDefinition(int index, string name, RhinoObject[] objects) { Index = index; Name = name; this.objects = objects; }
-    public int Index { get; }
-    public string Name { get; }
-    public int ObjectCount => objects.Length;
-    public RhinoObject Object(int index) { return objects[index]; }
+    internal InstanceDefinition(RhinoObject[] objects) { this.objects = objects; }
     public RhinoObject[] GetObjects() { return (RhinoObject[])objects.Clone(); }
   }
 
@@ -183,10 +149,7 @@ namespace Rhino.DocObjects
     readonly ComponentIndex component;
     public ObjRef(RhinoObject rhinoObject) : this(rhinoObject, ComponentIndex.Unset) { }
     internal ObjRef(RhinoObject rhinoObject, ComponentIndex ci) { obj = rhinoObject; component = ci; }
-    public ObjRef(Guid id) : this(RhinoDoc.ActiveDoc.Objects.Find(id)) { }
-    public ObjRef(RhinoDoc doc, Guid id) : this(doc.Objects.Find(id)) { }
     public Guid ObjectId => obj?.Id ?? Guid.Empty;
-    public RhinoDoc Document => obj?.Document;
     public ComponentIndex GeometryComponentIndex => component;
     public RhinoObject Object() { return obj; }
     public GeometryBase Geometry()
@@ -252,15 +215,6 @@ namespace Rhino.DocObjects
     public bool IsExpanded { get; set; } = true;
     public bool IsDeleted { get; internal set; }
     public int LinetypeIndex { get; set; } = -1;
-    public bool IsValid => !string.IsNullOrEmpty(Name);
-    public Layer[] GetChildren()
-    {
-      if (doc == null) return null;
-      var kids = new List<Layer>();
-      foreach (var l in doc.Layers) if (!l.IsDeleted && l.ParentLayerId == Id && Id != Guid.Empty) kids.Add(l);
-      return kids.Count == 0 ? null : kids.ToArray();
-    }
-    public bool CommitChanges() { return doc != null && Index >= 0; }
     public void CopyAttributesFrom(Layer otherLayer)
     {
       Color = otherLayer.Color; PlotColor = otherLayer.PlotColor; PlotWeight = otherLayer.PlotWeight;
@@ -274,7 +228,6 @@ namespace Rhino.DocObjects
     internal Group(int index, string name) { Index = index; Name = name; }
     public int Index { get; }
     public string Name { get; internal set; }
-    public Guid Id { get; } = Guid.NewGuid();
     public bool IsDeleted { get; internal set; }
   }
 

@@ -6,9 +6,6 @@ using System.Linq;
 
 namespace Rhino.Geometry
 {
-  public enum EdgeAdjacency { None = 0, Naked = 1, Interior = 2, NonManifold = 3 }
-  public enum BrepLoopType { Unknown = 0, Outer = 1, Inner = 2, Slit = 3, CurveOnSurface = 4, PointOnSurface = 5 }
-
   public partial class Brep : GeometryBase
   {
     internal List<BrepFace> faces = new List<BrepFace>();
@@ -20,7 +17,6 @@ namespace Rhino.Geometry
     public BrepSurfaceList Surfaces => new BrepSurfaceList(this);
     public BrepVertexList Vertices => new BrepVertexList(this);
     public override bool IsValid => faces.Count > 0;
-    public bool IsSurface => faces.Count == 1;
     public bool IsSolid => edges.Count > 0 && edges.All(e => e.faceIndices.Count == 2);
 
     internal BrepFace AddFace(Surface surface, Curve outerLoop)
@@ -66,7 +62,6 @@ namespace Rhino.Geometry
     }
 
     public static Brep CreateFromBox(BoundingBox box) { return CreateFromBox(box.GetCorners()); }
-    public static Brep CreateFromBox(Box box) { return CreateFromBox(box.GetCorners()); }
     /// <summary>Six planar faces from the eight corners (bottom 0-3, top 4-7, counter-clockwise from below); normals point out.</summary>
     public static Brep CreateFromBox(IEnumerable<Point3d> corners)
     {
@@ -93,36 +88,6 @@ namespace Rhino.Geometry
       brep.BuildEdges();
       return brep;
     }
-    public static Brep[] CreatePlanarBreps(Curve inputLoop) { return CreatePlanarBreps(new[] { inputLoop }, RhinoMath.SqrtEpsilon); }
-    public static Brep[] CreatePlanarBreps(Curve inputLoop, double tolerance) { return CreatePlanarBreps(new[] { inputLoop }, tolerance); }
-    public static Brep[] CreatePlanarBreps(IEnumerable<Curve> inputLoops) { return CreatePlanarBreps(inputLoops, RhinoMath.SqrtEpsilon); }
-    /// <summary>One planar face per closed planar curve; null when none is closed and planar.</summary>
-    public static Brep[] CreatePlanarBreps(IEnumerable<Curve> inputLoops, double tolerance)
-    {
-      var list = new List<Brep>();
-      foreach (var c in inputLoops)
-      {
-        if (c == null || !c.IsClosable(Math.Max(tolerance, RhinoMath.ZeroTolerance)) || !c.IsPlanar(Math.Max(tolerance, 1e-9))) continue;
-        var b = new Brep();
-        if (b.AddPlanarFace(c) == null) continue;
-        b.BuildEdges();
-        list.Add(b);
-      }
-      return list.Count == 0 ? null : list.ToArray();
-    }
-    public static Brep[] JoinBreps(IEnumerable<Brep> brepsToJoin, double tolerance)
-    {
-      var all = brepsToJoin.Where(b => b != null).ToList();
-      if (all.Count == 0) return null;
-      var joined = new Brep();
-      foreach (var b in all) joined.Append(b);
-      return new[] { joined };
-    }
-    public void Append(Brep other)
-    {
-      foreach (var f in other.faces) AddFace((Surface)f.UnderlyingSurface().Duplicate(), f.loop?.DuplicateCurve()).reversed = f.reversed;
-      BuildEdges();
-    }
 
     public Brep DuplicateBrep() { return (Brep)Duplicate(); }
     protected override void CopyFrom(GeometryBase source)
@@ -145,43 +110,7 @@ namespace Rhino.Geometry
       foreach (var f in faces) bb.Union(f.GetBoundingBox(accurate));
       return bb;
     }
-    public Curve[] DuplicateEdgeCurves() { return DuplicateEdgeCurves(false); }
-    public Curve[] DuplicateEdgeCurves(bool nakedOnly)
-    {
-      return edges.Where(e => !nakedOnly || e.faceIndices.Count == 1).Select(e => e.curve.DuplicateCurve()).ToArray();
-    }
-
-    public Point3d ClosestPoint(Point3d testPoint)
-    {
-      ClosestPoint(testPoint, out Point3d p, out Rhino.Geometry.ComponentIndex ci, out double s, out double t, 0, out Vector3d n);
-      return p;
-    }
-    public bool ClosestPoint(Point3d testPoint, out Point3d closestPoint, out Rhino.Geometry.ComponentIndex ci, out double s, out double t, double maximumDistance, out Vector3d normal)
-    {
-      closestPoint = Point3d.Unset; ci = Rhino.Geometry.ComponentIndex.Unset; s = t = RhinoMath.UnsetValue; normal = Vector3d.Unset;
-      double best = double.MaxValue;
-      foreach (var f in faces)
-      {
-        if (!f.ClosestPoint(testPoint, out double u, out double v)) continue;
-        var p = f.PointAt(u, v);
-        double d = p.DistanceTo(testPoint);
-        if (d < best) { best = d; closestPoint = p; s = u; t = v; normal = f.NormalAt(u, v); ci = new Rhino.Geometry.ComponentIndex(ComponentIndexType.BrepFace, f.FaceIndex); }
-      }
-      return best < double.MaxValue && (maximumDistance <= 0 || best <= maximumDistance);
-    }
-    /// <summary>Inside a closed brep: a ray crosses its faces' meshes an odd number of times.</summary>
-    public bool IsPointInside(Point3d point, double tolerance, bool strictlyIn)
-    {
-      if (!IsSolid) return false;
-      if (ClosestPoint(point).DistanceTo(point) <= tolerance) return !strictlyIn;
-      var meshes = Mesh.CreateFromBrep(this, MeshingParameters.Default);
-      var m = new Mesh();
-      foreach (var x in meshes) m.Append(x);
-      return m.IsPointInside(point, tolerance, strictlyIn);
-    }
   }
-
-  public enum BrepSolidOrientation { None = 0, Outward = 1, Inward = -1, Unknown = 2 }
 
   public partial class BrepFace : Surface
   {
@@ -192,7 +121,6 @@ namespace Rhino.Geometry
     public Brep Brep { get; }
     public int FaceIndex { get; }
     public bool OrientationIsReversed { get { return reversed; } set { reversed = value; } }
-    public bool IsSurface => loop == null;
     public Surface UnderlyingSurface() { return surface; }
     public override Interval Domain(int direction) { return surface.Domain(direction); }
     public override Point3d PointAt(double u, double v) { return surface.PointAt(u, v); }
@@ -214,7 +142,6 @@ namespace Rhino.Geometry
       return true;
     }
     public override bool IsClosed(int direction) { return surface.IsClosed(direction); }
-    public BrepLoop OuterLoop => new BrepLoop(this);
     internal override Curve[] BoundaryCurves()
     {
       if (loop == null) return surface.BoundaryCurves();
@@ -223,7 +150,6 @@ namespace Rhino.Geometry
       return new[] { loop.DuplicateCurve() };
     }
     public override BoundingBox GetBoundingBox(bool accurate) { return loop != null ? loop.GetBoundingBox(true) : surface.GetBoundingBox(accurate); }
-    public int[] AdjacentFaces() { return Brep.edges.Where(e => e.faceIndices.Contains(FaceIndex)).SelectMany(e => e.faceIndices).Where(i => i != FaceIndex).Distinct().ToArray(); }
     public Brep DuplicateFace(bool duplicateMeshes)
     {
       var b = new Brep();
@@ -240,20 +166,6 @@ namespace Rhino.Geometry
     }
   }
 
-  public partial class BrepLoop
-  {
-    readonly BrepFace face;
-    internal BrepLoop(BrepFace face) { this.face = face; }
-    public BrepFace Face => face;
-    /// <summary>The loop as one closed curve.</summary>
-    public Curve To3dCurve()
-    {
-      if (face.loop != null) return face.loop.DuplicateCurve();
-      var joined = Curve.JoinCurves(face.UnderlyingSurface().BoundaryCurves().Where(c => c.GetLength() > 1e-9), 1e-6);
-      return joined != null && joined.Length > 0 ? joined[0] : null;
-    }
-  }
-
   public partial class BrepEdge : Curve
   {
     internal Curve curve;
@@ -261,7 +173,6 @@ namespace Rhino.Geometry
     internal BrepEdge(Brep brep, int index, Curve curve) { Brep = brep; EdgeIndex = index; this.curve = curve; }
     public Brep Brep { get; }
     public int EdgeIndex { get; }
-    public Curve EdgeCurve => curve;
     public int[] AdjacentFaces() { return faceIndices.ToArray(); }
     public override Interval Domain { get { return curve.Domain; } set { curve.Domain = value; } }
     internal override void Sample(List<double> ts, List<Point3d> pts) { curve.Sample(ts, pts); }
@@ -271,9 +182,7 @@ namespace Rhino.Geometry
     public override double GetLength() { return curve.GetLength(); }
     public override bool ClosestPoint(Point3d testPoint, out double t) { return curve.ClosestPoint(testPoint, out t); }
     public override bool TryGetPolyline(out Polyline polyline) { return curve.TryGetPolyline(out polyline); }
-    public override bool TryGetArc(out Arc arc) { return curve.TryGetArc(out arc); }
     public override bool TryGetCircle(out Circle circle) { return curve.TryGetCircle(out circle); }
-    public override bool IsPolyline() { return curve.IsPolyline(); }
     public override Curve DuplicateCurve() { return curve.DuplicateCurve(); }
     public override GeometryBase Duplicate() { return curve.DuplicateCurve(); }
     public override bool Transform(Transform xform) { return false; }
@@ -286,17 +195,6 @@ namespace Rhino.Geometry
     internal BrepFaceList(Brep brep) { this.brep = brep; }
     public int Count => brep.faces.Count;
     public BrepFace this[int index] => brep.faces[index];
-    public void Flip(bool onlyReversedFaces) { foreach (var f in brep.faces) if (!onlyReversedFaces || f.reversed) f.reversed = !f.reversed; }
-    public Brep ExtractFace(int faceIndex)
-    {
-      var b = brep.faces[faceIndex].DuplicateFace(false);
-      brep.faces.RemoveAt(faceIndex);
-      var rest = brep.faces.ToList();
-      brep.faces.Clear();
-      foreach (var f in rest) brep.AddFace(f.UnderlyingSurface(), f.loop).reversed = f.reversed;
-      brep.BuildEdges();
-      return b;
-    }
     public IEnumerator<BrepFace> GetEnumerator() { return brep.faces.GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -315,8 +213,6 @@ namespace Rhino.Geometry
   {
     readonly Brep brep;
     internal BrepSurfaceList(Brep brep) { this.brep = brep; }
-    public int Count => brep.faces.Count;
-    public Surface this[int index] => brep.faces[index].UnderlyingSurface();
     public IEnumerator<Surface> GetEnumerator() { return brep.faces.Select(f => f.UnderlyingSurface()).GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -337,7 +233,6 @@ namespace Rhino.Geometry
           if (!vertices.Any(v => v.Location.DistanceTo(p) < 1e-6)) vertices.Add(new BrepVertex(vertices.Count, p));
     }
     public int Count => vertices.Count;
-    public BrepVertex this[int index] => vertices[index];
     public IEnumerator<BrepVertex> GetEnumerator() { return vertices.GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }

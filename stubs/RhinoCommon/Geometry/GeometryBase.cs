@@ -1,6 +1,5 @@
 // Stand-in for Rhino's RhinoCommon: the geometry base classes and the point object.
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace Rhino.Runtime
@@ -15,13 +14,9 @@ namespace Rhino.Runtime
 
 namespace Rhino.Geometry
 {
-  public enum CurveOffsetCornerStyle { None = 0, Sharp = 1, Round = 2, Smooth = 3, Chamfer = 4 }
   public enum CurveOrientation { Undefined = 0, Clockwise = -1, CounterClockwise = 1 }
   public enum PointContainment { Unset = 0, Inside = 1, Outside = 2, Coincident = 3 }
-  public enum CurveEnd { None = 0, Start = 1, End = 2, Both = 3 }
-  public enum CurveExtensionStyle { Line = 0, Arc = 1, Smooth = 2 }
-  public enum CurveKnotStyle { Uniform = 0, Chord = 1, ChordSquareRoot = 2 }
-  public enum ComponentIndexType { InvalidType = 0, BrepVertex = 1, BrepEdge = 2, BrepFace = 3, BrepTrim = 4, BrepLoop = 5, MeshVertex = 11, MeshTopologyVertex = 12, MeshTopologyEdge = 13, MeshFace = 14, PolycurveSegment = 31, NoType = 0x0FFFFFFF }
+  public enum ComponentIndexType { InvalidType = 0, BrepEdge = 2, BrepFace = 3 }
 
   public partial struct ComponentIndex
   {
@@ -47,16 +42,7 @@ namespace Rhino.Geometry
     {
       return GetBoundingBox(Geometry.Transform.ChangeBasis(Plane.WorldXY, plane));
     }
-    public BoundingBox GetBoundingBox(Plane plane, out Box worldBox)
-    {
-      var bb = GetBoundingBox(plane);
-      worldBox = new Box(plane, bb);
-      return bb;
-    }
     public bool Translate(Vector3d translationVector) { return Transform(Geometry.Transform.Translation(translationVector)); }
-    public bool Translate(double x, double y, double z) { return Translate(new Vector3d(x, y, z)); }
-    public bool Rotate(double angleRadians, Vector3d rotationAxis, Point3d rotationCenter) { return Transform(Geometry.Transform.Rotation(angleRadians, rotationAxis, rotationCenter)); }
-    public bool Scale(double scaleFactor) { return Transform(Geometry.Transform.Scale(Point3d.Origin, scaleFactor)); }
 
     /// <summary>A deep copy (subclasses copy what they hold).</summary>
     public virtual GeometryBase Duplicate()
@@ -68,17 +54,6 @@ namespace Rhino.Geometry
     }
     /// <summary>Called on a memberwise clone to make its own copies of what the original holds by reference.</summary>
     protected virtual void CopyFrom(GeometryBase source) { }
-
-    public bool SetUserString(string key, string value)
-    {
-      if (value == null) userStrings.Remove(key); else userStrings[key] = value;
-      return true;
-    }
-    public string GetUserString(string key) { return userStrings[key]; }
-    public NameValueCollection GetUserStrings() { return new NameValueCollection(userStrings); }
-    public int UserStringCount => userStrings.Count;
-    public bool DeleteUserString(string key) { userStrings.Remove(key); return true; }
-    public ComponentIndex ComponentIndex() { return Geometry.ComponentIndex.Unset; }
   }
 
   public partial class Point : GeometryBase
@@ -88,18 +63,5 @@ namespace Rhino.Geometry
     public override DocObjects.ObjectType ObjectType => DocObjects.ObjectType.Point;
     public override bool Transform(Transform xform) { Location = xform * Location; return true; }
     public override BoundingBox GetBoundingBox(bool accurate) { return new BoundingBox(Location, Location); }
-  }
-
-  public partial class PointCloud : GeometryBase
-  {
-    List<Point3d> points = new List<Point3d>();
-    public PointCloud() { }
-    public PointCloud(IEnumerable<Point3d> points) { this.points.AddRange(points); }
-    public int Count => points.Count;
-    public void Add(Point3d point) { points.Add(point); }
-    public override DocObjects.ObjectType ObjectType => DocObjects.ObjectType.PointSet;
-    public override bool Transform(Transform xform) { for (int i = 0; i < points.Count; i++) points[i] = xform * points[i]; return true; }
-    public override BoundingBox GetBoundingBox(bool accurate) { return new BoundingBox(points); }
-    protected override void CopyFrom(GeometryBase source) { points = new List<Point3d>(points); }
   }
 }

@@ -6,22 +6,16 @@ using System.Linq;
 
 namespace Rhino.Geometry
 {
-  public enum MeshType { Default = 0, Render = 1, Analysis = 2, Preview = 3, Any = 4 }
+  public enum MeshType { Render = 1 }
 
   public partial class MeshingParameters
   {
     public MeshingParameters() { }
-    public MeshingParameters(double density) { RelativeTolerance = density; }
-    public MeshingParameters(double density, double minimumEdgeLength) { RelativeTolerance = density; MinimumEdgeLength = minimumEdgeLength; }
     public static MeshingParameters Default => new MeshingParameters();
     public static MeshingParameters FastRenderMesh => new MeshingParameters { GridAngle = Math.PI / 9, GridAmplification = 1 };
     public static MeshingParameters QualityRenderMesh => new MeshingParameters { GridAngle = Math.PI / 36, GridMinCount = 16, RefineGrid = true };
-    public static MeshingParameters Smooth => QualityRenderMesh;
     public static MeshingParameters DocumentCurrentSetting(RhinoDoc doc) { return doc?.GetCurrentMeshingParameters() ?? Default; }
-    public MeshingParameters Duplicate() { return (MeshingParameters)MemberwiseClone(); }
     public double Tolerance { get; set; }
-    public double RelativeTolerance { get; set; }
-    public double MinimumEdgeLength { get; set; } = 0.0001;
     public double MaximumEdgeLength { get; set; }
     public double GridAngle { get; set; } = Math.PI / 9;
     public double GridAmplification { get; set; } = 1;
@@ -39,12 +33,9 @@ namespace Rhino.Geometry
     public int B { get; set; }
     public int C { get; set; }
     public int D { get; set; }
-    public int this[int index] => index == 0 ? A : index == 1 ? B : index == 2 ? C : D;
-    public bool IsTriangle => C == D;
     public bool IsQuad => C != D;
     public bool IsValid() { return A >= 0 && B >= 0 && C >= 0 && D >= 0 && A != B && B != C && A != C; }
     public bool IsValid(int vertexCount) { return IsValid() && A < vertexCount && B < vertexCount && C < vertexCount && D < vertexCount; }
-    public MeshFace Flip() { return IsTriangle ? new MeshFace(A, C, B) : new MeshFace(A, D, C, B); }
     public bool Equals(MeshFace other) { return A == other.A && B == other.B && C == other.C && D == other.D; }
     public override bool Equals(object obj) { return obj is MeshFace f && Equals(f); }
     public override int GetHashCode() { return A ^ (B << 8) ^ (C << 16) ^ (D << 24); }
@@ -55,15 +46,7 @@ namespace Rhino.Geometry
     internal readonly List<Point3d> items = new List<Point3d>();
     public int Count { get { return items.Count; } set { while (items.Count > value) items.RemoveAt(items.Count - 1); while (items.Count < value) items.Add(Point3d.Origin); } }
     public Point3f this[int index] { get { return (Point3f)items[index]; } set { items[index] = value; } }
-    public int Add(double x, double y, double z) { items.Add(new Point3d(x, y, z)); return items.Count - 1; }
-    public int Add(float x, float y, float z) { return Add((double)x, y, z); }
     public int Add(Point3d vertex) { items.Add(vertex); return items.Count - 1; }
-    public int Add(Point3f vertex) { items.Add(vertex); return items.Count - 1; }
-    public void AddVertices(IEnumerable<Point3d> vertices) { items.AddRange(vertices); }
-    public void AddVertices(IEnumerable<Point3f> vertices) { foreach (var v in vertices) items.Add(v); }
-    public bool SetVertex(int index, Point3d vertex) { items[index] = vertex; return true; }
-    public bool SetVertex(int index, double x, double y, double z) { items[index] = new Point3d(x, y, z); return true; }
-    public void Clear() { items.Clear(); }
     public IEnumerator<Point3f> GetEnumerator() { return items.Select(p => (Point3f)p).GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -75,10 +58,7 @@ namespace Rhino.Geometry
     internal MeshVertexNormalList(Mesh mesh) { this.mesh = mesh; }
     public int Count { get { return items.Count; } set { while (items.Count > value) items.RemoveAt(items.Count - 1); while (items.Count < value) items.Add(Vector3f.Zero); } }
     public Vector3f this[int index] { get { return items[index]; } set { items[index] = value; } }
-    public int Add(Vector3f normal) { items.Add(normal); return items.Count - 1; }
     public int Add(Vector3d normal) { items.Add((Vector3f)normal); return items.Count - 1; }
-    public int Add(double x, double y, double z) { return Add(new Vector3d(x, y, z)); }
-    public void Clear() { items.Clear(); }
     /// <summary>Each vertex normal is the area weighted mean of its faces' normals.</summary>
     public bool ComputeNormals()
     {
@@ -102,8 +82,6 @@ namespace Rhino.Geometry
     internal readonly List<Vector3f> items = new List<Vector3f>();
     internal MeshFaceNormalList(Mesh mesh) { this.mesh = mesh; }
     public int Count => items.Count;
-    public Vector3f this[int index] { get { return items[index]; } set { items[index] = value; } }
-    public void Clear() { items.Clear(); }
     public bool ComputeFaceNormals()
     {
       items.Clear();
@@ -123,52 +101,6 @@ namespace Rhino.Geometry
     public MeshFace this[int index] { get { return items[index]; } set { items[index] = value; } }
     public int AddFace(int vertex1, int vertex2, int vertex3) { items.Add(new MeshFace(vertex1, vertex2, vertex3)); return items.Count - 1; }
     public int AddFace(int vertex1, int vertex2, int vertex3, int vertex4) { items.Add(new MeshFace(vertex1, vertex2, vertex3, vertex4)); return items.Count - 1; }
-    public int AddFace(MeshFace face) { items.Add(face); return items.Count - 1; }
-    public bool SetFace(int index, MeshFace face) { items[index] = face; return true; }
-    public bool SetFace(int index, int a, int b, int c) { items[index] = new MeshFace(a, b, c); return true; }
-    public bool SetFace(int index, int a, int b, int c, int d) { items[index] = new MeshFace(a, b, c, d); return true; }
-    public bool GetFaceVertices(int faceIndex, out Point3f a, out Point3f b, out Point3f c, out Point3f d)
-    {
-      var f = items[faceIndex];
-      a = mesh.Vertices[f.A]; b = mesh.Vertices[f.B]; c = mesh.Vertices[f.C]; d = mesh.Vertices[f.D];
-      return true;
-    }
-    public Point3d GetFaceCenter(int faceIndex)
-    {
-      var f = items[faceIndex];
-      var idx = f.IsQuad ? new[] { f.A, f.B, f.C, f.D } : new[] { f.A, f.B, f.C };
-      var s = Vector3d.Zero;
-      foreach (var i in idx) s += (Vector3d)mesh.Vertices.items[i];
-      return (Point3d)(s / idx.Length);
-    }
-    /// <summary>Splits every quad along its shorter diagonal.</summary>
-    public bool ConvertQuadsToTriangles()
-    {
-      var v = mesh.Vertices.items;
-      var list = new List<MeshFace>();
-      foreach (var f in items)
-      {
-        if (f.IsTriangle) { list.Add(f); continue; }
-        if (v[f.A].DistanceTo(v[f.C]) <= v[f.B].DistanceTo(v[f.D])) { list.Add(new MeshFace(f.A, f.B, f.C)); list.Add(new MeshFace(f.A, f.C, f.D)); }
-        else { list.Add(new MeshFace(f.A, f.B, f.D)); list.Add(new MeshFace(f.B, f.C, f.D)); }
-      }
-      bool changed = list.Count != items.Count;
-      items.Clear(); items.AddRange(list);
-      if (mesh.FaceNormals.Count > 0) mesh.FaceNormals.ComputeFaceNormals();
-      return changed;
-    }
-    public int[] ToIntArray(bool asTriangles)
-    {
-      var r = new List<int>();
-      foreach (var f in items)
-      {
-        if (!asTriangles) { r.AddRange(new[] { f.A, f.B, f.C, f.D }); continue; }
-        r.AddRange(new[] { f.A, f.B, f.C });
-        if (f.IsQuad) r.AddRange(new[] { f.A, f.C, f.D });
-      }
-      return r.ToArray();
-    }
-    public void Clear() { items.Clear(); }
     public IEnumerator<MeshFace> GetEnumerator() { return items.GetEnumerator(); }
     IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   }
@@ -186,7 +118,6 @@ namespace Rhino.Geometry
     public MeshFaceNormalList FaceNormals => faceNormals;
     public MeshFaceList Faces => faces;
     public override bool IsValid => vertices.Count > 0 && faces.Count > 0 && faces.All(f => f.IsValid(vertices.Count));
-    public Mesh DuplicateMesh() { return (Mesh)Duplicate(); }
     protected override void CopyFrom(GeometryBase source)
     {
       var src = (Mesh)source;
@@ -203,42 +134,6 @@ namespace Rhino.Geometry
       return f.IsQuad ? Vector3d.CrossProduct(v[f.C] - v[f.A], v[f.D] - v[f.B]) * 0.5 : Vector3d.CrossProduct(v[f.B] - v[f.A], v[f.C] - v[f.A]) * 0.5;
     }
 
-    public void Append(Mesh other)
-    {
-      if (other == null) return;
-      int offset = vertices.Count;
-      vertices.items.AddRange(other.vertices.items);
-      bool keepNormals = normals.Count == offset && other.normals.Count == other.vertices.Count;
-      if (keepNormals) normals.items.AddRange(other.normals.items); else normals.Clear();
-      foreach (var f in other.faces) faces.AddFace(new MeshFace(f.A + offset, f.B + offset, f.C + offset, f.D + offset));
-      faceNormals.Clear();
-    }
-    public void Append(IEnumerable<Mesh> meshes) { foreach (var m in meshes) Append(m); }
-    public bool Compact()
-    {
-      var used = new bool[vertices.Count];
-      foreach (var f in faces) { used[f.A] = used[f.B] = used[f.C] = used[f.D] = true; }
-      var map = new int[vertices.Count];
-      var nv = new List<Point3d>(); var nn = new List<Vector3f>();
-      for (int i = 0; i < used.Length; i++)
-      {
-        map[i] = -1;
-        if (!used[i]) continue;
-        map[i] = nv.Count; nv.Add(vertices.items[i]);
-        if (normals.Count == vertices.Count) nn.Add(normals.items[i]);
-      }
-      vertices.items.Clear(); vertices.items.AddRange(nv);
-      normals.items.Clear(); normals.items.AddRange(nn);
-      var nf = faces.items.Where(f => f.IsValid()).Select(f => new MeshFace(map[f.A], map[f.B], map[f.C], map[f.D])).ToList();
-      faces.items.Clear(); faces.items.AddRange(nf);
-      return true;
-    }
-    public void Flip(bool vertexNormals, bool faceNormals, bool faceOrientation)
-    {
-      if (faceOrientation) for (int i = 0; i < faces.Count; i++) faces.items[i] = faces.items[i].Flip();
-      if (vertexNormals) for (int i = 0; i < normals.Count; i++) normals.items[i] = -normals.items[i];
-      if (faceNormals) for (int i = 0; i < this.faceNormals.Count; i++) this.faceNormals.items[i] = -this.faceNormals.items[i];
-    }
     public override bool Transform(Transform xform)
     {
       for (int i = 0; i < vertices.Count; i++) vertices.items[i] = xform * vertices.items[i];
@@ -247,141 +142,13 @@ namespace Rhino.Geometry
       return true;
     }
     public override BoundingBox GetBoundingBox(bool accurate) { return new BoundingBox(vertices.items); }
-    public double Area()
-    {
-      return faces.Sum(f => FaceNormalRaw(f).Length);
-    }
-    /// <summary>Closed when every edge is shared by exactly two faces.</summary>
-    public bool IsClosed
-    {
-      get
-      {
-        if (faces.Count == 0) return false;
-        var count = new Dictionary<(int, int), int>();
-        foreach (var t in Triangles())
-          foreach (var (a, b) in new[] { (t.Item1, t.Item2), (t.Item2, t.Item3), (t.Item3, t.Item1) })
-          {
-            var k = a < b ? (a, b) : (b, a);
-            count[k] = count.TryGetValue(k, out int c) ? c + 1 : 1;
-          }
-        // a quad's inner diagonal is counted twice too, so it does not open the mesh
-        return count.Values.All(c => c == 2);
-      }
-    }
-    IEnumerable<(int, int, int)> Triangles()
-    {
-      foreach (var f in faces)
-      {
-        yield return (f.A, f.B, f.C);
-        if (f.IsQuad) yield return (f.A, f.C, f.D);
-      }
-    }
 
-    public Point3d ClosestPoint(Point3d testPoint)
-    {
-      ClosestMeshPoint(testPoint, 0, out Point3d p, out int fi);
-      return p;
-    }
-    public int ClosestPoint(Point3d testPoint, out Point3d pointOnMesh, double maximumDistance)
-    {
-      return ClosestMeshPoint(testPoint, maximumDistance, out pointOnMesh, out int fi) ? fi : -1;
-    }
-    bool ClosestMeshPoint(Point3d p, double maximumDistance, out Point3d best, out int faceIndex)
-    {
-      best = Point3d.Unset; faceIndex = -1;
-      double bd = double.MaxValue;
-      var v = vertices.items;
-      for (int i = 0; i < faces.Count; i++)
-      {
-        var f = faces[i];
-        foreach (var t in f.IsQuad ? new[] { (f.A, f.B, f.C), (f.A, f.C, f.D) } : new[] { (f.A, f.B, f.C) })
-        {
-          var q = ClosestOnTriangle(p, v[t.Item1], v[t.Item2], v[t.Item3]);
-          double d = q.DistanceTo(p);
-          if (d < bd) { bd = d; best = q; faceIndex = i; }
-        }
-      }
-      return faceIndex >= 0 && (maximumDistance <= 0 || bd <= maximumDistance);
-    }
-    internal static Point3d ClosestOnTriangle(Point3d p, Point3d a, Point3d b, Point3d c)
-    {
-      // regions of the triangle (vertex, edge, inside) by barycentric tests
-      var ab = b - a; var ac = c - a; var ap = p - a;
-      double d1 = ab * ap, d2 = ac * ap;
-      if (d1 <= 0 && d2 <= 0) return a;
-      var bp = p - b; double d3 = ab * bp, d4 = ac * bp;
-      if (d3 >= 0 && d4 <= d3) return b;
-      double vc = d1 * d4 - d3 * d2;
-      if (vc <= 0 && d1 >= 0 && d3 <= 0) return a + ab * (d1 / (d1 - d3));
-      var cp = p - c; double d5 = ab * cp, d6 = ac * cp;
-      if (d6 >= 0 && d5 <= d6) return c;
-      double vb = d5 * d2 - d1 * d6;
-      if (vb <= 0 && d2 >= 0 && d6 <= 0) return a + ac * (d2 / (d2 - d6));
-      double va = d3 * d6 - d5 * d4;
-      if (va <= 0 && (d4 - d3) >= 0 && (d5 - d6) >= 0) return b + (c - b) * ((d4 - d3) / ((d4 - d3) + (d5 - d6)));
-      double denom = 1.0 / (va + vb + vc);
-      return a + ab * (vb * denom) + ac * (vc * denom);
-    }
-    /// <summary>Inside a closed mesh: a ray in +X crosses it an odd number of times.</summary>
-    public bool IsPointInside(Point3d point, double tolerance, bool strictlyIn)
-    {
-      if (ClosestPoint(point).DistanceTo(point) <= tolerance) return !strictlyIn;
-      var dir = new Vector3d(1, 0.000123, 0.000457);
-      int hits = 0;
-      var v = vertices.items;
-      foreach (var t in Triangles())
-        if (RayTriangle(point, dir, v[t.Item1], v[t.Item2], v[t.Item3], out double s) && s > 0) hits++;
-      return hits % 2 == 1;
-    }
-    internal static bool RayTriangle(Point3d o, Vector3d d, Point3d a, Point3d b, Point3d c, out double t)
-    {
-      t = 0;
-      var e1 = b - a; var e2 = c - a;
-      var pv = Vector3d.CrossProduct(d, e2);
-      double det = e1 * pv;
-      if (Math.Abs(det) < 1e-15) return false;
-      var tv = o - a;
-      double u = (tv * pv) / det;
-      if (u < 0 || u > 1) return false;
-      var qv = Vector3d.CrossProduct(tv, e1);
-      double w = (d * qv) / det;
-      if (w < 0 || u + w > 1) return false;
-      t = (e2 * qv) / det;
-      return true;
-    }
-
-    public static Mesh CreateFromBox(BoundingBox box, int xCount, int yCount, int zCount) { return CreateFromBox(new Box(box), xCount, yCount, zCount); }
-    public static Mesh CreateFromBox(Box box, int xCount, int yCount, int zCount)
-    {
-      var m = new Mesh();
-      var mp = new MeshingParameters();
-      foreach (var f in Brep.CreateFromBox(box).Faces) m.Append(MeshFace(f, mp));
-      m.Normals.ComputeNormals();
-      return m;
-    }
-    public static Mesh CreateFromPlane(Plane plane, Interval xInterval, Interval yInterval, int xCount, int yCount)
-    {
-      var s = new PlaneSurface(plane, xInterval, yInterval);
-      return Grid(s, Enumerable.Range(0, xCount + 1).Select(i => xInterval.ParameterAt((double)i / xCount)).ToArray(),
-                     Enumerable.Range(0, yCount + 1).Select(i => yInterval.ParameterAt((double)i / yCount)).ToArray(), false);
-    }
-    public static Mesh CreateFromClosedPolyline(Polyline polyline)
-    {
-      if (polyline == null || !polyline.IsClosed || !Plane.FitPlaneToPoints(polyline, out Plane pl)) return null;
-      if (Curve.SignedArea(polyline, pl) < 0) pl.Flip();
-      return Triangulate(polyline, pl);
-    }
-    public static Mesh[] CreateFromBrep(Brep brep) { return CreateFromBrep(brep, MeshingParameters.Default); }
     /// <summary>One mesh a face: quads over the face's parameter grid, triangles for trimmed planar faces.</summary>
     public static Mesh[] CreateFromBrep(Brep brep, MeshingParameters meshingParameters)
     {
       if (brep == null) return null;
       var mp = meshingParameters ?? MeshingParameters.Default;
       return brep.Faces.Select(f => MeshFace(f, mp)).Where(m => m != null).ToArray();
-    }
-    public static Mesh CreateFromSurface(Surface surface, MeshingParameters meshingParameters)
-    {
-      return CreateFromBrep(Brep.CreateFromSurface(surface), meshingParameters)?.FirstOrDefault();
     }
 
     static Mesh MeshFace(BrepFace f, MeshingParameters mp)

@@ -25,19 +25,12 @@ namespace Rhino.Geometry
       zaxis = Vector3d.CrossProduct(xaxis, yaxis); zaxis.Unitize();
     }
 
-    public Plane(Point3d origin, Point3d xPoint, Point3d yPoint) : this(origin, xPoint - origin, yPoint - origin) { }
     public Plane(Plane other) { this = other; }
-    public Plane(double a, double b, double c, double d) : this(new Point3d(), new Vector3d(a, b, c))
-    {
-      double l = new Vector3d(a, b, c).Length;
-      origin = new Point3d(-a * d / (l * l), -b * d / (l * l), -c * d / (l * l));
-    }
 
     public Point3d Origin { get { return origin; } set { origin = value; } }
     public Vector3d XAxis { get { return xaxis; } set { xaxis = value; } }
     public Vector3d YAxis { get { return yaxis; } set { yaxis = value; } }
     public Vector3d ZAxis { get { return zaxis; } set { zaxis = value; } }
-    public Vector3d Normal => zaxis;
 
     public static Plane WorldXY => new Plane { origin = Point3d.Origin, xaxis = Vector3d.XAxis, yaxis = Vector3d.YAxis, zaxis = Vector3d.ZAxis };
     public static Plane Unset => new Plane { origin = Point3d.Unset, xaxis = Vector3d.Unset, yaxis = Vector3d.Unset, zaxis = Vector3d.Unset };
@@ -45,7 +38,6 @@ namespace Rhino.Geometry
     public bool IsValid => origin.IsValid && zaxis.IsValid && !zaxis.IsZero && Math.Abs(xaxis * yaxis) < 1e-9 && Math.Abs(zaxis.Length - 1) < 1e-9;
 
     public Point3d PointAt(double u, double v) { return origin + xaxis * u + yaxis * v; }
-    public Point3d PointAt(double u, double v, double w) { return origin + xaxis * u + yaxis * v + zaxis * w; }
     public bool ClosestParameter(Point3d testPoint, out double s, out double t)
     {
       var d = testPoint - origin;
@@ -58,12 +50,6 @@ namespace Rhino.Geometry
       return PointAt(s, t);
     }
     public double DistanceTo(Point3d testPoint) { return (testPoint - origin) * zaxis; }
-    public bool RemapToPlaneSpace(Point3d ptSample, out Point3d ptPlane)
-    {
-      var d = ptSample - origin;
-      ptPlane = new Point3d(d * xaxis, d * yaxis, d * zaxis);
-      return true;
-    }
     public bool Transform(Transform xform)
     {
       var o = xform * origin;
@@ -72,18 +58,7 @@ namespace Rhino.Geometry
       this = new Plane(o, x, y);
       return IsValid;
     }
-    public bool Translate(Vector3d delta) { origin += delta; return true; }
-    public bool Rotate(double angle, Vector3d axis) { return Rotate(angle, axis, origin); }
-    public bool Rotate(double angle, Vector3d axis, Point3d centerOfRotation)
-    {
-      return Transform(Geometry.Transform.Rotation(angle, axis, centerOfRotation));
-    }
     public void Flip() { var t = xaxis; xaxis = yaxis; yaxis = t; zaxis = -zaxis; }
-    public bool EpsilonEquals(Plane other, double epsilon)
-    {
-      return origin.EpsilonEquals(other.origin, epsilon) && xaxis.EpsilonEquals(other.xaxis, epsilon)
-          && yaxis.EpsilonEquals(other.yaxis, epsilon) && zaxis.EpsilonEquals(other.zaxis, epsilon);
-    }
     public static bool FitPlaneToPoints(System.Collections.Generic.IEnumerable<Point3d> points, out Plane plane)
     {
       plane = Unset;
@@ -122,7 +97,6 @@ namespace Rhino.Geometry
     }
 
     public static Transform Identity => new Transform(1.0);
-    public static Transform ZeroTransformation => new Transform();
     public static Transform Unset
     {
       get
@@ -159,27 +133,10 @@ namespace Rhino.Geometry
       }
     }
 
-    public bool IsValid
-    {
-      get
-      {
-        for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) if (!RhinoMath.IsValidDouble(this[r, c])) return false;
-        return true;
-      }
-    }
-
     public static Transform Translation(Vector3d motion)
     {
       var t = Identity; t.M03 = motion.X; t.M13 = motion.Y; t.M23 = motion.Z;
       return t;
-    }
-    public static Transform Translation(double dx, double dy, double dz) { return Translation(new Vector3d(dx, dy, dz)); }
-
-    public static Transform Scale(Point3d anchor, double scaleFactor) { return Scale(new Plane(anchor, Vector3d.ZAxis), scaleFactor, scaleFactor, scaleFactor); }
-    public static Transform Scale(Plane plane, double xScaleFactor, double yScaleFactor, double zScaleFactor)
-    {
-      var s = Identity; s.M00 = xScaleFactor; s.M11 = yScaleFactor; s.M22 = zScaleFactor;
-      return ChangeBasis(plane, Plane.WorldXY) * s * ChangeBasis(Plane.WorldXY, plane);
     }
 
     /// <summary>Rotation by angle (radians) around the axis through center (right-hand rule).</summary>
@@ -187,7 +144,6 @@ namespace Rhino.Geometry
     {
       return Rotation(Math.Sin(angleRadians), Math.Cos(angleRadians), rotationAxis, rotationCenter);
     }
-    public static Transform Rotation(double angleRadians, Point3d rotationCenter) { return Rotation(angleRadians, Vector3d.ZAxis, rotationCenter); }
     public static Transform Rotation(double sinAngle, double cosAngle, Vector3d rotationAxis, Point3d rotationCenter)
     {
       var a = rotationAxis; a.Unitize();
@@ -202,21 +158,6 @@ namespace Rhino.Geometry
       r.M23 = p.Z - (r.M20 * p.X + r.M21 * p.Y + r.M22 * p.Z);
       return r;
     }
-    /// <summary>Rotation taking the direction startDirection to endDirection around center.</summary>
-    public static Transform Rotation(Vector3d startDirection, Vector3d endDirection, Point3d rotationCenter)
-    {
-      var a = startDirection; var b = endDirection;
-      if (!a.Unitize() || !b.Unitize()) return Identity;
-      var axis = Vector3d.CrossProduct(a, b);
-      double s = axis.Length, c = a * b;
-      if (s < 1e-12)
-      {
-        if (c > 0) return Identity;
-        axis.PerpendicularTo(a);
-        return Rotation(Math.PI, axis, rotationCenter);
-      }
-      return Rotation(s, c, axis, rotationCenter);
-    }
 
     /// <summary>Maps plane0 onto plane1 (origin to origin, axes to axes).</summary>
     public static Transform PlaneToPlane(Plane plane0, Plane plane1)
@@ -227,23 +168,6 @@ namespace Rhino.Geometry
     public static Transform ChangeBasis(Plane plane0, Plane plane1)
     {
       return ToFrame(plane1) * FromFrame(plane0);
-    }
-    public static Transform Mirror(Plane mirrorPlane)
-    {
-      var n = mirrorPlane.ZAxis; n.Unitize();
-      var t = Identity;
-      t.M00 = 1 - 2 * n.X * n.X; t.M01 = -2 * n.X * n.Y; t.M02 = -2 * n.X * n.Z;
-      t.M10 = -2 * n.Y * n.X; t.M11 = 1 - 2 * n.Y * n.Y; t.M12 = -2 * n.Y * n.Z;
-      t.M20 = -2 * n.Z * n.X; t.M21 = -2 * n.Z * n.Y; t.M22 = 1 - 2 * n.Z * n.Z;
-      double d = 2 * (n * (Vector3d)mirrorPlane.Origin);
-      t.M03 = d * n.X; t.M13 = d * n.Y; t.M23 = d * n.Z;
-      return t;
-    }
-    public static Transform PlanarProjection(Plane plane)
-    {
-      var p = Identity;
-      p.M22 = 0;
-      return FromFrame(plane) * p * ToFrame(plane);
     }
 
     // plane coordinates -> world
@@ -267,39 +191,6 @@ namespace Rhino.Geometry
       return t;
     }
 
-    public bool TryGetInverse(out Transform inverseTransform)
-    {
-      // Gauss-Jordan elimination with partial pivoting
-      double[,] a = new double[4, 8];
-      for (int r = 0; r < 4; r++) { for (int c = 0; c < 4; c++) a[r, c] = this[r, c]; a[r, r + 4] = 1; }
-      inverseTransform = ZeroTransformation;
-      for (int c = 0; c < 4; c++)
-      {
-        int piv = c;
-        for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[piv, c])) piv = r;
-        if (Math.Abs(a[piv, c]) < 1e-15) return false;
-        if (piv != c) for (int k = 0; k < 8; k++) { double tmp = a[c, k]; a[c, k] = a[piv, k]; a[piv, k] = tmp; }
-        double d = a[c, c];
-        for (int k = 0; k < 8; k++) a[c, k] /= d;
-        for (int r = 0; r < 4; r++)
-        {
-          if (r == c) continue;
-          double f = a[r, c];
-          if (f != 0) for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
-        }
-      }
-      for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) inverseTransform[r, c] = a[r, c + 4];
-      return true;
-    }
-
-    public Transform Transpose()
-    {
-      var t = new Transform();
-      for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) t[r, c] = this[c, r];
-      return t;
-    }
-
-    public static Transform Multiply(Transform a, Transform b) { return a * b; }
     public static Transform operator *(Transform a, Transform b)
     {
       var t = new Transform();

@@ -1,7 +1,6 @@
-// Stand-in for Rhino's RhinoCommon: surfaces (plane, revolution, extrusion, point grid) and cylinders.
+// Stand-in for Rhino's RhinoCommon: surfaces (plane, revolution, extrusion) and cylinders.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Rhino.Geometry
 {
@@ -31,15 +30,6 @@ namespace Rhino.Geometry
       n.Unitize();
       return n;
     }
-    public bool FrameAt(double u, double v, out Plane frame)
-    {
-      var du = Domain(0);
-      double h = Math.Max(Math.Abs(du.Length) * 1e-6, 1e-9);
-      var su = PointAt(Math.Min(du.Max, u + h), v) - PointAt(Math.Max(du.Min, u - h), v);
-      var n = NormalAt(u, v);
-      frame = new Plane(PointAt(u, v), su, Vector3d.CrossProduct(n, su));
-      return frame.IsValid;
-    }
     public virtual bool IsClosed(int direction)
     {
       var d = Domain(direction); var o = Domain(1 - direction);
@@ -52,8 +42,6 @@ namespace Rhino.Geometry
       }
       return true;
     }
-    public bool IsPlanar() { return IsPlanar(RhinoMath.ZeroTolerance); }
-    public virtual bool IsPlanar(double tolerance) { return TryGetPlane(out Plane p, tolerance); }
     public bool TryGetPlane(out Plane plane) { return TryGetPlane(out plane, RhinoMath.ZeroTolerance); }
     public virtual bool TryGetPlane(out Plane plane, double tolerance)
     {
@@ -120,38 +108,6 @@ namespace Rhino.Geometry
       return new[] { south, east, north, west };
     }
     public virtual Brep ToBrep() { return Brep.CreateFromSurface(this); }
-    public virtual NurbsSurface ToNurbsSurface() { return NurbsSurface.CreateFromSurfaceGrid(this, 16, 16); }
-    public Surface Reverse(int direction)
-    {
-      var s = (Surface)Duplicate();
-      return new ReversedSurface(s, direction);
-    }
-    public Surface Transpose() { return new ReversedSurface((Surface)Duplicate(), -1); }
-    public Surface Rebuild(int uDegree, int vDegree, int uPointCount, int vPointCount)
-    {
-      return NurbsSurface.CreateFromSurfaceGrid(this, Math.Max(1, uPointCount - 1), Math.Max(1, vPointCount - 1));
-    }
-    internal virtual bool SetDomainCore(int direction, Interval domain) { return false; }
-  }
-
-  /// <summary>A surface seen with one direction reversed (0, 1) or its directions swapped (-1).</summary>
-  internal partial class ReversedSurface : Surface
-  {
-    Surface s; readonly int dir;
-    internal ReversedSurface(Surface s, int dir) { this.s = s; this.dir = dir; }
-    public override Interval Domain(int direction)
-    {
-      if (dir < 0) return s.Domain(1 - direction);
-      var d = s.Domain(direction);
-      return direction == dir ? new Interval(-d.T1, -d.T0) : d;
-    }
-    public override Point3d PointAt(double u, double v)
-    {
-      if (dir < 0) return s.PointAt(v, u);
-      return dir == 0 ? s.PointAt(-u, v) : s.PointAt(u, -v);
-    }
-    public override bool Transform(Transform xform) { return s.Transform(xform); }
-    protected override void CopyFrom(GeometryBase source) { s = (Surface)s.Duplicate(); }
   }
 
   public partial class PlaneSurface : Surface
@@ -159,30 +115,7 @@ namespace Rhino.Geometry
     Plane plane;
     Interval x, y;
     public PlaneSurface(Plane plane, Interval xExtents, Interval yExtents) { this.plane = plane; x = xExtents; y = yExtents; }
-    public static PlaneSurface CreateThroughBox(Plane plane, BoundingBox box)
-    {
-      var corners = box.GetCorners();
-      double x0 = double.MaxValue, x1 = double.MinValue, y0 = double.MaxValue, y1 = double.MinValue;
-      foreach (var c in corners)
-      {
-        plane.ClosestParameter(c, out double s, out double t);
-        x0 = Math.Min(x0, s); x1 = Math.Max(x1, s); y0 = Math.Min(y0, t); y1 = Math.Max(y1, t);
-      }
-      return new PlaneSurface(plane, new Interval(x0, x1), new Interval(y0, y1));
-    }
-    public Plane Plane => plane;
     public override Interval Domain(int direction) { return direction == 0 ? x : y; }
-    internal override bool SetDomainCore(int direction, Interval domain)
-    {
-      // the plane's origin moves so the same points keep their place
-      var old = Domain(direction);
-      double scale = old.Length == 0 ? 1 : domain.Length / old.Length;
-      if (scale != 1) return false;
-      var shift = (direction == 0 ? plane.XAxis : plane.YAxis) * (old.T0 - domain.T0);
-      plane.Origin += shift;
-      if (direction == 0) x = domain; else y = domain;
-      return true;
-    }
     public override Point3d PointAt(double u, double v) { return plane.PointAt(u, v); }
     public override Vector3d NormalAt(double u, double v) { return plane.ZAxis; }
     public override bool ClosestPoint(Point3d testPoint, out double u, out double v)
@@ -229,14 +162,7 @@ namespace Rhino.Geometry
       return new RevSurface(revoluteCurve.DuplicateCurve(), axisOfRevolution, new Interval(startAngleRadians, endAngleRadians));
     }
     public static RevSurface Create(Line revoluteLine, Line axisOfRevolution) { return Create(new LineCurve(revoluteLine), axisOfRevolution); }
-    public static RevSurface Create(Line revoluteLine, Line axisOfRevolution, double startAngleRadians, double endAngleRadians)
-    {
-      return Create(new LineCurve(revoluteLine), axisOfRevolution, startAngleRadians, endAngleRadians);
-    }
-    public static RevSurface Create(Polyline revolutePolyline, Line axisOfRevolution) { return Create(new PolylineCurve(revolutePolyline), axisOfRevolution); }
     public Curve Curve => curve;
-    public Line Axis => axis;
-    public Interval Angle => angle;
     public override Interval Domain(int direction) { return direction == 0 ? angle : curve.Domain; }
     public override Point3d PointAt(double u, double v)
     {
@@ -279,71 +205,6 @@ namespace Rhino.Geometry
     protected override void CopyFrom(GeometryBase source) { curve = curve.DuplicateCurve(); }
   }
 
-  /// <summary>A point grid surface (bilinear between the points), the stand-in for NURBS surfaces.</summary>
-  public partial class NurbsSurface : Surface
-  {
-    internal Point3d[,] grid;
-    Interval du = new Interval(0, 1), dv = new Interval(0, 1);
-    internal NurbsSurface(Point3d[,] grid) { this.grid = grid; }
-    public int OrderU { get; private set; } = 2;
-    public int OrderV { get; private set; } = 2;
-    public int Degree(int direction) { return (direction == 0 ? OrderU : OrderV) - 1; }
-    public NurbsSurfacePointList Points => new NurbsSurfacePointList(this);
-    public static NurbsSurface CreateFromPoints(IEnumerable<Point3d> points, int uCount, int vCount, int uDegree, int vDegree)
-    {
-      var list = points.ToList();
-      if (uCount < 2 || vCount < 2 || list.Count != uCount * vCount) return null;
-      var g = new Point3d[uCount, vCount];
-      for (int i = 0; i < uCount; i++) for (int j = 0; j < vCount; j++) g[i, j] = list[i * vCount + j];
-      return new NurbsSurface(g) { OrderU = uDegree + 1, OrderV = vDegree + 1 };
-    }
-    public static NurbsSurface CreateThroughPoints(IEnumerable<Point3d> points, int uCount, int vCount, int uDegree, int vDegree, bool uClosed, bool vClosed)
-    {
-      return CreateFromPoints(points, uCount, vCount, uDegree, vDegree);
-    }
-    public static NurbsSurface CreateFromCorners(Point3d corner1, Point3d corner2, Point3d corner3, Point3d corner4)
-    {
-      return new NurbsSurface(new[,] { { corner1, corner4 }, { corner2, corner3 } });
-    }
-    internal static NurbsSurface CreateFromSurfaceGrid(Surface s, int nu, int nv)
-    {
-      var g = new Point3d[nu + 1, nv + 1];
-      var a = s.Domain(0); var b = s.Domain(1);
-      for (int i = 0; i <= nu; i++) for (int j = 0; j <= nv; j++) g[i, j] = s.PointAt(a.ParameterAt((double)i / nu), b.ParameterAt((double)j / nv));
-      return new NurbsSurface(g) { du = a, dv = b };
-    }
-    public override Interval Domain(int direction) { return direction == 0 ? du : dv; }
-    internal override bool SetDomainCore(int direction, Interval domain) { if (direction == 0) du = domain; else dv = domain; return true; }
-    public override Point3d PointAt(double u, double v)
-    {
-      int nu = grid.GetLength(0) - 1, nv = grid.GetLength(1) - 1;
-      double fu = RhinoMath.Clamp(du.NormalizedParameterAt(u), 0, 1) * nu, fv = RhinoMath.Clamp(dv.NormalizedParameterAt(v), 0, 1) * nv;
-      int i = Math.Min((int)Math.Floor(fu), nu - 1), j = Math.Min((int)Math.Floor(fv), nv - 1);
-      double a = fu - i, b = fv - j;
-      var p0 = grid[i, j] + (grid[i + 1, j] - grid[i, j]) * a;
-      var p1 = grid[i, j + 1] + (grid[i + 1, j + 1] - grid[i, j + 1]) * a;
-      return p0 + (p1 - p0) * b;
-    }
-    public override bool Transform(Transform xform)
-    {
-      for (int i = 0; i < grid.GetLength(0); i++) for (int j = 0; j < grid.GetLength(1); j++) grid[i, j] = xform * grid[i, j];
-      return true;
-    }
-    public override NurbsSurface ToNurbsSurface() { return (NurbsSurface)Duplicate(); }
-    protected override void CopyFrom(GeometryBase source) { grid = (Point3d[,])grid.Clone(); }
-  }
-
-  public partial class NurbsSurfacePointList
-  {
-    readonly NurbsSurface owner;
-    internal NurbsSurfacePointList(NurbsSurface owner) { this.owner = owner; }
-    public int CountU => owner.grid.GetLength(0);
-    public int CountV => owner.grid.GetLength(1);
-    public int Count => CountU * CountV;
-    public bool SetPoint(int u, int v, Point3d point) { owner.grid[u, v] = point; return true; }
-    public bool GetPoint(int u, int v, out Point3d point) { point = owner.grid[u, v]; return true; }
-  }
-
   /// <summary>A planar profile moved along a straight path (u along the profile, v along the path).</summary>
   public partial class Extrusion : Surface
   {
@@ -351,26 +212,8 @@ namespace Rhino.Geometry
     Vector3d path;
     bool capped;
     Extrusion(Curve profile, Vector3d path, bool cap) { this.profile = profile; this.path = path; capped = cap && profile.IsClosed; }
-    public Extrusion() { profile = new PolylineCurve(); }
     public override DocObjects.ObjectType ObjectType => DocObjects.ObjectType.Extrusion;
-    public static Extrusion Create(Curve planarCurve, double height, bool cap)
-    {
-      if (planarCurve == null || !planarCurve.TryGetPlane(out Plane pl)) return null;
-      return new Extrusion(planarCurve.DuplicateCurve(), pl.ZAxis * height, cap);
-    }
-    public static Extrusion CreateBoxExtrusion(Box box, bool cap)
-    {
-      var c = box.GetCorners();
-      var rect = new PolylineCurve(new[] { c[0], c[1], c[2], c[3], c[0] });
-      return new Extrusion(rect, c[4] - c[0], cap);
-    }
-    public static Extrusion CreateCylinderExtrusion(Cylinder cylinder, bool capBottom, bool capTop)
-    {
-      var circle = new ArcCurve(cylinder.CircleAt(cylinder.Height1));
-      return new Extrusion(circle, cylinder.Axis * (cylinder.Height2 - cylinder.Height1), capBottom && capTop);
-    }
     public Vector3d PathTangent { get { var v = path; v.Unitize(); return v; } }
-    public bool IsSolid => capped;
     public override Interval Domain(int direction) { return direction == 0 ? profile.Domain : new Interval(0, path.Length); }
     public override Point3d PointAt(double u, double v) { var d = PathTangent; return profile.PointAt(u) + d * v; }
     public override bool Transform(Transform xform) { var s = profile.PointAtStart; profile.Transform(xform); path = xform * (s + path) - xform * s; return true; }
@@ -407,15 +250,9 @@ namespace Rhino.Geometry
   {
     Circle basecircle;
     double h1, h2;
-    public Cylinder(Circle baseCircle) { basecircle = baseCircle; h1 = 0; h2 = 0; }
     public Cylinder(Circle baseCircle, double height) { basecircle = baseCircle; h1 = 0; h2 = height; }
-    public static Cylinder Unset => new Cylinder(Circle.Unset);
-    public double Radius { get { return basecircle.Radius; } set { basecircle.Radius = value; } }
-    public double Height1 { get { return h1; } set { h1 = value; } }
-    public double Height2 { get { return h2; } set { h2 = value; } }
     public Point3d Center => basecircle.Center;
     public Vector3d Axis => basecircle.Normal;
-    public bool IsValid => basecircle.IsValid;
     public Circle CircleAt(double linearParameter) { var c = basecircle; c.Center = basecircle.Center + Axis * linearParameter; return c; }
     public Line LineAt(double angularParameter) { var p = basecircle.PointAt(angularParameter); return new Line(p + Axis * h1, p + Axis * h2); }
     public RevSurface ToRevSurface()
@@ -431,6 +268,5 @@ namespace Rhino.Geometry
       brep.BuildEdges();
       return brep;
     }
-    public NurbsSurface ToNurbsSurface() { return ToRevSurface().ToNurbsSurface(); }
   }
 }

@@ -7,32 +7,15 @@ namespace Rhino
   public static partial class RhinoMath
   {
     public const double UnsetValue = -1.23432101234321e+308;
-    public const float UnsetSingle = -1.234321e+38f;
     public const double ZeroTolerance = 2.3283064365386963e-10;
     public const double SqrtEpsilon = 1.490116119385e-8;
     public const double DefaultAngleTolerance = Math.PI / 180.0;
-    public const double Epsilon = double.Epsilon;
     public static double ToRadians(double degrees) { return degrees * Math.PI / 180.0; }
-    public static double ToDegrees(double radians) { return radians * 180.0 / Math.PI; }
     public static bool IsValidDouble(double x) { return x != UnsetValue && !double.IsNaN(x) && !double.IsInfinity(x); }
-    public static bool IsValidSingle(float x) { return x != UnsetSingle && !float.IsNaN(x) && !float.IsInfinity(x); }
     public static double Clamp(double value, double bound1, double bound2)
     {
       double min = Math.Min(bound1, bound2), max = Math.Max(bound1, bound2);
       return value < min ? min : value > max ? max : value;
-    }
-    public static int Clamp(int value, int bound1, int bound2)
-    {
-      int min = Math.Min(bound1, bound2), max = Math.Max(bound1, bound2);
-      return value < min ? min : value > max ? max : value;
-    }
-    public static bool EpsilonEquals(double x, double y, double epsilon) { return Math.Abs(x - y) <= epsilon; }
-    public static double Wrap(double value, double bound1, double bound2)
-    {
-      double min = Math.Min(bound1, bound2), span = Math.Abs(bound2 - bound1);
-      if (span <= 0) return min;
-      double r = (value - min) % span;
-      return (r < 0 ? r + span : r) + min;
     }
   }
 }
@@ -44,7 +27,6 @@ namespace Rhino.Geometry
     public double X, Y, Z;
     public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
     public Point3d(Vector3d v) { X = v.X; Y = v.Y; Z = v.Z; }
-    public Point3d(Point3f p) { X = p.X; Y = p.Y; Z = p.Z; }
     public Point3d(Point3d p) { this = p; }
     public static Point3d Origin => new Point3d(0, 0, 0);
     public static Point3d Unset => new Point3d(RhinoMath.UnsetValue, RhinoMath.UnsetValue, RhinoMath.UnsetValue);
@@ -57,29 +39,12 @@ namespace Rhino.Geometry
     public double DistanceTo(Point3d other) { return (this - other).Length; }
     public double DistanceToSquared(Point3d other) { return (this - other).SquareLength; }
     public void Transform(Transform xform) { this = xform * this; }
-    public bool EpsilonEquals(Point3d other, double epsilon)
-    {
-      return Math.Abs(X - other.X) <= epsilon && Math.Abs(Y - other.Y) <= epsilon && Math.Abs(Z - other.Z) <= epsilon;
-    }
-    public static Point3d Add(Point3d p, Vector3d v) { return p + v; }
-    public static Vector3d Subtract(Point3d a, Point3d b) { return a - b; }
-    public static Point3d Multiply(Point3d p, double t) { return p * t; }
-    public static Point3d operator +(Point3d a, Point3d b) { return new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
     public static Point3d operator +(Point3d a, Vector3d b) { return new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
-    public static Point3d operator +(Vector3d a, Point3d b) { return new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
-    public static Point3d operator +(Point3d a, Vector3f b) { return new Point3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
     public static Vector3d operator -(Point3d a, Point3d b) { return new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
-    public static Point3d operator -(Point3d a, Vector3d b) { return new Point3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
-    public static Point3d operator -(Point3d a) { return new Point3d(-a.X, -a.Y, -a.Z); }
-    public static Point3d operator *(Point3d a, double t) { return new Point3d(a.X * t, a.Y * t, a.Z * t); }
-    public static Point3d operator *(double t, Point3d a) { return new Point3d(a.X * t, a.Y * t, a.Z * t); }
     public static Point3d operator /(Point3d a, double t) { return new Point3d(a.X / t, a.Y / t, a.Z / t); }
     public static bool operator ==(Point3d a, Point3d b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z; }
     public static bool operator !=(Point3d a, Point3d b) { return !(a == b); }
-    public static bool operator <(Point3d a, Point3d b) { return a.CompareTo(b) < 0; }
-    public static bool operator >(Point3d a, Point3d b) { return a.CompareTo(b) > 0; }
     public static explicit operator Vector3d(Point3d p) { return new Vector3d(p.X, p.Y, p.Z); }
-    public static explicit operator Point3d(Vector3d v) { return new Point3d(v.X, v.Y, v.Z); }
     public static implicit operator Point3d(Point3f p) { return new Point3d(p.X, p.Y, p.Z); }
     public static explicit operator Point3f(Point3d p) { return new Point3f((float)p.X, (float)p.Y, (float)p.Z); }
     public int CompareTo(Point3d other)
@@ -93,17 +58,6 @@ namespace Rhino.Geometry
     public override bool Equals(object obj) { return obj is Point3d p && this == p; }
     public override int GetHashCode() { return X.GetHashCode() ^ (Y.GetHashCode() * 397) ^ (Z.GetHashCode() * 7919); }
     public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", X, Y, Z); }
-    public static bool TryParse(string input, out Point3d result)
-    {
-      result = Unset;
-      var parts = (input ?? "").Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
-      if (parts.Length < 2 || parts.Length > 3) return false;
-      double[] v = new double[3];
-      for (int i = 0; i < parts.Length; i++)
-        if (!double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out v[i])) return false;
-      result = new Point3d(v[0], v[1], v[2]);
-      return true;
-    }
   }
 
   public partial struct Vector3d : IEquatable<Vector3d>
@@ -112,7 +66,6 @@ namespace Rhino.Geometry
     public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
     public Vector3d(Point3d p) { X = p.X; Y = p.Y; Z = p.Z; }
     public Vector3d(Vector3d v) { this = v; }
-    public Vector3d(Vector3f v) { X = v.X; Y = v.Y; Z = v.Z; }
     public static Vector3d Zero => new Vector3d(0, 0, 0);
     public static Vector3d XAxis => new Vector3d(1, 0, 0);
     public static Vector3d YAxis => new Vector3d(0, 1, 0);
@@ -136,8 +89,6 @@ namespace Rhino.Geometry
       X /= l; Y /= l; Z /= l;
       return true;
     }
-    public bool Reverse() { X = -X; Y = -Y; Z = -Z; return true; }
-    public void Transform(Transform xform) { this = xform * this; }
     public bool Rotate(double angleRadians, Vector3d rotationAxis)
     {
       if (rotationAxis.IsTiny()) return false;
@@ -170,25 +121,11 @@ namespace Rhino.Geometry
       double ct = Math.Cos(angleTolerance);
       return c >= ct ? 1 : c <= -ct ? -1 : 0;
     }
-    public bool IsPerpendicularTo(Vector3d other) { return IsPerpendicularTo(other, RhinoMath.DefaultAngleTolerance); }
-    public bool IsPerpendicularTo(Vector3d other, double angleTolerance)
-    {
-      double l = Length * other.Length;
-      if (l <= 0) return false;
-      return Math.Abs((this * other) / l) <= Math.Sin(angleTolerance);
-    }
-    public bool EpsilonEquals(Vector3d other, double epsilon)
-    {
-      return Math.Abs(X - other.X) <= epsilon && Math.Abs(Y - other.Y) <= epsilon && Math.Abs(Z - other.Z) <= epsilon;
-    }
     public static Vector3d CrossProduct(Vector3d a, Vector3d b)
     {
       return new Vector3d(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
     }
     public static double Multiply(Vector3d a, Vector3d b) { return a * b; }
-    public static Vector3d Multiply(Vector3d a, double t) { return a * t; }
-    public static Vector3d Add(Vector3d a, Vector3d b) { return a + b; }
-    public static Vector3d Subtract(Vector3d a, Vector3d b) { return a - b; }
     public static double VectorAngle(Vector3d a, Vector3d b)
     {
       if (!a.Unitize() || !b.Unitize()) return RhinoMath.UnsetValue;
@@ -212,7 +149,6 @@ namespace Rhino.Geometry
     public static Vector3d operator /(Vector3d a, double t) { return new Vector3d(a.X / t, a.Y / t, a.Z / t); }
     public static bool operator ==(Vector3d a, Vector3d b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z; }
     public static bool operator !=(Vector3d a, Vector3d b) { return !(a == b); }
-    public static implicit operator Vector3d(Vector3f v) { return new Vector3d(v.X, v.Y, v.Z); }
     public static explicit operator Vector3f(Vector3d v) { return new Vector3f((float)v.X, (float)v.Y, (float)v.Z); }
     public bool Equals(Vector3d other) { return this == other; }
     public override bool Equals(object obj) { return obj is Vector3d v && this == v; }
@@ -224,13 +160,6 @@ namespace Rhino.Geometry
   {
     public float X, Y, Z;
     public Point3f(float x, float y, float z) { X = x; Y = y; Z = z; }
-    public static Point3f Origin => new Point3f(0, 0, 0);
-    public static Point3f Unset => new Point3f(RhinoMath.UnsetSingle, RhinoMath.UnsetSingle, RhinoMath.UnsetSingle);
-    public bool IsValid => RhinoMath.IsValidSingle(X) && RhinoMath.IsValidSingle(Y) && RhinoMath.IsValidSingle(Z);
-    public double DistanceTo(Point3f other) { return ((Point3d)this).DistanceTo(other); }
-    public void Transform(Transform xform) { this = (Point3f)(xform * (Point3d)this); }
-    public static Point3f operator +(Point3f a, Vector3f b) { return new Point3f(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
-    public static Vector3f operator -(Point3f a, Point3f b) { return new Vector3f(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
     public static bool operator ==(Point3f a, Point3f b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z; }
     public static bool operator !=(Point3f a, Point3f b) { return !(a == b); }
     public bool Equals(Point3f other) { return this == other; }
@@ -244,28 +173,6 @@ namespace Rhino.Geometry
     public float X, Y, Z;
     public Vector3f(float x, float y, float z) { X = x; Y = y; Z = z; }
     public static Vector3f Zero => new Vector3f(0, 0, 0);
-    public static Vector3f XAxis => new Vector3f(1, 0, 0);
-    public static Vector3f YAxis => new Vector3f(0, 1, 0);
-    public static Vector3f ZAxis => new Vector3f(0, 0, 1);
-    public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
-    public bool IsValid => RhinoMath.IsValidSingle(X) && RhinoMath.IsValidSingle(Y) && RhinoMath.IsValidSingle(Z);
-    public bool Unitize()
-    {
-      double l = Length;
-      if (l <= 0) return false;
-      X = (float)(X / l); Y = (float)(Y / l); Z = (float)(Z / l);
-      return true;
-    }
-    public bool Reverse() { X = -X; Y = -Y; Z = -Z; return true; }
-    public void Transform(Transform xform) { this = (Vector3f)(xform * (Vector3d)this); }
-    public static Vector3f CrossProduct(Vector3f a, Vector3f b)
-    {
-      return new Vector3f(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
-    }
-    public static Vector3f operator -(Vector3f a) { return new Vector3f(-a.X, -a.Y, -a.Z); }
-    public static Vector3f operator *(Vector3f a, float t) { return new Vector3f(a.X * t, a.Y * t, a.Z * t); }
-    public static double operator *(Vector3f a, Vector3f b) { return a.X * b.X + a.Y * b.Y + a.Z * b.Z; }
-    public static Vector3f operator +(Vector3f a, Vector3f b) { return new Vector3f(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
     public static bool operator ==(Vector3f a, Vector3f b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z; }
     public static bool operator !=(Vector3f a, Vector3f b) { return !(a == b); }
     public bool Equals(Vector3f other) { return this == other; }
@@ -278,12 +185,6 @@ namespace Rhino.Geometry
   {
     public double X, Y;
     public Point2d(double x, double y) { X = x; Y = y; }
-    public Point2d(Point3d p) { X = p.X; Y = p.Y; }
-    public static Point2d Origin => new Point2d(0, 0);
-    public double DistanceTo(Point2d other) { return Math.Sqrt((X - other.X) * (X - other.X) + (Y - other.Y) * (Y - other.Y)); }
-    public static Point2d operator +(Point2d a, Point2d b) { return new Point2d(a.X + b.X, a.Y + b.Y); }
-    public static Point2d operator -(Point2d a, Point2d b) { return new Point2d(a.X - b.X, a.Y - b.Y); }
-    public static Point2d operator *(Point2d a, double t) { return new Point2d(a.X * t, a.Y * t); }
     public static bool operator ==(Point2d a, Point2d b) { return a.X == b.X && a.Y == b.Y; }
     public static bool operator !=(Point2d a, Point2d b) { return !(a == b); }
     public bool Equals(Point2d other) { return this == other; }
@@ -296,15 +197,8 @@ namespace Rhino.Geometry
   {
     double t0, t1;
     public Interval(double t0, double t1) { this.t0 = t0; this.t1 = t1; }
-    public Interval(Interval other) { this = other; }
     public double T0 { get { return t0; } set { t0 = value; } }
     public double T1 { get { return t1; } set { t1 = value; } }
-    public double this[int index]
-    {
-      get { return index == 0 ? t0 : t1; }
-      set { if (index == 0) t0 = value; else t1 = value; }
-    }
-    public static Interval Unset => new Interval(RhinoMath.UnsetValue, RhinoMath.UnsetValue);
     public double Min => Math.Min(t0, t1);
     public double Max => Math.Max(t0, t1);
     public double Mid => 0.5 * (t0 + t1);
@@ -314,22 +208,6 @@ namespace Rhino.Geometry
     public double ParameterAt(double normalizedParameter) { return t0 + normalizedParameter * (t1 - t0); }
     public double NormalizedParameterAt(double intervalParameter) { return t1 == t0 ? 0 : (intervalParameter - t0) / (t1 - t0); }
     public bool IncludesParameter(double t) { return t >= Min && t <= Max; }
-    public bool IncludesParameter(double t, bool strict) { return strict ? t > Min && t < Max : IncludesParameter(t); }
-    public void Swap() { double t = t0; t0 = t1; t1 = t; }
-    public void Reverse() { double t = -t0; t0 = -t1; t1 = t; }
-    public void Grow(double value)
-    {
-      if (!IsValid) { t0 = t1 = value; return; }
-      if (t0 <= t1) { if (value < t0) t0 = value; else if (value > t1) t1 = value; }
-      else { if (value < t1) t1 = value; else if (value > t0) t0 = value; }
-    }
-    public static Interval FromIntersection(Interval a, Interval b)
-    {
-      double lo = Math.Max(a.Min, b.Min), hi = Math.Min(a.Max, b.Max);
-      return lo <= hi ? new Interval(lo, hi) : Unset;
-    }
-    public static Interval operator +(Interval a, double t) { return new Interval(a.t0 + t, a.t1 + t); }
-    public static Interval operator -(Interval a, double t) { return new Interval(a.t0 - t, a.t1 - t); }
     public static bool operator ==(Interval a, Interval b) { return a.t0 == b.t0 && a.t1 == b.t1; }
     public static bool operator !=(Interval a, Interval b) { return !(a == b); }
     public bool Equals(Interval other) { return this == other; }

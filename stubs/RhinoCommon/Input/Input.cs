@@ -10,13 +10,7 @@ using Rhino.Runtime;
 
 namespace Rhino.Input
 {
-  public enum GetResult
-  {
-    NoResult = 0, Cancel = 1, Nothing = 2, Option = 3, Number = 4, Color = 5, Undo = 6, Miss = 7, Point = 8,
-    Point2d = 9, Line2d = 10, Rectangle2d = 11, Object = 12, String = 13, CustomMessage = 14, Timeout = 15,
-    Circle = 16, Plane = 17, Cylinder = 18, Sphere = 19, Angle = 20, Distance = 21, Direction = 22, Frame = 23,
-    User1 = -16, User2 = -15, User3 = -14, User4 = -13, User5 = -12, ExitRhino = 0x0FFFFFFF
-  }
+  public enum GetResult { NoResult = 0, Cancel = 1, Nothing = 2, Option = 3, Number = 4, Point = 8, Object = 12, String = 13 }
 
   public static partial class RhinoGet
   {
@@ -32,46 +26,6 @@ namespace Rhino.Input
       if (r == GetResult.String) outputString = gs.StringResult();
       return ToResult(r);
     }
-    public static Result GetNumber(string prompt, bool acceptNothing, ref double outputNumber)
-    {
-      return GetNumber(prompt, acceptNothing, ref outputNumber, double.MinValue, double.MaxValue);
-    }
-    public static Result GetNumber(string prompt, bool acceptNothing, ref double outputNumber, double lowerLimit, double upperLimit)
-    {
-      var gn = new Custom.GetNumber();
-      gn.SetCommandPrompt(prompt);
-      gn.SetDefaultNumber(outputNumber);
-      gn.SetLowerLimit(lowerLimit, false); gn.SetUpperLimit(upperLimit, false);
-      gn.AcceptNothing(acceptNothing);
-      var r = gn.Get();
-      if (r == GetResult.Number) outputNumber = gn.Number();
-      return ToResult(r);
-    }
-    public static Result GetInteger(string prompt, bool acceptNothing, ref int outputNumber)
-    {
-      return GetInteger(prompt, acceptNothing, ref outputNumber, int.MinValue, int.MaxValue);
-    }
-    public static Result GetInteger(string prompt, bool acceptNothing, ref int outputNumber, int lowerLimit, int upperLimit)
-    {
-      var gi = new Custom.GetInteger();
-      gi.SetCommandPrompt(prompt);
-      gi.SetDefaultInteger(outputNumber);
-      gi.SetLowerLimit(lowerLimit, false); gi.SetUpperLimit(upperLimit, false);
-      gi.AcceptNothing(acceptNothing);
-      var r = gi.Get();
-      if (r == GetResult.Number) outputNumber = gi.Number();
-      return ToResult(r);
-    }
-    public static Result GetBool(string prompt, bool acceptNothing, string offPrompt, string onPrompt, ref bool boolValue)
-    {
-      var go = new Custom.GetOption();
-      go.SetCommandPrompt(prompt);
-      go.AcceptNothing(acceptNothing);
-      int off = go.AddOption(offPrompt), on = go.AddOption(onPrompt);
-      var r = go.Get();
-      if (r == GetResult.Option) boolValue = go.OptionIndex() == on;
-      return ToResult(r);
-    }
     public static Result GetPoint(string prompt, bool acceptNothing, out Point3d point)
     {
       var gp = new Custom.GetPoint();
@@ -79,26 +33,6 @@ namespace Rhino.Input
       gp.AcceptNothing(acceptNothing);
       var r = gp.Get();
       point = r == GetResult.Point ? gp.Point() : Point3d.Unset;
-      return ToResult(r);
-    }
-    public static Result GetOneObject(string prompt, bool acceptNothing, ObjectType filter, out ObjRef rhObject)
-    {
-      var go = new Custom.GetObject();
-      go.SetCommandPrompt(prompt);
-      go.GeometryFilter = filter;
-      go.AcceptNothing(acceptNothing);
-      var r = go.Get();
-      rhObject = r == GetResult.Object ? go.Object(0) : null;
-      return ToResult(r);
-    }
-    public static Result GetMultipleObjects(string prompt, bool acceptNothing, ObjectType filter, out ObjRef[] rhObjects)
-    {
-      var go = new Custom.GetObject();
-      go.SetCommandPrompt(prompt);
-      go.GeometryFilter = filter;
-      go.AcceptNothing(acceptNothing);
-      var r = go.GetMultiple(1, 0);
-      rhObjects = r == GetResult.Object ? go.Objects() : null;
       return ToResult(r);
     }
   }
@@ -109,12 +43,7 @@ namespace Rhino.Input.Custom
   [Flags]
   public enum GeometryAttributeFilter : uint
   {
-    WireCurve = 1, EdgeCurve = 2, ClosedCurve = 4, OpenCurve = 8, SeamEdge = 16, ManifoldEdge = 32, NonManifoldEdge = 64,
-    MatedEdge = 112, SurfaceBoundaryEdge = 128, TrimmingBoundaryEdge = 256, BoundaryEdge = 384, ClosedSurface = 512,
-    OpenSurface = 1024, SubSurface = 2048, TopSurface = 4096, ClosedPolysrf = 8192, OpenPolysrf = 16384,
-    ClosedMesh = 32768, OpenMesh = 65536, BoundaryInnerLoop = 131072, MatedInnerLoop = 262144, InnerLoop = 393216,
-    BoundaryOuterLoop = 524288, MatedOuterLoop = 1048576, OuterLoop = 1572864, MatedLoop = 1310720,
-    BoundaryLoop = 655360, AcceptAllAttributes = 0xFFFFFFFF
+    ClosedCurve = 4, OpenCurve = 8, ClosedPolysrf = 8192, OpenPolysrf = 16384, AcceptAllAttributes = 0xFFFFFFFF
   }
 
   public delegate bool GetObjectGeometryFilter(RhinoObject rhObject, GeometryBase geometry, ComponentIndex componentIndex);
@@ -128,17 +57,12 @@ namespace Rhino.Input.Custom
   }
   public partial class OptionInteger
   {
-    public OptionInteger(int initialValue) { CurrentValue = initialValue; Lower = int.MinValue; Upper = int.MaxValue; }
-    public OptionInteger(int initialValue, bool setLowerLimit, int limit) : this(initialValue) { if (setLowerLimit) Lower = limit; else Upper = limit; }
     public OptionInteger(int initialValue, int lowerLimit, int upperLimit) { CurrentValue = initialValue; Lower = lowerLimit; Upper = upperLimit; }
     public int CurrentValue { get; set; }
     internal int Lower, Upper;
   }
   public partial class OptionDouble
   {
-    public OptionDouble(double initialValue) { CurrentValue = initialValue; Lower = double.MinValue; Upper = double.MaxValue; }
-    public OptionDouble(double initialValue, bool setLowerLimit, double limit) : this(initialValue) { if (setLowerLimit) Lower = limit; else Upper = limit; }
-    public OptionDouble(double initialValue, double lowerLimit, double upperLimit) { CurrentValue = initialValue; Lower = lowerLimit; Upper = upperLimit; }
     public double CurrentValue { get; set; }
     internal double Lower, Upper;
   }
@@ -148,7 +72,6 @@ namespace Rhino.Input.Custom
     internal CommandLineOption(int index, string englishName) { Index = index; EnglishName = englishName; }
     public int Index { get; }
     public string EnglishName { get; }
-    public string LocalName => EnglishName;
     public int CurrentListOptionIndex { get; internal set; } = -1;
     internal OptionToggle toggle; internal OptionInteger integer; internal OptionDouble number; internal string[] list;
   }
@@ -163,7 +86,7 @@ namespace Rhino.Input.Custom
   {
     internal string prompt = "";
     internal readonly List<CommandLineOption> options = new List<CommandLineOption>();
-    internal bool acceptNothing, acceptNumber, acceptString, acceptPoint;
+    internal bool acceptNothing, acceptNumber, acceptString;
     internal CommandLineOption option;
     internal double number = RhinoMath.UnsetValue;
     internal string stringResult;
@@ -175,39 +98,17 @@ namespace Rhino.Input.Custom
     public void SetCommandPrompt(string prompt) { this.prompt = prompt ?? ""; }
     public void AcceptNothing(bool enable) { acceptNothing = enable; }
     public void SetDefaultString(string defaultValue) { defaultString = defaultValue; }
-    public void SetDefaultNumber(double defaultNumber) { this.defaultNumber = defaultNumber; }
-    public void SetDefaultInteger(int defaultValue) { defaultNumber = defaultValue; }
 
     int Add(CommandLineOption o) { options.Add(new CommandLineOption(options.Count + 1, o.EnglishName) { toggle = o.toggle, integer = o.integer, number = o.number, list = o.list, CurrentListOptionIndex = o.CurrentListOptionIndex }); return options.Count; }
     public int AddOption(string englishOption) { return Add(new CommandLineOption(0, englishOption)); }
     public int AddOption(string englishOption, string englishOptionValue) { return Add(new CommandLineOption(0, englishOption)); }
-    public int AddOption(string englishOption, string englishOptionValue, bool hiddenOptionValue) { return Add(new CommandLineOption(0, englishOption)); }
-    public int AddOption(LocalizeStringPair optionName) { return AddOption(optionName.English); }
     public int AddOptionToggle(string englishName, ref OptionToggle toggleValue) { return Add(new CommandLineOption(0, englishName) { toggle = toggleValue }); }
     public int AddOptionInteger(string englishName, ref OptionInteger intValue) { return Add(new CommandLineOption(0, englishName) { integer = intValue }); }
-    public int AddOptionInteger(string englishName, ref OptionInteger intValue, string prompt) { return AddOptionInteger(englishName, ref intValue); }
-    public int AddOptionDouble(string englishName, ref OptionDouble numberValue) { return Add(new CommandLineOption(0, englishName) { number = numberValue }); }
-    public int AddOptionDouble(string englishName, ref OptionDouble numberValue, string prompt) { return AddOptionDouble(englishName, ref numberValue); }
-    public int AddOptionList(string englishOptionName, IEnumerable<string> listValues, int listCurrentIndex)
-    {
-      return Add(new CommandLineOption(0, englishOptionName) { list = listValues.ToArray(), CurrentListOptionIndex = listCurrentIndex });
-    }
-    public int AddOptionEnumList<T>(string englishOptionName, T defaultValue) where T : struct, IConvertible
-    {
-      var names = Enum.GetNames(typeof(T));
-      return AddOptionList(englishOptionName, names, Array.IndexOf(names, defaultValue.ToString()));
-    }
-    public T GetSelectedEnumValue<T>() where T : struct, IConvertible
-    {
-      return (T)Enum.Parse(typeof(T), option.list[option.CurrentListOptionIndex]);
-    }
 
     public CommandLineOption Option() { return option; }
     public int OptionIndex() { return option?.Index ?? -1; }
-    public double Number() { return number; }
     public string StringResult() { return stringResult; }
     public Point3d Point() { return point; }
-    public GetResult Result() { return result; }
     public Commands.Result CommandResult()
     {
       return result == GetResult.Cancel ? Commands.Result.Cancel : result == GetResult.Nothing ? Commands.Result.Nothing : Commands.Result.Success;
@@ -296,13 +197,6 @@ namespace Rhino.Input.Custom
     internal static bool TryNumber(string s, out double v) { return double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v); }
   }
 
-  public partial struct LocalizeStringPair
-  {
-    public LocalizeStringPair(string english, string local) { English = english; Local = local; }
-    public string English { get; }
-    public string Local { get; }
-  }
-
   public partial class GetOption : GetBaseClass
   {
     public GetResult Get()
@@ -342,66 +236,10 @@ namespace Rhino.Input.Custom
     }
   }
 
-  public partial class GetNumber : GetBaseClass
-  {
-    double lower = double.MinValue, upper = double.MaxValue;
-    public void SetLowerLimit(double lowerLimit, bool strictlyGreaterThan) { lower = lowerLimit; }
-    public void SetUpperLimit(double upperLimit, bool strictlyLessThan) { upper = upperLimit; }
-    public GetResult Get()
-    {
-      while (true)
-      {
-        var a = NextAnswer();
-        if ((a == "" || "Enter".Equals(a, StringComparison.OrdinalIgnoreCase)) && RhinoMath.IsValidDouble(defaultNumber))
-        { number = defaultNumber; return result = GetResult.Number; }
-        var r = Common(a);
-        if (r != GetResult.NoResult) return r;
-        if (TryNumber(a, out double v))
-        {
-          if (v < lower || v > upper) { RhinoApp.WriteLine("Number out of range: " + a); continue; }
-          number = v;
-          return result = GetResult.Number;
-        }
-        if (acceptString) { stringResult = a; return result = GetResult.String; }
-        RhinoApp.WriteLine("Number expected: " + a);
-      }
-    }
-  }
-
-  public partial class GetInteger : GetBaseClass
-  {
-    int lower = int.MinValue, upper = int.MaxValue;
-    public void SetLowerLimit(int lowerLimit, bool strictlyGreaterThan) { lower = lowerLimit; }
-    public void SetUpperLimit(int upperLimit, bool strictlyLessThan) { upper = upperLimit; }
-    public new int Number() { return (int)number; }
-    public GetResult Get()
-    {
-      while (true)
-      {
-        var a = NextAnswer();
-        if ((a == "" || "Enter".Equals(a, StringComparison.OrdinalIgnoreCase)) && RhinoMath.IsValidDouble(defaultNumber))
-        { number = defaultNumber; return result = GetResult.Number; }
-        var r = Common(a);
-        if (r != GetResult.NoResult) return r;
-        if (int.TryParse(a, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v))
-        {
-          if (v < lower || v > upper) { RhinoApp.WriteLine("Number out of range: " + a); continue; }
-          number = v;
-          return result = GetResult.Number;
-        }
-        RhinoApp.WriteLine("Integer expected: " + a);
-      }
-    }
-  }
-
   /// <summary>A point typed as "x,y,z" or "x y z" (or "x,y" on the construction plane's z = 0).</summary>
   public partial class GetPoint : GetBaseClass
   {
-    Point3d basePoint = Point3d.Unset;
-    public bool Constrain(Plane plane, bool allowElevator) { constraint = plane; return true; }
-    public bool Constrain(Line line) { constraintLine = line; return true; }
     Plane? constraint; Line? constraintLine;
-    public event EventHandler<GetPointMouseEventArgs> MouseMove;
     public GetResult Get() { return Get(false); }
     public GetResult Get(bool onMouseUp)
     {
@@ -426,14 +264,5 @@ namespace Rhino.Input.Custom
         RhinoApp.WriteLine("Point expected (x,y,z): " + a);
       }
     }
-  }
-
-  public partial class GetPointDrawEventArgs : EventArgs
-  {
-    public Display.DisplayPipeline Display { get; } = new Display.DisplayPipeline();
-  }
-  public partial class GetPointMouseEventArgs : EventArgs
-  {
-    public Point3d Point { get; internal set; }
   }
 }
