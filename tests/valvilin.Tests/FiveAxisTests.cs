@@ -281,9 +281,9 @@ namespace valvilin.Tests
             var before = doc.Objects.Select(o => o.Id).ToList();
             Scripted(McDialogs.PerpLines, McDialogs.PerpLines.OKButton_Click, "CurvesByName", "path", "SurfacesByName", "part", "Enter",
                      "Distance", "40", "Length", "4", "Enter", "AngleVector", "1,0,1", "MaxAngle", "30", "Enter");
-            var lines = doc.Objects.Where(o => !before.Contains(o.Id)).Select(o => ((LineCurve)o.Geometry).Line).ToList();
+            var lines = doc.Objects.Where(o => !before.Contains(o.Id)).Select(o => (Curve)o.Geometry).ToList();
             Assert.Equal(3, lines.Count);
-            Assert.All(lines, l => Assert.Equal(30, Vector3d.VectorAngle(l.Direction, new Vector3d(1, 0, 1)) * 180 / Math.PI, 6));
+            Assert.All(lines, l => Assert.Equal(30, Vector3d.VectorAngle(l.PointAtEnd - l.PointAtStart, new Vector3d(1, 0, 1)) * 180 / Math.PI, 6));
         }
     }
 }

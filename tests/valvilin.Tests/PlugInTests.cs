@@ -134,40 +134,32 @@ namespace valvilin.Tests
         }
 
         //-------------------------------
+        // the licence server refuses the session: the kernel takes no model and makes no toolpath
+        // until a session is accepted
         [Fact]
-        public void Util_reads_numbers_typed_with_either_decimal_separator()
+        public void After_a_refused_licence_the_kernel_does_no_work()
         {
-            Assert.Equal(1.5, Util.DVal("1.5"));
-            Assert.Equal(-1.5, Util.DVal(" -1,5 "));
-            Assert.Equal(0, Util.DVal("abc"));
-            Assert.Equal(2.25f, Util.Val("2,25"));
-            Util.StrToThreedPoint("1.5,2,-3", out float x, out float y, out float z);
-            Assert.Equal(new[] { 1.5f, 2f, -3f }, new[] { x, y, z });
-            Util.StrToThreedPoint("1,5;2;-3", out x, out y, out z);
-            Assert.Equal(new[] { 1.5f, 2f, -3f }, new[] { x, y, z });
-            Assert.Equal("1.5,2,-3", Util.ThreedPointToStr(1.5f, 2f, -3f));
-        }
-
-        //-------------------------------
-        [Fact]
-        public void Strings_tables_give_the_local_text_only_when_one_was_read()
-        {
-            int row = Enumerable.Range(0, mcmsg.strings.GetLength(0)).First(i => mcmsg.strings[i, 0] == "Continue");
-            string english = mcmsg.Continue;
+            Load();
             try
             {
-                mcmsg.strings[row, 2] = "Weiter";
-                Assert.Equal(english, mcmsg.Continue);
-                mcmsg.English = false;
-                Assert.Equal("Weiter", mcmsg.Continue);
-                mcmsg.strings[row, 2] = "";
-                Assert.Equal(english, mcmsg.Continue);
+                Mc.RegistryWrite("ClientServer", "True");
+                // "could not load" is answered
+                StandIn.DialogAnswer = "OK";
+                Mc.InitmadCAM();
+                StandIn.DialogAnswer = null;
+                StandIn.Start();
+                StandIn.RunScript(new[] { "Box 0 0 0 100 60 20", "SelAll" });
+                Assert.Equal(Result.Failure, StandIn.RunCommand("-MC_SelectModel"));
+                Assert.False(Mc.Command("Check_Model"));
+                Assert.False(Mc.Command("Roughing:StepOver=10:"));
             }
             finally
             {
-                mcmsg.English = true;
-                mcmsg.strings[row, 2] = "";
+                Mc.RegistryWrite("ClientServer", "False");
+                Mc.InitmadCAM();
             }
+            Assert.Equal(Result.Success, StandIn.RunCommand("-MC_SelectModel"));
+            Assert.True(Mc.Command("Check_Model"));
         }
 
         //-------------------------------

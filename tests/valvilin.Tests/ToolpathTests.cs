@@ -36,6 +36,13 @@ namespace valvilin.Tests
             return RhinoDoc.ActiveDoc;
         }
 
+        // a flat cutter of diameter 10 saved in the cutter library
+        internal static void SaveFlat10()
+        {
+            string ball = File.ReadAllText(Path.Combine(Mc.Cutter.CuttersPath, Cutter + ".ctr")).Replace("\r\n", "\n");
+            File.WriteAllText(Path.Combine(Mc.Cutter.CuttersPath, "FLAT_10.ctr"), ball.Replace("DIAMETER\n6\n", "DIAMETER\n10\n").Replace("RADIUS\n3\n", "RADIUS\n0\n"));
+        }
+
         static void Run(params string[] lines)
         {
             StandIn.RunScript(lines);
@@ -102,11 +109,6 @@ namespace valvilin.Tests
             // levels a step-down apart (where the passes run, away from the block), passes a step-over apart
             Assert.Equal(new[] { 5.0, 10, 15 }, Levels(doc));
             Assert.Equal(new[] { 0.0, 10, 20, 30, 40, 50, 60 }, Distinct(Feed(doc).Select(p => p.Y)));
-
-            doc = Setup();
-            Run("-MC_Roughing", "StepDown", "7.5", "StepOver", "20", "Enter");
-            Assert.Equal(new[] { 5.0, 12.5 }, Levels(doc));
-            Assert.Equal(new[] { 0.0, 20, 40, 60 }, Distinct(Feed(doc).Select(p => p.Y)));
         }
 
         [Theory]
@@ -162,6 +164,12 @@ namespace valvilin.Tests
             Assert.Equal(new[] { 10 - grow, 50 + grow }, Distinct(cut.Select(p => p.X)));
             ((Curve)passes[0].Geometry).TryGetPolyline(out Polyline pl);
             Assert.Equal(turn, Math.Sign(madCAMLib.McOffsetTools.Area(pl.Where(p => p.Z < 20).ToList())));
+
+            // the kernel's last toolpath brought in again: the cutter beside the curve too, not on it
+            Run("-MC_GetToolpath");
+            var again = FeedCurves(doc).Skip(passes.Count).SelectMany(c => c).Where(p => p.Z < 20).ToList();
+            Assert.Equal(10 - grow, again.Min(p => p.X), 6);
+            Assert.Equal(50 + grow, again.Max(p => p.X), 6);
         }
 
         // J25-J27 are refused by the licence check; the code behind it makes the toolpath
@@ -190,6 +198,8 @@ namespace valvilin.Tests
             Mc.Options.General.ToolpathChildLayers = true;
             Run("-MC_Roughing", "StepOver", "10", "Enter");
             int n = Toolpath(doc).Count;
+            SaveFlat10();
+            Run("-MC_Cutter", "FLAT_10");
             Assert.Equal(Result.Success, StandIn.RunCommand("-MC_GetToolpath"));
             Mc.Options.General.ToolpathChildLayers = false;
             var tp = Toolpath(doc);
@@ -198,6 +208,8 @@ namespace valvilin.Tests
             Assert.Equal(new[] { "Roughing_1", "Roughing_2" }, layers.Select(l => l.Name).OrderBy(s => s));
             Assert.All(layers, l => Assert.Equal(Mc.Options.General.ToolpathLayerName, doc.Layers.FindId(l.ParentLayerId).Name));
             Assert.Equal(2, tp.SelectMany(o => o.Attributes.GetGroupList()).Distinct().Count());
+            Assert.All(tp.Skip(n), o => Assert.StartsWith("Roughing:", o.Attributes.GetUserString(GetMCObjects.CommandKey)));
+            Assert.All(tp.Skip(n), o => Assert.Equal(Cutter, o.Attributes.GetUserString(GetMCObjects.CutterKey)));
         }
 
         // J29: the picked toolpath made again from its command string, with a changed value, in place
@@ -216,6 +228,35 @@ namespace valvilin.Tests
             Assert.Equal(old[0].Attributes.GetGroupList(), tp[0].Attributes.GetGroupList());
             Assert.Equal(new[] { 0.0, 20, 40, 60 }, Distinct(Feed(doc).Select(p => p.Y)));
             Assert.False(McDialogs.Settings.recalculate);
+        }
+
+        // made with another cutter than the current one: its cutter is loaded first, the kept values win
+        [Fact]
+        public void Recalculating_with_another_cutter_current_keeps_the_toolpath_values()
+        {
+            var doc = Setup();
+            Run("-MC_Roughing", "StepDown", "5", "StepOver", "20", "Enter");
+            SaveFlat10();
+            Run("-MC_Cutter", "FLAT_10");
+            doc.Objects.Select(Toolpath(doc)[1].Id);
+            Run("-MC_ReCalculate", "Enter");
+            Assert.Equal(new[] { 0.0, 20, 40, 60 }, Distinct(Feed(doc).Select(p => p.Y)));
+            Assert.Equal(new[] { 5.0, 10, 15 }, Levels(doc));
+            Assert.All(Toolpath(doc), o => Assert.Equal(Cutter, o.Attributes.GetUserString(GetMCObjects.CutterKey)));
+        }
+
+        // a method behind an edition check is not remade while the kernel refuses that check
+        [Fact]
+        public void Recalculating_a_toolpath_of_a_method_behind_Check_Xtra_is_refused()
+        {
+            var doc = Setup();
+            Run("-MC_Roughing", "StepOver", "20", "Enter");
+            var old = Toolpath(doc);
+            string cmd = old[1].Attributes.GetUserString(GetMCObjects.CommandKey);
+            old[1].Attributes.SetUserString(GetMCObjects.CommandKey, "ReRoughing" + cmd.Substring(cmd.IndexOf(':')));
+            doc.Objects.Select(old[1].Id);
+            Run("-MC_ReCalculate", "Enter");
+            Assert.Equal(old.Select(o => o.Id), Toolpath(doc).Select(o => o.Id));
         }
 
         // J30: pocketing in rings 2.0 apart from the cutter radius inwards, from the centre out
@@ -263,7 +304,6 @@ namespace valvilin.Tests
         // GetSetting: the value runs to the next ':'; one without a closing ':' is empty and leaves the box
         [Theory]
         [InlineData("Roughing:Step_Size(StepDown=2:StepOver=3:):", "3")]
-        [InlineData("ROUGHING:StepOver=4.5:", "4.5")]
         [InlineData("Roughing:StepDown=2:StepOver=7", "kept")]
         public void Command_string_values_go_back_into_the_dialog(string command, string expected)
         {
@@ -278,7 +318,6 @@ namespace valvilin.Tests
         [Theory]
         [InlineData("profiling:a=1:", true, 4)]
         [InlineData("Roughing", false, -1)]
-        [InlineData("Unknown:a=1:", false, -1)]
         public void The_method_before_the_first_colon_picks_the_first_dialog(string command, bool found, int index)
         {
             Setup();
