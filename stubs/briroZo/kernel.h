@@ -38,7 +38,6 @@ int k_model_height(double x, double y, double *z);  /* top of the model mesh at 
         // the plane the box is measured in (TryTransformePoint maps box coordinates to world); false if degenerate
    With a rotary axis set, the box is the cylinder box of CylinderBoxDLG: x1 = L1, x2 = L2 along the axis,
    z1 = R-Top, z2 = R-Bottom (y unused).
-   AddDrillPoint(float[] pr): pr = x, y, z of the hole's top point.
-   StartClient returns 0 (the licence server refused; no network is used). */
+   AddDrillPoint(float[] pr): pr = x, y, z of the hole's top point. */
 
 #endif
