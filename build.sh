@@ -18,12 +18,12 @@ flock -u 9
 if [ "$1" = "test" ]; then
   RUNNER=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48
   export MONO_IOMAP=all
-  # the tests' user settings apart from the host's (Mono keeps the registry in files)
-  export MONO_REGISTRY_PATH=${MONO_REGISTRY_PATH:-$(mktemp -d)}
+  # the tests' user settings apart from the host's (Mono keeps the user's registry under HOME)
+  TESTHOME=$(mktemp -d)
   LOG=$(mktemp)
   set +e
   # no app domain of its own: unloading one with Windows Forms loaded can hang Mono at the end
-  timeout 1200 xvfb-run -a mono "$RUNNER/xunit.console.exe" $(ls tests/*/bin/*.Tests.dll) -parallel none -noshadow -noappdomain | tee "$LOG"
+  HOME=$TESTHOME timeout 1200 xvfb-run -a mono "$RUNNER/xunit.console.exe" $(ls tests/*/bin/*.Tests.dll) -parallel none -noshadow -noappdomain | tee "$LOG"
   rc=${PIPESTATUS[0]}
   # the runner's summary: "GRAND TOTAL: total errors failed skipped time"
   read -r total errors failed skipped <<< "$(grep -a "GRAND TOTAL:" "$LOG" | tail -1 | awk '{print $3, $4, $5, $6}')"
