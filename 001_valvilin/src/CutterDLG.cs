@@ -273,8 +273,8 @@ namespace valvilin
         /// dialogs their defaults. It becomes PrevCutter (the cutter MC_Drill puts back) and the
         /// last cutter saved at shutdown.
         /// </summary>
-        // the cutter last sent to the kernel (a toolpath group's own one while it is posted or simulated)
-        private static string sent;
+        // the tool last sent to the kernel (a toolpath group's own one while it is posted or simulated)
+        internal static string sent;
 
         public bool SetCutter()
         {

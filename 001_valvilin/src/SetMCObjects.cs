@@ -155,12 +155,14 @@ namespace valvilin
                 McDialogs.ToolpathName = RhinoDoc.ActiveDoc.Groups.GroupName(group);
             }
             foreach (TpCurve tc in curves) SendPoints(0, tc.type, tc.points);
-            // the group's cutter goes to the kernel; the user's stays the current one, which the
-            // callers load again after the groups (ReloadCutter)
-            string current = Mc.Cutter.CutterName, command = McDialogs.paramstring;
+            // the group's cutter or drill goes to the kernel; the user's stays the current one, which
+            // the callers load again after the groups (ReloadCutter)
+            string current = Mc.Cutter.CutterName, command = McDialogs.paramstring, tool = Mc.Cutter.CuttersPath + "\\" + McDialogs.CutterName;
             bool update = false;
-            if (File.Exists(Mc.Cutter.CuttersPath + "\\" + McDialogs.CutterName + ".ctr") && McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName, ref update))
+            if (File.Exists(tool + ".ctr") && McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName, ref update) ||
+                File.Exists(tool + ".drl") && McDialogs.DrillTool.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName))
             {
+                CutterDLG.sent = McDialogs.CutterName;
                 Mc.Cutter.CutterName = current;
                 McDialogs.paramstring = command;
             }

@@ -207,18 +207,19 @@ namespace valvilin.Tests
             }
         }
 
-        // two toolpaths made with two cutters: each group is posted and simulated with its own, and
-        // the current cutter is the one in the kernel again afterwards
+        // toolpaths made with two cutters and a drill: each group is posted and simulated with its own
+        // tool, and the current cutter is the one in the kernel again afterwards
         [Fact]
         public void Each_toolpath_is_posted_and_simulated_with_the_cutter_it_was_made_with()
         {
             string dir = TempDir();
             Roughing("20");
             ToolpathTests.SaveFlat10();
-            StandIn.RunScript(new[] { "-MC_Cutter", "FLAT_10", "-MC_Roughing", "StepOver", "20", "Enter", "-MC_Cutter", "BALL_END_6" });
+            StandIn.RunScript(new[] { "-MC_Cutter", "FLAT_10", "-MC_Roughing", "StepOver", "20", "Enter",
+                "-MC_DrillTool", "DRILL_D5", "Circle 50 30 5 3", "SelLast", "-MC_Drill", "Enter", "-MC_Cutter", "BALL_END_6" });
             string nc = Path.Combine(dir, "part.nc");
             StandIn.RunScript(new[] { "-MC_PostProcess", nc });
-            Assert.Equal(new[] { "(Roughing D6.000)", "(Roughing D10.000)" }, File.ReadAllLines(nc).Where(l => l.StartsWith("(Roughing")));
+            Assert.Equal(new[] { "(Roughing D6.000)", "(Roughing D10.000)", "(Drill D5.000)" }, File.ReadAllLines(nc).Where(l => l.StartsWith("(Roughing") || l.StartsWith("(Drill")));
             McPost.MakeReportString("Reset");
             Assert.True(McPost.MakeReportString("Cutter"));
             Assert.StartsWith("D=6.000", McPost.GetReportString());
