@@ -306,6 +306,7 @@ namespace valvilin
             if (info == "OK")
             {
                 Mc.Cutter.SetDrill();
+                CutterDLG.sent = Mc.Cutter.CutterName;
                 return true;
             }
 
@@ -464,10 +465,11 @@ namespace valvilin
 
         public bool LoadSilent(string path, string name)
         {
-            // The tool is already active, so nothing is read and no NewCutter command is run.
+            // The tool is already active and in the kernel, so nothing is read and no NewCutter
+            // command is run.
             if (path == Mc.Cutter.CuttersPath)
             {
-                if (name == Mc.Cutter.CutterName)
+                if (name == Mc.Cutter.CutterName && name == CutterDLG.sent)
                 {
                     return true;
                 }

@@ -155,15 +155,20 @@ namespace valvilin
                 McDialogs.ToolpathName = RhinoDoc.ActiveDoc.Groups.GroupName(group);
             }
             foreach (TpCurve tc in curves) SendPoints(0, tc.type, tc.points);
-            // the group's cutter or drill goes to the kernel; the user's stays the current one, which
-            // the callers load again after the groups (ReloadCutter)
-            string current = Mc.Cutter.CutterName, command = McDialogs.paramstring, tool = Mc.Cutter.CuttersPath + "\\" + McDialogs.CutterName;
+            // the group's cutter or drill goes to the kernel (read again: MC_Drill may have reset it);
+            // the user's stays the current one, which the callers load again after the groups
+            // (ReloadCutter), and the user's drill the one MC_Drill loads next
+            string current = Mc.Cutter.CutterName, drill = Mc.Cutter.PrevDrill.Name, drillpath = Mc.Cutter.PrevDrill.Path;
+            string command = McDialogs.paramstring, tool = Mc.Cutter.CuttersPath + "\\" + McDialogs.CutterName;
             bool update = false;
+            CutterDLG.sent = null;
             if (File.Exists(tool + ".ctr") && McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName, ref update) ||
                 File.Exists(tool + ".drl") && McDialogs.DrillTool.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName))
             {
                 CutterDLG.sent = McDialogs.CutterName;
                 Mc.Cutter.CutterName = current;
+                Mc.Cutter.PrevDrill.Name = drill;
+                Mc.Cutter.PrevDrill.Path = drillpath;
                 McDialogs.paramstring = command;
             }
             return (curves.Count > 0);
