@@ -625,7 +625,7 @@ K_API int SetModelPlane(double ox, double oy, double oz, double xx, double xy, d
     double x[3] = { xx, xy, xz }, y[3] = { yx, yy, yz }, z[3];
     double k, b[6];
     kpoint corner[8];
-    int i;
+    int i, turning = rotary_set;
     if (!unit3(x)) return 0;
     k = dot3(x, y);
     y[0] -= k * x[0]; y[1] -= k * x[1]; y[2] -= k * x[2];
@@ -640,6 +640,7 @@ K_API int SetModelPlane(double ox, double oy, double oz, double xx, double xy, d
     plane_o[0] = ox; plane_o[1] = oy; plane_o[2] = oz;
     memcpy(plane_x, x, sizeof(x)); memcpy(plane_y, y, sizeof(y)); memcpy(plane_z, z, sizeof(z));
     plane_set = 1;
+    rotary_set = spindle_set = 0;                      /* the indexed plane ends turning about the axis */
     for (i = 0; i < 8; i++) {
         k_to_local(&corner[i]);
         if (i == 0 || corner[i].x < b[0]) b[0] = corner[i].x;
@@ -653,6 +654,8 @@ K_API int SetModelPlane(double ox, double oy, double oz, double xx, double xy, d
     /* the model is measured in the new plane */
     mesh_local(&model, 0); mesh_bbox(&model);
     mesh_local(&stockmesh, 0); mesh_bbox(&stockmesh);
+    /* the cylinder's numbers are no box: the stock is the model's box in the plane */
+    if (turning && box_set) enclosing_box(stockmesh.cnv > 0 ? &stockmesh : &model, box);
     bins_free();
     return 1;
 }

@@ -90,6 +90,19 @@ namespace valvilin.Tests
                 .SelectMany(o => ((Curve)o.Geometry).TryGetPolyline(out Polyline pl) ? pl.ToArray() : new Point3d[0]).ToArray();
         }
 
+        // the extent of the stock box drawn
+        BoundingBox Region()
+        {
+            BoundingBox bb = BoundingBox.Empty;
+            foreach (RhinoObject o in doc.Objects.FindByLayer(doc.Layers[Util.FindLayer(Mc.StockBox.layername)])) bb.Union(o.Geometry.GetBoundingBox(true));
+            return bb;
+        }
+
+        static void AssertHoldsTheModel(BoundingBox bb)
+        {
+            Assert.Equal(new[] { 0, 0, 0, 100, 50, 20.0 }, new[] { bb.Min.X, bb.Min.Y, bb.Min.Z, bb.Max.X, bb.Max.Y, bb.Max.Z }.Select(v => Math.Round(v, 6)));
+        }
+
         //-------------------------------
         [Fact]
         public void Edition_checks_refuse_the_four_and_five_axis_commands()
@@ -115,6 +128,13 @@ namespace valvilin.Tests
             Assert.Equal("Indexed_", McAxismode.AxisModeName);
             Assert.Equal(1, McAxismode.AxisParams.indexed);
             Assert.True((McAxismode.Indexed.plane.ZAxis - Vector3d.YAxis).IsTiny(1e-9));
+            // the stock is a box again, the model's in the indexed plane; turned over, it cuts all of the top
+            AssertHoldsTheModel(Region());
+            Scripted(dlg, dlg.OKButton_Click, "Indexed", "Enter", "Degrees", "180", "Enter", "Enter");
+            AssertHoldsTheModel(Region());
+            Assert.Equal(Result.Success, Run("-MC_Roughing", "StepOver", "10", "Enter"));
+            BoundingBox cut = new BoundingBox(Feed());
+            Assert.Equal(new[] { 0, 0, 100, 50.0 }, new[] { cut.Min.X, cut.Min.Y, cut.Max.X, cut.Max.Y }.Select(v => Math.Round(v, 6)));
         }
 
         [Fact]
@@ -140,6 +160,7 @@ namespace valvilin.Tests
             Scripted(dlg, dlg.OKButton_Click, "Indexed", "Enter", "Front_r", "Enter", "Enter");
             Assert.Equal("Indexed_", McAxismode.AxisModeName);
             Assert.True((McAxismode.Indexed.plane.ZAxis + Vector3d.YAxis).IsTiny(1e-9));
+            AssertHoldsTheModel(Region());
         }
 
         [Fact]
