@@ -709,10 +709,7 @@ namespace valvilin {
             }
 
             // reload initial cutter used by stock calc
-            if (System.IO.File.Exists(Mc.Cutter.CuttersPath + "\\" + Mc.Cutter.CutterName + ".ctr")) {
-                bool dummy = false;
-                McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, Mc.Cutter.CutterName, ref dummy);
-            }
+            SetMCObjects.ReloadCutter();
         }
 
         /// <summary>
@@ -781,10 +778,7 @@ namespace valvilin {
                 }
             }
             // reload initial cutter used by stock calc
-            if (System.IO.File.Exists(Mc.Cutter.CuttersPath + "\\" + Mc.Cutter.CutterName + ".ctr")) {
-                bool dummy = false;
-                McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, Mc.Cutter.CutterName, ref dummy);
-            }
+            SetMCObjects.ReloadCutter();
         }
 
         private void toolStripButton6_Click_1(object sender, EventArgs e) {

@@ -157,11 +157,15 @@ namespace valvilin
             foreach (TpCurve tc in curves) SendPoints(0, tc.type, tc.points);
             // the group's cutter or drill goes to the kernel (read again: MC_Drill may have reset it);
             // the user's stays the current one, which the callers load again after the groups
-            // (ReloadCutter), and the user's drill the one MC_Drill loads next
+            // (ReloadCutter), and the user's drill and cutter the ones MC_Drill loads next
             string current = Mc.Cutter.CutterName, drill = Mc.Cutter.PrevDrill.Name, drillpath = Mc.Cutter.PrevDrill.Path;
+            string cutter = Mc.Cutter.PrevCutter.Name, cutterpath = Mc.Cutter.PrevCutter.Path, last = Mc.Cutter.LastCutterName;
             string command = McDialogs.paramstring, tool = Mc.Cutter.CuttersPath + "\\" + McDialogs.CutterName;
             bool update = false;
             CutterDLG.sent = null;
+            // as the previous cutter, the group's leaves the values in the dialogs (SetCutter)
+            Mc.Cutter.PrevCutter.Name = McDialogs.CutterName;
+            Mc.Cutter.PrevCutter.Path = Mc.Cutter.CuttersPath;
             if (File.Exists(tool + ".ctr") && McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName, ref update) ||
                 File.Exists(tool + ".drl") && McDialogs.DrillTool.LoadSilent(Mc.Cutter.CuttersPath, McDialogs.CutterName))
             {
@@ -171,14 +175,18 @@ namespace valvilin
                 Mc.Cutter.PrevDrill.Path = drillpath;
                 McDialogs.paramstring = command;
             }
+            Mc.Cutter.PrevCutter.Name = cutter;
+            Mc.Cutter.PrevCutter.Path = cutterpath;
+            Mc.Cutter.LastCutterName = last;
             return (curves.Count > 0);
         }
 
-        // the user's current cutter in the kernel again, after the groups' own
+        // the user's current cutter or drill in the kernel again, after the groups' own
         public static void ReloadCutter()
         {
             bool update = false;
             if (File.Exists(Mc.Cutter.CuttersPath + "\\" + Mc.Cutter.CutterName + ".ctr")) McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, Mc.Cutter.CutterName, ref update);
+            else if (File.Exists(Mc.Cutter.CuttersPath + "\\" + Mc.Cutter.CutterName + ".drl")) McDialogs.DrillTool.LoadSilent(Mc.Cutter.CuttersPath, Mc.Cutter.CutterName);
         }
 
         /// <summary>

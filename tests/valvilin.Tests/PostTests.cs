@@ -208,7 +208,7 @@ namespace valvilin.Tests
         }
 
         // toolpaths made with two cutters and a drill: each group is posted and simulated with its own
-        // tool, and the current cutter is the one in the kernel again afterwards
+        // tool, and the current cutter or drill is the one in the kernel again afterwards
         [Fact]
         public void Each_toolpath_is_posted_and_simulated_with_the_cutter_it_was_made_with()
         {
@@ -230,6 +230,17 @@ namespace valvilin.Tests
             McPost.MakeReportString("Reset");
             Assert.True(McPost.MakeReportString("Cutter"));
             Assert.StartsWith("D=6.000", McPost.GetReportString());
+
+            // a drill as the current tool and a cutter's group last: the drill is in the kernel again,
+            // and the cutter MC_Drill goes back to, the last cutter and the dialogs' values are as before
+            StandIn.RunScript(new[] { "-MC_Cutter", "FLAT_10", "-MC_Roughing", "StepOver", "20", "Enter", "-MC_Cutter", "BALL_END_6", "-MC_DrillTool", "DRILL_D5" });
+            Control stepdown = McDialogs.MC_Dlgs[0].dlg.Controls.Find("StepDown", true).Single();
+            string before = stepdown.Text;
+            StandIn.RunScript(new[] { "-MC_PostProcess", nc });
+            McPost.MakeReportString("Reset");
+            Assert.True(McPost.MakeReportString("Cutter"));
+            Assert.StartsWith("D=5.000", McPost.GetReportString());
+            Assert.Equal(new[] { "BALL_END_6", "BALL_END_6", before }, new[] { Mc.Cutter.PrevCutter.Name, Mc.Cutter.LastCutterName, stepdown.Text });
             Directory.Delete(dir, true);
         }
 
