@@ -124,7 +124,8 @@ namespace jaltaVel
             {
                 // CreateSubKey opens the key if it already exists. Registry errors are swallowed,
                 // so a failed write leaves the previous path in place.
-                currentUser.CreateSubKey(AppSubKey).SetValue("LanguageFiles", path);
+                using RegistryKey key = currentUser.CreateSubKey(AppSubKey);
+                key.SetValue("LanguageFiles", path);
             }
             catch { }
             return ;
@@ -481,13 +482,12 @@ namespace jaltaVel
                                     tooltiptext = splitstring[2];
                                 }
                             }
-                            // The rewritten entry goes to slot i, the file line number, not to the
-                            // matched index. This keeps the file's line order aligned with the
-                            // capture order, which GetControlText relies on when it tries its
-                            // positional fast path.
-                            if (name != null && i < ControlTexts.Count)
+                            // The rewritten entry goes back to the matched index, so it stays in
+                            // capture order whatever the file's line order, which GetControlText
+                            // relies on when it tries its positional fast path.
+                            if (name != null && index < ControlTexts.Count)
                             {
-                                ControlTexts[i] = new ControlText(name, Text, tooltiptext);
+                                ControlTexts[index] = new ControlText(name, Text, tooltiptext);
                             }
                         }
                     }
@@ -530,7 +530,10 @@ namespace jaltaVel
                     AplyLanguageText(dlg, rt.Lines);
                 }
             }
-            catch {}
+            catch (Exception ex)
+            {
+                RhinoApp.WriteLine("Error ReadControlTextFromFile " + path + ": " + ex.Message);
+            }
 
         }
 

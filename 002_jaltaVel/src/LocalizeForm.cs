@@ -347,6 +347,8 @@ namespace jaltaVel
         //------------------------------------------------------------------------------------------------------
         private void readform_Click(object sender, EventArgs e)
         {
+            // Without a shown Windows Forms dialog there are no control texts to read.
+            if (!IsForm()) return;
             LocalizeClass.InitControlText(editform, false);
 
             string[] lines = LanguageTextBox.Lines;

@@ -34,6 +34,10 @@ namespace jaltaVel.Tests
             Assert.Equal("Trochoidal DE", dlg.Title);
             Assert.Equal("Zustellung", label.Text);
             Assert.Equal("OK", button.Text);
+
+            // a line in the form GetAllStrings writes: key, text, trailing separator
+            LocalizeEtoClass.SetAllStrings(dlg, "Button_OK><Los><");
+            Assert.Equal("Los", button.Text);
         }
 
         [Fact]
@@ -51,6 +55,11 @@ namespace jaltaVel.Tests
             area.Text = "Label_StepLabel><Step over><Schritt><";
             FindButton(editor, "Apply").PerformClick();
             Assert.Equal("Schritt", label.Text);
+
+            // saving to a folder that is not there is reported; the editor keeps its text
+            Rhino.Runtime.StandIn.Input.Enqueue("/nonexistent-folder/TestDLG.txt");
+            FindButton(editor, "Save").PerformClick();
+            Assert.Equal("Label_StepLabel><Step over><Schritt><", area.Text);
 
             FindButton(editor, "Close").PerformClick();
             Assert.False(editor.Visible);

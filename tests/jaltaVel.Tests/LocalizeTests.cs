@@ -46,6 +46,11 @@ namespace jaltaVel.Tests
             Assert.Equal("Ausführen", form.Tips.GetToolTip(form.Go));
             Assert.Equal("Zustellung", form.Caption.Text);
             Assert.Equal("2.5", form.Value.Text);
+
+            // a header line and lines in another order: each line still goes to the control it names
+            using var other = new SampleForm();
+            LocalizeClass.AplyLanguageText(other, new[] { "Language file", "Caption><><Zustellung><><", "Go><><Los><><", "SampleForm><><Beispiel><><" });
+            Assert.Equal(new[] { "Beispiel", "Los", "Zustellung" }, new[] { other.Text, other.Go.Text, other.Caption.Text });
         }
 
         [Fact]

@@ -199,7 +199,8 @@ namespace jaltaVel
                 if (words.Length >= 3)
                 {
                     string controlName = words[0];
-                    string text = words[2];
+                    // "key><text><" leaves only the empty remainder in words[2]; the text is words[1].
+                    string text = words.Length == 3 && words[2].Length == 0 ? words[1] : words[2];
                     if (text.EndsWith(sep))
                     {
                         text = text.Substring(0, text.Length - sep.Length);

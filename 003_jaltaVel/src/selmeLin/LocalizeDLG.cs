@@ -113,7 +113,14 @@ namespace selmeLin
             {
                 // Saved as UTF-8 to match how LocalizeEtoClass.ReadFile decodes the bundled
                 // resources.
-                System.IO.File.WriteAllText(dlg.FileName, textArea.Text, System.Text.Encoding.UTF8);
+                try
+                {
+                    System.IO.File.WriteAllText(dlg.FileName, textArea.Text, System.Text.Encoding.UTF8);
+                }
+                catch (System.Exception ex)
+                {
+                    RhinoApp.WriteLine("Error saving file: " + ex.Message);
+                }
             }
         }
 
@@ -180,6 +187,7 @@ namespace selmeLin
         public static bool Show(string title, Dialog owner, string culture)
         {
             DialogCulture = culture;
+            dialogresult = true;
 
             Owner = owner;
             var dlg = new LocalizeDLG
