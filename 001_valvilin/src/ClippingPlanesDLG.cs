@@ -129,8 +129,9 @@ namespace valvilin
                     RegionTools.ClippingPlanes.SetClippingPlanes(z1, z2);
                 }
             }
-            else if (RegionTools.ClippingPlanes.PickClipLevel("Pick clip level", out z1))
+            else if (RegionTools.ClippingPlanes.PickClipLevel("Pick clip level", out double level))
             {
+                z1 = level;
                 Top.Text = Util.DoubleToStr(z1);
                 RegionTools.ClippingPlanes.SetClippingPlanes(z1, z2);                
                 RegionTools.ClippingPlanes.UpdatePlanes(true);
@@ -165,8 +166,9 @@ namespace valvilin
                     RegionTools.ClippingPlanes.SetClippingPlanes(z1, z2);
                 }
             }
-            else if (RegionTools.ClippingPlanes.PickClipLevel("Pick clip level", out z2))
+            else if (RegionTools.ClippingPlanes.PickClipLevel("Pick clip level", out double level))
             {
+                z2 = level;
                 Bottom.Text = Util.DoubleToStr(z2);
                 RegionTools.ClippingPlanes.SetClippingPlanes(z1, z2);               
                 RegionTools.ClippingPlanes.UpdatePlanes(true);

@@ -36,7 +36,7 @@ namespace valvilin
                 string UnitsystemName = RhinoDoc.ActiveDoc.ModelUnitSystem.ToString();
                 string NewFolderName = "Cutters_mm";
 
-                if (UnitsystemName == "inches")
+                if (UnitsystemName == "Inches")
                 {
                     NewFolderName = "Cutters_Inch";
                 }

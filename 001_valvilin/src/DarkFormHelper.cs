@@ -154,10 +154,11 @@ public class DarkFormHelper
     {
         int borderThickness = 3;
         using (var borderPen = new Pen(bordercolor, borderThickness))
+        using (var path = GetRoundedRectangle(targetForm.ClientRectangle, cornerRadius))
         {
             // The 3 px pen is centred on the outline, so part of it falls outside the clipped
             // region.
-            e.Graphics.DrawPath(borderPen, GetRoundedRectangle(targetForm.ClientRectangle, cornerRadius));
+            e.Graphics.DrawPath(borderPen, path);
         }
     }
 

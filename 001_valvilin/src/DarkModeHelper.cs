@@ -472,8 +472,8 @@ internal class DarkModeHelper
 
         // Apply to form itself
         Form form = control as Form;
-        form.BackColor = backgroundColor;
-        form.ForeColor = textColor;
+        control.BackColor = backgroundColor;
+        control.ForeColor = textColor;
 
         // Recursively apply to child controls
         foreach (Control child in control.Controls)

@@ -340,7 +340,7 @@ namespace valvilin
 
                 // Every unit system name other than the one compared here falls back to
                 // Cutters_mm.
-                if (UnitsystemName == "inches")
+                if (UnitsystemName == "Inches")
                 {
                     NewFolderName = "Cutters_Inch";
                 }

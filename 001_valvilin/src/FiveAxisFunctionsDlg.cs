@@ -142,6 +142,8 @@ namespace valvilin
 			McAxismode.Indexed.From_Cplane = false;
 			if (McIndexed.PickFiveAxisDirection(mcprompt.Select_object_for_indexed_direction, 1))
 			{
+				McAxismode.FiveAxis.indexed = true;
+				McAxismode.FiveAxis.simultaneous = false;
 				McAxismode.AxisParams.indexed = 1;
 				McAxismode.AxisModeName = "Indexed_";
 				McIndexed.SetFiveAxisDirection();

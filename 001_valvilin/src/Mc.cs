@@ -457,7 +457,8 @@ namespace valvilin
             }
             catch { }
 
-            if (check != "No")
+            // Cancel at the first-run question leaves FirstRun: no check without the user's Yes.
+            if (check != "No" && check != "FirstRun")
             {
                 if (!Mc.DownloadTools.InstallUpgrade()) Mc.DownloadTools.CheckForDownload();
             }
@@ -805,7 +806,7 @@ namespace valvilin
             public static bool InstallUpgrade()
             {
                 RegistryKey rkc = Registry.CurrentUser;
-                string strdate = (string)rkc.OpenSubKey(Mc.AppSubKey).GetValue("UpgradeDate");
+                string strdate = (string)rkc.OpenSubKey(Mc.AppSubKey)?.GetValue("UpgradeDate");
                 if (strdate != null)
                 {
                     if (int.TryParse(strdate, out int idate))

@@ -197,16 +197,20 @@ namespace valvilin
 
             //update cutter settings
             if (Mc.Cutter.PrevDrill.Name == null)
+            {
                 Mc.Cutter.ResetCutter();
+                // the kernel holds no tool now, so the previous cutter is sent again below
+                CutterDLG.sent = null;
+            }
             else
                 McDialogs.DrillTool.LoadSilent(Mc.Cutter.PrevDrill.Path, Mc.Cutter.PrevDrill.Name);
 
-            // 15 selects the drill dialog; on cancel the drill tool stays loaded, because the
-            // restore below is never reached.
-            if (!McDialogs.ShowDialog(mode, 15, "", "Drill"))
-                return Result.Cancel;
+            // 15 selects the drill dialog; on cancel no toolpath is made, and the previous cutter
+            // is restored all the same.
+            bool drilled = McDialogs.ShowDialog(mode, 15, "", "Drill");
             //toolpath
-            GetMCObjects.Toolpath();
+            if (drilled)
+                GetMCObjects.Toolpath();
             //restore previous cutter (for drill tool)
             if (Mc.Cutter.PrevCutter.Name == null)
                 Mc.Cutter.ResetCutter();
@@ -214,7 +218,7 @@ namespace valvilin
                 McDialogs.Cutter.LoadSilent(Mc.Cutter.PrevCutter.Path, Mc.Cutter.PrevCutter.Name, ref update);
 
             SetMCObjects.DisposeNurbsCurves();    //dispose boundary curves from memory
-            return Result.Success;
+            return drilled ? Result.Success : Result.Cancel;
         }
     }
 
@@ -359,17 +363,21 @@ namespace valvilin
                 // planes are measured unrotated; the check runs again because the model just
                 // moved.
                 if (!Mc.Command("SETSTOCK"))
+                {
+                    McIndexed.TransformModel(prevplane);
                     return Result.Failure;
+                }
             }
-            if (!Mc.Model.SelectModel(mcprompt.Select_stock_model, false))
-                return Result.Failure;
-            // Puts the model back on the indexed plane it was on before selection; prevplane is
-            // only set when this flag is true.
+            bool selected = Mc.Model.SelectModel(mcprompt.Select_stock_model, false);
+            // Puts the model back on the indexed plane it was on before selection, also when
+            // nothing was selected; prevplane is only set when this flag is true.
             if (updatestockmodel)
             {
                 McIndexed.TransformModel(prevplane);
                 RegionTools.ClippingPlanes.UpdatePlanes(transform: false);
             }
+            if (!selected)
+                return Result.Failure;
             Mc.StockBox.UpdateBox();
             RegionTools.ClippingPlanes.UpdatePlanes(transform: false);
             return Result.Success;

@@ -355,11 +355,11 @@ namespace valvilin
 
           }
         }
-        dlgname = dlg.Name;
         if (dlg == null)
         {
           return false;
         }
+        dlgname = dlg.Name;
         // Stored registry values for the current cutter are loaded before the dialog is shown or
         // scripted, so they appear as the starting values.
         Settings.Read(MC_Dlgs[dlgindex].dlg);
@@ -384,19 +384,19 @@ namespace valvilin
         if (dlgresult)
         {
           //------------------------------------------------
-          if (index == 1)
+          if (dlgindex == 1)
           {
             (dlg as ZlevelDLG).CheckSelectedTab();
           }
           else
           {
-            if (index == 8)
+            if (dlgindex == 8)
             {
               (dlg as ZlevelReMachiningDLG).CheckSelectedTab();
             }
             else
             {
-              if (index == 16)
+              if (dlgindex == 16)
               {
                 (dlg as FiveAxisProfilingDLG).CheckSelectedTab();
               }
@@ -469,8 +469,9 @@ namespace valvilin
           return true;
         }
       }
-      catch
+      catch (Exception ex)
       {
+        RhinoApp.WriteLine("Exception: " + ex.Message);
         return false;
 
       }
@@ -848,8 +849,8 @@ namespace valvilin
         {
           // CreateSubKey opens the key if it already exists. Any registry error is reported as
           // false.
-          RegistryKey rg = Registry.CurrentUser.CreateSubKey(RegistrySubKey);
-          rg.SetValue(KeyName, Value);
+          using (RegistryKey rg = Registry.CurrentUser.CreateSubKey(RegistrySubKey))
+            rg.SetValue(KeyName, Value);
           return true;
         }
         catch
@@ -862,10 +863,10 @@ namespace valvilin
       {
         try
         {
-          RegistryKey rg = Registry.CurrentUser.OpenSubKey(RegistrySubKey);
           // A missing value is read as an empty string. If the key cannot be opened, the exception
           // is caught and the result is false.
-          Value = rg.GetValue(KeyName, "").ToString();
+          using (RegistryKey rg = Registry.CurrentUser.OpenSubKey(RegistrySubKey))
+            Value = rg.GetValue(KeyName, "").ToString();
           return true;
         }
         catch
@@ -1006,8 +1007,10 @@ namespace valvilin
             RegistrySubKey = Mc.PluginSubKey + "Dialog Settings\\" + Mc.Cutter.CutterName + "\\" + dlg.Name;
             // The values are read only when the key already exists, so a new cutter keeps the
             // current dialog values.
-            if (Registry.CurrentUser.OpenSubKey(RegistrySubKey, false) != null)
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(RegistrySubKey, false);
+            if (key != null)
             {
+              key.Close();
               ReadSettings(dlg);
             }
           }

@@ -35,6 +35,7 @@ namespace valvilin
 
             private static void SetModelMesh(InstanceObject iref, Mesh mesh, int R, int G, int B)
             {
+                if (mesh.Normals.Count == 0) mesh.Normals.ComputeNormals();
                 if (mesh.Normals.Count == mesh.Vertices.Count)
                 {
                     if (!ModelMeshInit(mesh.Vertices.Count, mesh.Normals.Count, mesh.Faces.Count, R, G, B))

@@ -119,7 +119,7 @@ namespace valvilin
                     {
                         string unitsystem = RhinoDoc.ActiveDoc.ModelUnitSystem.ToString();
                         tolerance = 0.025;
-                        if (unitsystem == "inches")
+                        if (unitsystem == "Inches")
                         {
                             tolerance = 0.001; // 0.025 * 0.0393701
                         }

@@ -180,7 +180,7 @@ namespace valvilin {
         private void richTextBox1_Click(object sender, EventArgs e) {
             int pos1 = richTextBox1.GetFirstCharIndexOfCurrentLine();
             int cline = richTextBox1.GetLineFromCharIndex(pos1);
-            start = cline;
+            start = pos1;
         }
 
         private void GetMachine() {
@@ -194,7 +194,7 @@ namespace valvilin {
                 string cutterpath = "Cutters_mm";
                 // Only the exact string compared here selects the inch cutters. Any other unit
                 // system uses Cutters_mm.
-                if (modelding == "inches")
+                if (modelding == "Inches")
                     cutterpath = "Cutters_Inch";
                 Machine.CutterDirectory = machinedirectory + "\\Cutters\\" + cutterpath;
             }
@@ -300,6 +300,7 @@ namespace valvilin {
             // The sub post processor starts empty on every show.
             McPost.SubPostProcessor = "";
             GetPostFileParams();
+            planetransform = Rhino.Geometry.Transform.Unset;
             if (Mc.Options.General.OutputFromCplane) {
                 var plane = Rhino.RhinoDoc.ActiveDoc.Views.ActiveView.ActiveViewport.ConstructionPlane();
                 if (plane != Rhino.Geometry.Plane.WorldXY)
@@ -371,9 +372,9 @@ namespace valvilin {
                 SaveType = System.Windows.Forms.RichTextBoxStreamType.RichText;
                 openPostFileDialog.FilterIndex = 2;
                 if (openPostFileDialog.ShowDialog() == DialogResult.OK) {
-                    // Filter index 2 is preselected. Picking the first filter loads the file as
-                    // plain text; any other filter loads it as rich text.
-                    if (openPostFileDialog.FilterIndex == 1)
+                    // Filter index 2 is preselected. Picking the second filter, the output files,
+                    // loads the file as plain text; the report filter loads it as rich text.
+                    if (openPostFileDialog.FilterIndex == 2)
                         SaveType = System.Windows.Forms.RichTextBoxStreamType.PlainText;
                     richTextBox1.LoadFile(openPostFileDialog.FileName, SaveType);
                 }
@@ -490,7 +491,7 @@ namespace valvilin {
                     string msg = "Approximate work piece dimensions: ";
                     msg += " L=" + Util.DoubleToStr(maxx - minx);
                     msg += "; W=" + Util.DoubleToStr(maxy - miny);
-                    msg += "; H=" + Util.DoubleToStr(minz - maxz);
+                    msg += "; H=" + Util.DoubleToStr(maxz - minz);
                     richTextBox1.AppendText(msg + "\n");
                     richTextBox1.AppendText("                         \n");
                     richTextBox1.AppendText("=========== Toolpath Specifics ============\n");
@@ -672,7 +673,8 @@ namespace valvilin {
             savePostFileDialog.FilterIndex = 2;
             // A path with no folder part, including an empty one, fails this check, so nothing is
             // output.
-            if (System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(path))) {
+            bool saved = System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(path));
+            if (saved) {
                 savePostFileDialog.FileName = path;
                 // get home pos for M30 output
                 float homex = Util.Val(HomePosX.Text);
@@ -698,7 +700,7 @@ namespace valvilin {
             savePostFileDialog.FilterIndex = 1;
 
             // start external program with output file as argument
-            if (McPost.ExternalProg != "") {
+            if (saved && McPost.ExternalProg != "") {
                 try {
                     System.Diagnostics.Process.Start(McPost.ExternalProg, savePostFileDialog.FileName);
                     Rhino.RhinoApp.WriteLine(savePostFileDialog.FileName);
@@ -733,7 +735,7 @@ namespace valvilin {
             savePostFileDialog.FileName = FileName.Text;
             openPostFileDialog.FileName = FileName.Text;
             McPost.selectedindex = SelectVariableBox.SelectedIndex;
-            int i = McPost.selectedindex;
+            int i = VariableIndex(McPost.selectedindex);
             // The element is read, changed and stored back. This is what updates the list when
             // PostVariable is a value type.
             if (i > -1 && i < McPost.PostVariables.Count) {
@@ -745,7 +747,8 @@ namespace valvilin {
             // The output run uses filter 2 and rich text. Both are reset once the run is over.
             SaveType = System.Windows.Forms.RichTextBoxStreamType.RichText;
             savePostFileDialog.FilterIndex = 2;
-            if (savePostFileDialog.ShowDialog(Mc.RhinoMainWindow) == DialogResult.OK) {
+            bool saved = savePostFileDialog.ShowDialog(Mc.RhinoMainWindow) == DialogResult.OK;
+            if (saved) {
                 // get home pos for M30 output
                 float homex = Util.Val(HomePosX.Text);
                 float homey = Util.Val(HomePosY.Text);
@@ -769,7 +772,7 @@ namespace valvilin {
             SaveType = System.Windows.Forms.RichTextBoxStreamType.PlainText;
             savePostFileDialog.FilterIndex = 1;
             // start external program with output file as argument
-            if (McPost.ExternalProg != "") {
+            if (saved && McPost.ExternalProg != "") {
                 try {
                     System.Diagnostics.Process.Start(McPost.ExternalProg, savePostFileDialog.FileName);
                 } catch {
@@ -789,20 +792,28 @@ namespace valvilin {
             }
         }
 
+        // The list position of the variable the combo box shows at index i: only those with a text
+        // are listed.
+        private static int VariableIndex(int i) {
+            for (int j = 0; j < McPost.PostVariables.Count; j++)
+                if (McPost.PostVariables[j].text != "" && i-- == 0) return j;
+            return -1;
+        }
+
         private void SelectVariableBox_SelectedIndexChanged(object sender, EventArgs e) {
-            int i = SelectVariableBox.SelectedIndex;
+            int i = VariableIndex(SelectVariableBox.SelectedIndex);
             // Setting the text raises CustomVariable_TextChanged, which writes the same value back
             // into the list.
             if (i > -1 && i < McPost.PostVariables.Count) {
                 CustomVariable.Text = McPost.PostVariables[i].value;
-                McPost.selectedindex = i; // save between post processes in same machine!
+                McPost.selectedindex = SelectVariableBox.SelectedIndex; // save between post processes in same machine!
             }
         }
 
         private void CustomVariable_TextChanged(object sender, EventArgs e) {
             // Each keystroke is stored straight into PostVariables at the selected index.
             McPost.selectedindex = SelectVariableBox.SelectedIndex;
-            int i = McPost.selectedindex;
+            int i = VariableIndex(McPost.selectedindex);
             if (i > -1 && i < McPost.PostVariables.Count) {
                 McPost.PostVariable pv1;
                 pv1 = McPost.PostVariables[i];

@@ -110,16 +110,14 @@ namespace valvilin
         }
 
         /// <summary>
-        /// Runs on every close, Cancel included, so stock to leave is always written back to the
-        /// cutter.
+        /// Runs on every close; stock to leave is written back to the cutter only after OK, and
+        /// only when it is a number.
         /// </summary>
         private void ProfilingDLG_FormClosing(object sender, FormClosingEventArgs e)
         {
             float offs = Mc.Cutter.offs;
-            // TryParse sets offs to 0 when the text does not parse, so the value read above is
-            // lost and 0 is stored.
-            float.TryParse(Stock_To_Leave.Text, out offs);
-            Mc.Cutter.offs = offs;
+            if (DialogResult == DialogResult.OK && float.TryParse(Stock_To_Leave.Text, out offs))
+                Mc.Cutter.offs = offs;
         }
 
         private void ProfilingDLG_Load(object sender, EventArgs e)

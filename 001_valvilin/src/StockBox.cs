@@ -145,7 +145,7 @@ namespace valvilin
                         }
                         else
                         {
-                            pt2 = new Point3d(p1.Origin);
+                            pt2 = new Point3d(p3.Origin);
                         }
                         poly.Add(pt2);
                         poly.Add(pb1);

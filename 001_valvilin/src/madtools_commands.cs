@@ -319,8 +319,7 @@ namespace valvilin
 
         protected override Result RunCommand(RhinoDoc doc, RunMode mode)
         {
-            // A fresh dialog is built on every run; it is disposed below only on the OK path,
-            // since Cancel returns before the Dispose call.
+            // A fresh dialog is built on every run and disposed when it is closed, OK or Cancel.
             McDialogs.Options = new OptionsDLG();
 
             // Just show...dialog handles positioning and will hide when Rhino hides
@@ -331,7 +330,11 @@ namespace valvilin
                 // has set the upgrade flag.
                 if (OptionsDLG.upgrade_now) Rhino.RhinoApp.Exit(true);
             }
-            else return Result.Cancel;
+            else
+            {
+                McDialogs.Options.Dispose();
+                return Result.Cancel;
+            }
             
 
             McDialogs.Options.Dispose();

@@ -68,7 +68,7 @@ namespace valvilin
                 errorMessage = "This version of madCAM is designed for Rhino " + madCAM_version +
                         ".\n\nYou are running Rhino " + testNum + ".\n\n" +
                         "Please install the correct madCAM version for Rhino " + testNum + ".";
-                return LoadReturnCode.Success;
+                return LoadReturnCode.ErrorShowDialog;
             }
 
             return base.OnLoad(ref errorMessage);
@@ -120,6 +120,7 @@ namespace valvilin
                 // Subscribe to the next command event to trigger the Rhino restart dialog
                 // after the user has closed whatever dialog or command they are currently in.
                 // This provides a single, user-controlled pause point instead of interrupting immediately.
+                Rhino.Commands.Command.EndCommand -= Rhino_OnEndCommand;
                 Rhino.Commands.Command.EndCommand += Rhino_OnEndCommand;
             }
         }

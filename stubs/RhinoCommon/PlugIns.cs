@@ -3,7 +3,7 @@ using System.Reflection;
 
 namespace Rhino.PlugIns
 {
-  public enum LoadReturnCode { Success = 1 }
+  public enum LoadReturnCode { Success = 1, ErrorShowDialog = 0 }
 
   public abstract partial class PlugIn
   {

@@ -23,7 +23,8 @@ namespace Rhino
     }
 
     public static IntPtr MainWindowHandle() { return Runtime.WinFormsDialogs.MainWindowHandle(); }
-    public static int ExeVersion => 9;
+    /// <summary>The host's major version, a setting of the stand-in.</summary>
+    public static int ExeVersion { get; set; } = 9;
 
     public static void Exit() { Exit(false); }
     public static void Exit(bool allowCancel)

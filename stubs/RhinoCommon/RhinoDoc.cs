@@ -6,7 +6,7 @@ using Rhino.Geometry;
 
 namespace Rhino
 {
-  public enum UnitSystem { Millimeters = 2 }
+  public enum UnitSystem { Millimeters = 2, Inches = 8 }
 
   public enum MeshingParameterStyle { Fast = 1, Quality = 2, Custom = 9 }
 

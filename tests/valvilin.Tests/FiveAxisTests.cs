@@ -161,6 +161,15 @@ namespace valvilin.Tests
             Assert.Equal("Indexed_", McAxismode.AxisModeName);
             Assert.True((McAxismode.Indexed.plane.ZAxis + Vector3d.YAxis).IsTiny(1e-9));
             AssertHoldsTheModel(Region());
+
+            // simultaneous again, then a direction picked on the indexed tab: the mode is indexed
+            Scripted(dlg, dlg.OKButton_Click, "AxisOfRevolution", "Enter", "Enter", "Enter");
+            Assert.True(McAxismode.FiveAxis.simultaneous);
+            Answer(doc.Objects.AddLine(new Point3d(0, 0, 0), new Point3d(0, 0, 10)).ToString());
+            typeof(FiveAxisFunctionsDlg).GetMethod("PickDirectionButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+            Assert.Equal("Indexed_", McAxismode.AxisModeName);
+            Assert.False(McAxismode.FiveAxis.simultaneous);
+            Assert.True(McAxismode.FiveAxis.indexed);
         }
 
         [Fact]

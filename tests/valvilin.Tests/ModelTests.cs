@@ -135,6 +135,9 @@ namespace valvilin.Tests
             Model();
             Plane front = new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.ZAxis);
             McIndexed.TransformModel(front);
+            // nothing picked: the model goes back to the indexed plane all the same
+            Assert.Equal(Result.Failure, Run("-MC_SelectStockModel", "Cancel"));
+            Assert.Equal(front.ZAxis, McAxismode.Indexed.plane.ZAxis);
             Assert.Equal(Result.Success, Run("-MC_SelectStockModel", Add("Box 0 0 0 100 50 30").ToString()));
             Assert.Equal(front.ZAxis, McAxismode.Indexed.plane.ZAxis);
             // the box still encloses the stock, drawn in the indexed plane (z along world -y): its top
@@ -185,6 +188,14 @@ namespace valvilin.Tests
                 double[] b = Box();
                 Assert.Equal(-5, b[0]);
                 Assert.Equal(40, b[2]);
+
+                // no radius at the L2 end: each outline runs on the axis from the L1 end to the L2 end
+                Assert.Equal(Result.Success, Run("-MC_Box", "RBottom", "0", "Enter", "Enter"));
+                b = Box();
+                var outline = OnLayer(Mc.StockBox.layername).Where(o => o.Attributes.Name == "" && o.Geometry is Curve)
+                    .Select(o => ((Curve)o.Geometry).TryGetPolyline(out Polyline pl) ? pl : null).ToList();
+                Assert.Equal(4, outline.Count);
+                Assert.All(outline, pl => Assert.Equal(b[3] - b[0], pl[0].DistanceTo(pl[3]), 6));
             }
             finally
             {
@@ -261,6 +272,13 @@ namespace valvilin.Tests
             Assert.True(McDialogs.ClippingPlanes.Visible);
             Assert.Equal("20", McDialogs.ClippingPlanes.Controls.Find("Top", true).Single().Text);
             Assert.Equal("0", McDialogs.ClippingPlanes.Controls.Find("Bottom", true).Single().Text);
+
+            // the top pick cancelled, then the bottom picked: the top stays
+            StandIn.Input.Enqueue("Cancel");
+            ((System.Windows.Forms.Button)McDialogs.ClippingPlanes.Controls.Find("TopClip", true).Single()).PerformClick();
+            StandIn.Input.Enqueue("0,0,5");
+            ((System.Windows.Forms.Button)McDialogs.ClippingPlanes.Controls.Find("BottomClip", true).Single()).PerformClick();
+            Assert.Equal(new[] { 20.0, 5.0 }, Levels());
             McDialogs.ClippingPlanes.Close();
         }
 

@@ -132,6 +132,10 @@ namespace valvilin.Tests
         {
             string dir = TempDir();
             Roughing("10");
+            // a variable with no text before the others: it is not offered
+            string post = Path.Combine(dir, "Mill.txt");
+            File.WriteAllText(post, File.ReadAllText(SamplePost).Replace("*VARIABLE*\nFEED", "*VARIABLE*\nCOOLANT\n8\n\n*VARIABLE*\nFEED"));
+            Machine.PrevPostProcessorPath = post;
             try
             {
                 Assert.Equal(Result.Success, StandIn.RunCommand("MC_PostProcess"));
@@ -145,6 +149,7 @@ namespace valvilin.Tests
                 Assert.True(dlg.Controls.Find("CustomGroup", true).Single().Visible);
                 dlg.Controls.Find("CustomVariable", true).Single().Text = "750";
                 Assert.Equal("750", McPost.PostVariables.Single(v => v.name == "FEED").value);
+                Assert.Equal("8", McPost.PostVariables.Single(v => v.name == "COOLANT").value);
                 dlg.Close();
 
                 // read again with the post processor, the value typed is kept and written
@@ -154,6 +159,8 @@ namespace valvilin.Tests
             }
             finally
             {
+                Machine.PrevPostProcessorPath = SamplePost;
+                Machine.PostProcessorPath = SamplePost;
                 McPost.PostVariables.Clear();
                 McPost.ReadPostVariables(SamplePost);
                 McPost.selectedindex = 0;
