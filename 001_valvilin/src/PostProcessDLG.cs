@@ -673,7 +673,7 @@ namespace valvilin {
             savePostFileDialog.FilterIndex = 2;
             // A path with no folder part, including an empty one, fails this check, so nothing is
             // output.
-            bool saved = System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(path));
+            bool saved = path != "" && System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(path));
             if (saved) {
                 savePostFileDialog.FileName = path;
                 // get home pos for M30 output

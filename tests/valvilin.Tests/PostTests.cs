@@ -116,9 +116,14 @@ namespace valvilin.Tests
             AssertSamePoints(ProgramPoints(doc), second);
             Assert.NotEqual(first.Count, second.Count);
 
+            // the file path cancelled: nothing is written, and the command ends without an error
+            File.Delete(nc);
+            StandIn.Input.Enqueue("Cancel");
+            Assert.Equal(Result.Success, StandIn.RunCommand("-MC_PostProcess"));
+            Assert.False(File.Exists(nc));
+
             // no model: Check_Model refuses before anything is written
             StandIn.RunLine("OpenDocument");
-            File.Delete(nc);
             StandIn.Input.Enqueue(nc);
             Assert.Equal(Result.Failure, StandIn.RunCommand("-MC_PostProcess"));
             StandIn.Input.Clear();
