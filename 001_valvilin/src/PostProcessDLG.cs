@@ -179,7 +179,6 @@ namespace valvilin {
 
         private void richTextBox1_Click(object sender, EventArgs e) {
             int pos1 = richTextBox1.GetFirstCharIndexOfCurrentLine();
-            int cline = richTextBox1.GetLineFromCharIndex(pos1);
             start = pos1;
         }
 

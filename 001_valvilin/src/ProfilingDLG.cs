@@ -115,8 +115,7 @@ namespace valvilin
         /// </summary>
         private void ProfilingDLG_FormClosing(object sender, FormClosingEventArgs e)
         {
-            float offs = Mc.Cutter.offs;
-            if (DialogResult == DialogResult.OK && float.TryParse(Stock_To_Leave.Text, out offs))
+            if (DialogResult == DialogResult.OK && float.TryParse(Stock_To_Leave.Text, out float offs))
                 Mc.Cutter.offs = offs;
         }
 
