@@ -23,17 +23,17 @@ namespace jaltaVel
         /// </summary>
         static IEnumerable<Control> GetControlList(Control root)
         {
-            Stack<Control> q = new Stack<Control>();
+            Stack<Control> stack = new Stack<Control>();
 
-            q.Push(root);
+            stack.Push(root);
 
-            while (q.Count > 0)
+            while (stack.Count > 0)
             {
-                if (q.Pop() is Container v)
+                if (stack.Pop() is Container container)
                 {
-                    foreach (Control c in v.Controls)
+                    foreach (Control c in container.Controls)
                     {
-                        q.Push(c);
+                        stack.Push(c);
                         yield return c;
                     }
                 }
@@ -122,13 +122,13 @@ namespace jaltaVel
 
             // Found by reflection so any control type exposing a Text property takes part; types
             // without one are skipped.
-            PropertyInfo mi = ctrl.GetType().GetProperty("Text");
-            if (mi == null)
+            PropertyInfo property = ctrl.GetType().GetProperty("Text");
+            if (property == null)
             {
                 return "";
             }
 
-            object value = mi.GetValue(ctrl);
+            object value = property.GetValue(ctrl);
             return name + sep + value + sep + System.Environment.NewLine;
         }
 
@@ -149,15 +149,15 @@ namespace jaltaVel
             return sb.ToString();
         }
 
-        static void SetDialogText(Dialog dlg, string local)
+        static void SetDialogText(Dialog dlg, string text)
         {
             if (dlg != null)
             {
-                dlg.Title = local;
+                dlg.Title = text;
             }
         }
 
-        static void SetControlText(string name, string local)
+        static void SetControlText(string name, string text)
         {
             if (controls != null)
             {
@@ -165,10 +165,10 @@ namespace jaltaVel
                 {
                     if (GetControlKey(ctrl) == name)
                     {
-                        PropertyInfo mi = ctrl.GetType().GetProperty("Text");
-                        if (mi != null && mi.CanWrite)
+                        PropertyInfo property = ctrl.GetType().GetProperty("Text");
+                        if (property != null && property.CanWrite)
                         {
-                            mi.SetValue(ctrl, local);
+                            property.SetValue(ctrl, text);
                         }
 
                         // Stops at the first control with a matching key.
@@ -190,10 +190,10 @@ namespace jaltaVel
             dlg.Properties.TryGetValue("Name", out name);
 
             using var sr = new StringReader(strings);
-            string key;
-            while ((key = sr.ReadLine()) != null)
+            string line;
+            while ((line = sr.ReadLine()) != null)
             {
-                string[] words = key.Split(new string[] { sep }, System.StringSplitOptions.None);
+                string[] words = line.Split(new string[] { sep }, System.StringSplitOptions.None);
                 // Lines with fewer than two separators are ignored, so blank or malformed lines
                 // are harmless.
                 if (words.Length >= 3)

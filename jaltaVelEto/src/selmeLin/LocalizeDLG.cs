@@ -47,11 +47,11 @@ namespace selmeLin
             var saveFileButton = new Button { Text = "Save" };
             saveFileButton.Click += SaveFileButtonClick;
 
-            var ApplyButton = new Button { Text = "Apply" };
-            ApplyButton.Click += ApplyButtonClick;
+            var applyButton = new Button { Text = "Apply" };
+            applyButton.Click += ApplyButtonClick;
 
-            var OnCloseButton = new Button { Text = "Close" };
-            OnCloseButton.Click += OnCloseButtonClick;
+            var closeButton = new Button { Text = "Close" };
+            closeButton.Click += OnCloseButtonClick;
 
             TableLayout layout = new TableLayout
             {
@@ -59,7 +59,7 @@ namespace selmeLin
                 Spacing = new Size(spacing, spacing),
                 Rows =
                 {
-                    new TableRow(null, openFileButton, saveFileButton, ApplyButton, OnCloseButton, null),
+                    new TableRow(null, openFileButton, saveFileButton, applyButton, closeButton, null),
                 }
             };
 
@@ -74,8 +74,7 @@ namespace selmeLin
         {
             try
             {
-                string line = System.IO.File.ReadAllText(fileName);
-                textArea.Text = line;
+                textArea.Text = System.IO.File.ReadAllText(fileName);
             }
             catch (System.Exception ex)
             {
@@ -141,7 +140,7 @@ namespace selmeLin
         {
             // Docks this window to the left of the owner. For example, an owner at X 800 and a
             // width of 540 gives X 260.
-            this.Location = new Point((int)(Owner.Location.X - this.Width), (int)Owner.Location.Y);
+            this.Location = new Point(Owner.Location.X - this.Width, Owner.Location.Y);
             // Shown runs after Show has set DialogName and DialogCulture, so the resource lookup
             // sees both. A missing resource yields null, which SetAllStrings ignores.
             var text = jaltaVel.LocalizeEtoClass.ReadFile(DialogName, DialogCulture);
@@ -203,11 +202,7 @@ namespace selmeLin
             // textArea is valid here because the constructor above created it.
             textArea.Text = jaltaVel.LocalizeEtoClass.GetAllStrings(owner);
 
-            object name = null;
-            if (owner.Properties.TryGetValue("Name", out object value))
-            {
-                name = value;
-            }
+            owner.Properties.TryGetValue("Name", out object name);
 
             // When the owner has no Name property, this stays null and the resource and file names
             // lose that part.
