@@ -58,7 +58,7 @@ namespace jaltaVel
                 if (File.Exists(file))
                 {
                     rt.LoadFile(file);
-                    LocalizeClass.AplyLanguageText(f, rt.Lines);
+                    LocalizeClass.ApplyLanguageText(f, rt.Lines);
                 }
             }
         }
@@ -73,7 +73,7 @@ namespace jaltaVel
             if (File.Exists(file))
             {
                 rt.LoadFile(file);
-                LocalizeClass.AplyLanguageText(form, rt.Lines);
+                LocalizeClass.ApplyLanguageText(form, rt.Lines);
             }
         }
 
@@ -224,7 +224,7 @@ namespace jaltaVel
         {
             if (IsForm())
             {
-                LocalizeClass.AplyLanguageText(editform, LanguageTextBox.Lines);
+                LocalizeClass.ApplyLanguageText(editform, LanguageTextBox.Lines);
             }
         }
 
@@ -236,8 +236,7 @@ namespace jaltaVel
             SaveLanguageFileDialog.OverwritePrompt = true;
 
             SaveLanguageFileDialog.DefaultExt = ".rtf";
-            string FileName = LanguageFolderDialog.SelectedPath + @"\" + (string)Dialog_List.SelectedItem + ".rtf";
-            SaveLanguageFileDialog.FileName = FileName;
+            SaveLanguageFileDialog.FileName = LanguageFolderDialog.SelectedPath + @"\" + (string)Dialog_List.SelectedItem + ".rtf";
 
             DialogResult res = SaveLanguageFileDialog.ShowDialog();
             if (res == DialogResult.OK)
@@ -276,28 +275,28 @@ namespace jaltaVel
         /// </summary>
         static void AddText(RichTextBox rt, string name, string txt, string tt)
         {
-            string str = LocalizeClass.separator;
-            var CPText = new RichText();
+            string sep = LocalizeClass.separator;
+            var richText = new RichText();
             Color clrBlack = Color.Black;
-            CPText.Txt(rt, "(" + name + ")", Color.Red);
+            richText.Txt(rt, "(" + name + ")", Color.Red);
 
             if (txt != null)
             {
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, txt, Color.Blue);
-                CPText.Txt(rt, str, clrBlack);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, txt, Color.Blue);
+                richText.Txt(rt, sep, clrBlack);
             }
 
             if (tt != null)
             {
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, tt, Color.Green);
-                CPText.Txt(rt, str, clrBlack);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, tt, Color.Green);
+                richText.Txt(rt, sep, clrBlack);
             }
 
             // One entry per line keeps Lines one-to-one with the controls, which the split readers
             // rely on.
-            CPText.Txt(rt, "\n", clrBlack);
+            richText.Txt(rt, "\n", clrBlack);
         }
 
         /// <summary>
@@ -308,40 +307,40 @@ namespace jaltaVel
         /// </summary>
         static void AddText(RichTextBox rt, string[] strings)
         {
-            string str = LocalizeClass.separator;
-            var CPText = new RichText();
+            string sep = LocalizeClass.separator;
+            var richText = new RichText();
             Color clrBlack = Color.Black;
-            CPText.Txt(rt, "(" + strings[0] + ")", Color.Red);
+            richText.Txt(rt, "(" + strings[0] + ")", Color.Red);
 
             if (strings.Length > 2)
             {
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, strings[1], Color.Blue);
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, strings[2], clrBlack);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, strings[1], Color.Blue);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, strings[2], clrBlack);
             }
             else if (strings.Length > 1)
             {
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, strings[1], Color.Blue);
-                CPText.Txt(rt, str, clrBlack);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, strings[1], Color.Blue);
+                richText.Txt(rt, sep, clrBlack);
             }
 
             if (strings.Length > 4)
             {
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, strings[3], Color.Green);
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, strings[4], clrBlack);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, strings[3], Color.Green);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, strings[4], clrBlack);
             }
             else if (strings.Length > 3)
             {
-                CPText.Txt(rt, str, clrBlack);
-                CPText.Txt(rt, strings[3], Color.Green);
-                CPText.Txt(rt, str, clrBlack);
+                richText.Txt(rt, sep, clrBlack);
+                richText.Txt(rt, strings[3], Color.Green);
+                richText.Txt(rt, sep, clrBlack);
             }
 
-            CPText.Txt(rt, "\n", clrBlack);
+            richText.Txt(rt, "\n", clrBlack);
         }
 
         //------------------------------------------------------------------------------------------------------
@@ -534,10 +533,10 @@ namespace jaltaVel
             }
 
             // hier wird die rtf angezeigt, wenn die exitiert
-            string namerfx = LocalizeDir + @"\" + (string)Dialog_List.SelectedItem + ".rtf";
-            if (File.Exists(namerfx))
+            string rtfFile = LocalizeDir + @"\" + (string)Dialog_List.SelectedItem + ".rtf";
+            if (File.Exists(rtfFile))
             {
-                LanguageTextBox.LoadFile(namerfx);
+                LanguageTextBox.LoadFile(rtfFile);
             }
             else
             {

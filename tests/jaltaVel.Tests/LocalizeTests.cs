@@ -29,14 +29,14 @@ namespace jaltaVel.Tests
     public class LocalizeClassTests
     {
         [Fact]
-        public void AplyLanguageText_replaces_texts_and_tooltips_by_name_in_capture_order()
+        public void ApplyLanguageText_replaces_texts_and_tooltips_by_name_in_capture_order()
         {
             using var form = new SampleForm();
             // capture order: the form, then its children in reverse, text boxes left out
             LocalizeClass.InitControlText(form, false);
             Assert.Equal(new[] { "SampleForm", "Go", "Caption" }, LocalizeClass.ControlTexts.Select(c => c.Name()).ToArray());
 
-            LocalizeClass.AplyLanguageText(form, new[] {
+            LocalizeClass.ApplyLanguageText(form, new[] {
                 "SampleForm><><Beispiel><><",
                 "Go><><Los><><Ausführen",
                 "Caption><><Zustellung><><" });
@@ -49,7 +49,7 @@ namespace jaltaVel.Tests
 
             // a header line and lines in another order: each line still goes to the control it names
             using var other = new SampleForm();
-            LocalizeClass.AplyLanguageText(other, new[] { "Language file", "Caption><><Zustellung><><", "Go><><Los><><", "SampleForm><><Beispiel><><" });
+            LocalizeClass.ApplyLanguageText(other, new[] { "Language file", "Caption><><Zustellung><><", "Go><><Los><><", "SampleForm><><Beispiel><><" });
             Assert.Equal(new[] { "Beispiel", "Los", "Zustellung" }, new[] { other.Text, other.Go.Text, other.Caption.Text });
         }
 
@@ -59,7 +59,7 @@ namespace jaltaVel.Tests
             using var form = new SampleForm();
             // "Go" has a text, so the single value is its text; the line for "Caption" is missing, so the
             // positional lookup for the second slot finds another name and the search finds none.
-            LocalizeClass.AplyLanguageText(form, new[] { "SampleForm><><Beispiel", "Go><><Los" });
+            LocalizeClass.ApplyLanguageText(form, new[] { "SampleForm><><Beispiel", "Go><><Los" });
 
             Assert.Equal("Los", form.Go.Text);
             Assert.Equal("Run it", form.Tips.GetToolTip(form.Go));
