@@ -405,7 +405,7 @@ internal class DarkModeHelper
         {
             control.BackColor = background;
             control.ForeColor = text;
-            ApplyBorderColor(control as GroupBox, border);
+            ApplyBorderColor(gb, border);
         }
         else if (control is ToolStrip toolStrip)
         {
