@@ -355,8 +355,7 @@ namespace valvilin
         {
             if (Cutter_List.SelectedItem != null)
             {
-                string str = Cutter_List.SelectedItem.ToString();
-                File_name.Text = str;
+                File_name.Text = Cutter_List.SelectedItem.ToString();
                 ReadCutter(File_path.Text + "\\" + File_name.Text + ".ctr");
             }
         }
