@@ -448,24 +448,24 @@ namespace valvilin
 
         private void File_name_TextChanged(object sender, EventArgs e)
         {
-            string iText = "";
-            string myText = File_name.Text;
+            string cleaned = "";
+            string name = File_name.Text;
 
-            for (int i = 0; i < myText.Length; i++)
+            for (int i = 0; i < name.Length; i++)
             {
-                var c = myText[i];
+                var c = name[i];
 
                 if (!Regex.IsMatch(c.ToString(), @"[^?:\\/:*?\""<>|]"))
                 {
-                    iText += "_";
+                    cleaned += "_";
                 }
                 else
                 {
-                    iText += c;
+                    cleaned += c;
                 }
             }
 
-            File_name.Text = iText;
+            File_name.Text = cleaned;
         }
 
         private void NumericalKeyCheck(System.Object sender, KeyPressEventArgs e)
