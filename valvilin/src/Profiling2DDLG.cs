@@ -79,15 +79,14 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
        }
 
-       public void DefaultSettings(double d, double tool,double offset)
+       public void DefaultSettings(double d, double tol,double offset)
        {
            MaterialTop.Text = "0";
            MaterialBottom.Text = "0";
            Offset.Text = "0";
-           // For example, d = 10 and tool = 1 give 2 * sqrt(10 - 1) = 6. A tool larger than d
+           // For example, d = 10 and tol = 1 give 2 * sqrt(10 - 1) = 6. A tol larger than d
            // makes the root negative, which gives NaN.
-           double gamma = 2 * Math.Sqrt((d * tool) - (tool * tool));
-           StepDown.Text = Util.DoubleToStr(gamma);
+           StepDown.Text = Util.DoubleToStr(2 * Math.Sqrt((d * tol) - (tol * tol)));
            StepOver.Text = "0";
            SkinCut.Text = "0";
            BreakThrough.Text = "0";

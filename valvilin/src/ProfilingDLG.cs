@@ -80,14 +80,13 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             MaterialTop.Text = "0";
             MaterialBottom.Text = "0";
-            // Chord of a circle of diameter d at depth tool: 2*sqrt(tool*(d - tool)). For d = 10,
-            // tool = 1 this gives 2*sqrt(9) = 6. Outside 0..d the root is NaN.
-            double num = 2.0 * Math.Sqrt(d * tool - tool * tool);
-            StepDown.Text = Util.DoubleToStr(num);
+            // Chord of a circle of diameter d at depth tol: 2*sqrt(tol*(d - tol)). For d = 10,
+            // tol = 1 this gives 2*sqrt(9) = 6. Outside 0..d the root is NaN.
+            StepDown.Text = Util.DoubleToStr(2.0 * Math.Sqrt(d * tol - tol * tol));
             SkinCut.Text = "0";
             BreakThrough.Text = "0";
             Safe_Clearance.Text = Util.DoubleToStr(0.5 * d);

@@ -48,17 +48,16 @@ namespace valvilin
         }
 
         /// <summary>
-        /// Ramp depth is the chord width of a cutter of this diameter at depth tool: 2·√(D·t − t²).
-        /// For example, D=10 and t=2 give 2·√16 = 8. When tool exceeds diameter the root is of a
+        /// Ramp depth is the chord width of a cutter of this diameter at depth tol: 2·√(D·t − t²).
+        /// For example, D=10 and t=2 give 2·√16 = 8. When tol exceeds diameter the root is of a
         /// negative number and gives NaN.
         /// </summary>
-        public void DefaultSettings(double diameter, double tool, double offset)
+        public void DefaultSettings(double diameter, double tol, double offset)
         {
             this.Stock_To_Leave.Text = Util.DoubleToStr(offset);
             this.RaizeZ.Text = "0";
             this.StepDown.Text = "0";
-            double d = 2.0 * Math.Sqrt(diameter * tool - tool * tool);
-            this.Ramp_depth.Text = Util.DoubleToStr(d);
+            this.Ramp_depth.Text = Util.DoubleToStr(2.0 * Math.Sqrt(diameter * tol - tol * tol));
             this.Ramp_angle.Text = "45";
             // Clearance defaults to half the diameter, so 10 gives 5.
             this.Safe_Clearance.Text = Util.DoubleToStr(0.5 * diameter);
