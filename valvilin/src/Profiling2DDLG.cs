@@ -170,7 +170,6 @@ namespace valvilin
 
            // The whole settings object is replaced here. Any radiuscomp written earlier by the
            // checkbox handler is lost and takes the value computed above.
-           madCAMLib.McOffsetTools.settings = new madCAMLib.SettingParameters();
            madCAMLib.McOffsetTools.settings = settings;
        }
        public void EnableDirections(bool dir)
@@ -224,8 +223,7 @@ namespace valvilin
 
        private void MaterialTop_DoubleClick(object sender, EventArgs e)
        {
-           double z = 0;
-           z = ProfilingUtils.GetMaxHeightAtProfilingCurves();
+           double z = ProfilingUtils.GetMaxHeightAtProfilingCurves();
            MaterialTop.Text = Util.DoubleToStr(z);
 
        }

@@ -98,9 +98,8 @@ namespace valvilin
 
         private void MaterialTop_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            float num = 0f;
-            num = ProfilingTools.GetMaxHeightAtOffsetCurves();
-            MaterialTop.Text = Util.DoubleToStr(num);
+            float z = ProfilingTools.GetMaxHeightAtOffsetCurves();
+            MaterialTop.Text = Util.DoubleToStr(z);
         }
 
         private void HelpButton_Click(object sender, EventArgs e)
