@@ -189,11 +189,11 @@ namespace valvilin {
                 // MachinePath is a file, so GetParent gives its folder and Parent the folder
                 // above, where Cutters is looked for.
                 string machinedirectory = System.IO.Directory.GetParent(Machine.MachinePath).Parent.FullName; //..\machines
-                string modelding = Rhino.RhinoDoc.ActiveDoc.ModelUnitSystem.ToString();
+                string unitsystem = Rhino.RhinoDoc.ActiveDoc.ModelUnitSystem.ToString();
                 string cutterpath = "Cutters_mm";
                 // Only the exact string compared here selects the inch cutters. Any other unit
                 // system uses Cutters_mm.
-                if (modelding == "Inches")
+                if (unitsystem == "Inches")
                     cutterpath = "Cutters_Inch";
                 Machine.CutterDirectory = machinedirectory + "\\Cutters\\" + cutterpath;
             }
@@ -514,7 +514,7 @@ namespace valvilin {
                     int last = SetMCObjects.TpList.tpgroups.Count - 1;
                     string s;
                     bool islast = false;
-                    bool isfirst = false;
+                    bool append = false;
                     int tpindex = -1;
                     for (int tp = 0; tp < last + 1; tp++) {
                         // Cleared for every entry, so the report and sub program name never show
@@ -544,22 +544,22 @@ namespace valvilin {
                                 McPost.SetSubProgramName(subprogram);
                             }
                             McPost.SetMethodString(McDialogs.methodstring);
-                            float tchang = 0, trettraverse = 0, tbel = 0;
+                            float tchang = 0, trettraverse = 0, tcut = 0;
                             McPost.ClearMachiningTime();
-                            isfirst = true;
-                            // isfirst is false only for index 0 and true for every later index.
+                            append = true;
+                            // append is false only for index 0 and true for every later index.
                             // islast is true only at the final index of tpgroups.
-                            if (tp == first) isfirst = false;
+                            if (tp == first) append = false;
                             islast = false;
                             if (tp == last) islast = true;
                             // On failure the method returns before SavePostFile, so no main
                             // program file is written.
-                            if (!McPost.PostProcess(true, programname, isfirst, islast, out tpindex)) {
+                            if (!McPost.PostProcess(true, programname, append, islast, out tpindex)) {
                                 richTextBox1.AppendText("                         \n");
                                 richTextBox1.AppendText("Output Error!: \n");
                                 return;
                             }
-                            McPost.GetMachiningTime(out tchang, out trettraverse, out tbel);
+                            McPost.GetMachiningTime(out tchang, out trettraverse, out tcut);
                             if (McPost.MakeReportString("Cutter")) {
                                 richTextBox1.AppendText("                         \n");
                                 s = McPost.GetReportString();
@@ -581,7 +581,7 @@ namespace valvilin {
                                 // This overwrites the main program's times for this group. When a
                                 // sub post processor is used, the totals below therefore add up
                                 // the sub program's times instead.
-                                McPost.GetMachiningTime(out tchang, out trettraverse, out tbel);
+                                McPost.GetMachiningTime(out tchang, out trettraverse, out tcut);
                                 string tstr;
                                 tstr = "";
                                 // These totals hold only the groups before this one, because this
@@ -598,7 +598,7 @@ namespace valvilin {
                             }
                             tchtotal += tchang;
                             trttotal += trettraverse;
-                            tcuttotal += tbel;
+                            tcuttotal += tcut;
                         }
                     }
                 } catch {
