@@ -178,8 +178,7 @@ namespace valvilin {
         }
 
         private void richTextBox1_Click(object sender, EventArgs e) {
-            int pos1 = richTextBox1.GetFirstCharIndexOfCurrentLine();
-            start = pos1;
+            start = richTextBox1.GetFirstCharIndexOfCurrentLine();
         }
 
         private void GetMachine() {
@@ -270,10 +269,9 @@ namespace valvilin {
 
         public void PostDlgInit() {
             McSim.Position.Read(this, Rhino.RhinoDoc.ActiveDoc.Views.ActiveView);
-            string fontstr = "";
             // The font is kept as the string a Font TypeConverter produces. An empty string leaves
             // the designer font in place.
-            fontstr = Mc.RegistryRead("Post_dialog_font");
+            string fontstr = Mc.RegistryRead("Post_dialog_font");
             if (fontstr != "") {
                 System.ComponentModel.TypeConverter fontconverter;
                 fontconverter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font));
@@ -305,7 +303,7 @@ namespace valvilin {
                 if (plane != Rhino.Geometry.Plane.WorldXY)
                     planetransform = Rhino.Geometry.Transform.PlaneToPlane(plane, Rhino.Geometry.Plane.WorldXY);
             }
-            float minx = 0, miny = 0, minz = 0, maxx = 0, maxy = 0, maxz = 0;
+            float minx, miny, minz, maxx, maxy, maxz;
             McPost.GetDefaultOutputBox(0f, out minx, out miny, out minz, out maxx, out maxy, out maxz);  // use 0 default => output exact from bbox2d
             Rhino.Geometry.Point3d pmin = new Rhino.Geometry.Point3d(minx, miny, minz);
             Rhino.Geometry.Point3d pmax = new Rhino.Geometry.Point3d(maxx, maxy, maxz);
@@ -512,7 +510,6 @@ namespace valvilin {
                     McPost.SetRhinoDocumentName(Rhino.RhinoDoc.ActiveDoc.Name);
                     int first = 0; //first toolpath passed
                     int last = SetMCObjects.TpList.tpgroups.Count - 1;
-                    string s;
                     bool islast = false;
                     bool append = false;
                     int tpindex = -1;
@@ -544,7 +541,7 @@ namespace valvilin {
                                 McPost.SetSubProgramName(subprogram);
                             }
                             McPost.SetMethodString(McDialogs.methodstring);
-                            float tchang = 0, trettraverse = 0, tcut = 0;
+                            float tchang, trettraverse, tcut;
                             McPost.ClearMachiningTime();
                             append = true;
                             // append is false only for index 0 and true for every later index.
@@ -562,11 +559,9 @@ namespace valvilin {
                             McPost.GetMachiningTime(out tchang, out trettraverse, out tcut);
                             if (McPost.MakeReportString("Cutter")) {
                                 richTextBox1.AppendText("                         \n");
-                                s = McPost.GetReportString();
-                                richTextBox1.AppendText("Tool: " + s + "\n");
+                                richTextBox1.AppendText("Tool: " + McPost.GetReportString() + "\n");
                             }
-                            s = McDialogs.methodstring;
-                            richTextBox1.AppendText("Path: " + s + "\n");
+                            richTextBox1.AppendText("Path: " + McDialogs.methodstring + "\n");
                             if (McPost.SubPostProcessor != "") {
                                 McPost.ClearMachiningTime();
                                 // ClearMachiningTime just above keeps the main program's times for
