@@ -178,8 +178,7 @@ namespace valvilin {
         }
 
         private void richTextBox1_Click(object sender, EventArgs e) {
-            int pos1 = richTextBox1.GetFirstCharIndexOfCurrentLine();
-            start = pos1;
+            start = richTextBox1.GetFirstCharIndexOfCurrentLine();
         }
 
         private void GetMachine() {
@@ -189,11 +188,11 @@ namespace valvilin {
                 // MachinePath is a file, so GetParent gives its folder and Parent the folder
                 // above, where Cutters is looked for.
                 string machinedirectory = System.IO.Directory.GetParent(Machine.MachinePath).Parent.FullName; //..\machines
-                string modelding = Rhino.RhinoDoc.ActiveDoc.ModelUnitSystem.ToString();
+                string unitsystem = Rhino.RhinoDoc.ActiveDoc.ModelUnitSystem.ToString();
                 string cutterpath = "Cutters_mm";
                 // Only the exact string compared here selects the inch cutters. Any other unit
                 // system uses Cutters_mm.
-                if (modelding == "Inches")
+                if (unitsystem == "Inches")
                     cutterpath = "Cutters_Inch";
                 Machine.CutterDirectory = machinedirectory + "\\Cutters\\" + cutterpath;
             }
@@ -270,10 +269,9 @@ namespace valvilin {
 
         public void PostDlgInit() {
             McSim.Position.Read(this, Rhino.RhinoDoc.ActiveDoc.Views.ActiveView);
-            string fontstr = "";
             // The font is kept as the string a Font TypeConverter produces. An empty string leaves
             // the designer font in place.
-            fontstr = Mc.RegistryRead("Post_dialog_font");
+            string fontstr = Mc.RegistryRead("Post_dialog_font");
             if (fontstr != "") {
                 System.ComponentModel.TypeConverter fontconverter;
                 fontconverter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font));
@@ -305,7 +303,7 @@ namespace valvilin {
                 if (plane != Rhino.Geometry.Plane.WorldXY)
                     planetransform = Rhino.Geometry.Transform.PlaneToPlane(plane, Rhino.Geometry.Plane.WorldXY);
             }
-            float minx = 0, miny = 0, minz = 0, maxx = 0, maxy = 0, maxz = 0;
+            float minx, miny, minz, maxx, maxy, maxz;
             McPost.GetDefaultOutputBox(0f, out minx, out miny, out minz, out maxx, out maxy, out maxz);  // use 0 default => output exact from bbox2d
             Rhino.Geometry.Point3d pmin = new Rhino.Geometry.Point3d(minx, miny, minz);
             Rhino.Geometry.Point3d pmax = new Rhino.Geometry.Point3d(maxx, maxy, maxz);
@@ -512,9 +510,8 @@ namespace valvilin {
                     McPost.SetRhinoDocumentName(Rhino.RhinoDoc.ActiveDoc.Name);
                     int first = 0; //first toolpath passed
                     int last = SetMCObjects.TpList.tpgroups.Count - 1;
-                    string s;
                     bool islast = false;
-                    bool isfirst = false;
+                    bool append = false;
                     int tpindex = -1;
                     for (int tp = 0; tp < last + 1; tp++) {
                         // Cleared for every entry, so the report and sub program name never show
@@ -544,29 +541,27 @@ namespace valvilin {
                                 McPost.SetSubProgramName(subprogram);
                             }
                             McPost.SetMethodString(McDialogs.methodstring);
-                            float tchang = 0, trettraverse = 0, tbel = 0;
+                            float tchang, trettraverse, tcut;
                             McPost.ClearMachiningTime();
-                            isfirst = true;
-                            // isfirst is false only for index 0 and true for every later index.
+                            append = true;
+                            // append is false only for index 0 and true for every later index.
                             // islast is true only at the final index of tpgroups.
-                            if (tp == first) isfirst = false;
+                            if (tp == first) append = false;
                             islast = false;
                             if (tp == last) islast = true;
                             // On failure the method returns before SavePostFile, so no main
                             // program file is written.
-                            if (!McPost.PostProcess(true, programname, isfirst, islast, out tpindex)) {
+                            if (!McPost.PostProcess(true, programname, append, islast, out tpindex)) {
                                 richTextBox1.AppendText("                         \n");
                                 richTextBox1.AppendText("Output Error!: \n");
                                 return;
                             }
-                            McPost.GetMachiningTime(out tchang, out trettraverse, out tbel);
+                            McPost.GetMachiningTime(out tchang, out trettraverse, out tcut);
                             if (McPost.MakeReportString("Cutter")) {
                                 richTextBox1.AppendText("                         \n");
-                                s = McPost.GetReportString();
-                                richTextBox1.AppendText("Tool: " + s + "\n");
+                                richTextBox1.AppendText("Tool: " + McPost.GetReportString() + "\n");
                             }
-                            s = McDialogs.methodstring;
-                            richTextBox1.AppendText("Path: " + s + "\n");
+                            richTextBox1.AppendText("Path: " + McDialogs.methodstring + "\n");
                             if (McPost.SubPostProcessor != "") {
                                 McPost.ClearMachiningTime();
                                 // ClearMachiningTime just above keeps the main program's times for
@@ -581,7 +576,7 @@ namespace valvilin {
                                 // This overwrites the main program's times for this group. When a
                                 // sub post processor is used, the totals below therefore add up
                                 // the sub program's times instead.
-                                McPost.GetMachiningTime(out tchang, out trettraverse, out tbel);
+                                McPost.GetMachiningTime(out tchang, out trettraverse, out tcut);
                                 string tstr;
                                 tstr = "";
                                 // These totals hold only the groups before this one, because this
@@ -598,7 +593,7 @@ namespace valvilin {
                             }
                             tchtotal += tchang;
                             trttotal += trettraverse;
-                            tcuttotal += tbel;
+                            tcuttotal += tcut;
                         }
                     }
                 } catch {
