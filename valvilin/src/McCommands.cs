@@ -334,14 +334,14 @@ namespace valvilin
     }
 
     [System.Runtime.InteropServices.Guid("efb03abd-fc64-4f80-b512-70982dd080ca")]
-    public class Rhino_Command1 : Command
+    public class SelectStockModelCommand : Command
     {
-        private static Rhino_Command1 _instance;
-        public Rhino_Command1()
+        private static SelectStockModelCommand _instance;
+        public SelectStockModelCommand()
         {
             _instance = this;
         }
-        public static Rhino_Command1 Instance => _instance;
+        public static SelectStockModelCommand Instance => _instance;
 
         public override string EnglishName => "MC_SelectStockModel";
 
