@@ -44,8 +44,8 @@ namespace valvilin
                 // An empty entry leaves CutterName empty, and that empty name is still passed to
                 // LoadSilent.
                 RhinoGet.GetString("Enter Cutter Name ", true, ref CutterName);
-                bool OcFlag = false;
-                if (!McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, CutterName, ref OcFlag))
+                bool update = false;
+                if (!McDialogs.Cutter.LoadSilent(Mc.Cutter.CuttersPath, CutterName, ref update))
                     return Rhino.Commands.Result.Failure;
             }
 
