@@ -60,14 +60,14 @@ namespace valvilin
 
             // ExeVersion is the major version number, so it is compared against the single number
             // in madCAM_version.
-            int testNum = Rhino.RhinoApp.ExeVersion;
+            int rhinoVersion = Rhino.RhinoApp.ExeVersion;
 
-            if (testNum !=  madCAM_version)
+            if (rhinoVersion !=  madCAM_version)
             {
 
                 errorMessage = "This version of madCAM is designed for Rhino " + madCAM_version +
-                        ".\n\nYou are running Rhino " + testNum + ".\n\n" +
-                        "Please install the correct madCAM version for Rhino " + testNum + ".";
+                        ".\n\nYou are running Rhino " + rhinoVersion + ".\n\n" +
+                        "Please install the correct madCAM version for Rhino " + rhinoVersion + ".";
                 return LoadReturnCode.ErrorShowDialog;
             }
 
