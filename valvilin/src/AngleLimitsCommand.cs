@@ -68,7 +68,7 @@ namespace valvilin
 
                 // GetSettings fills paramstring with ':'-separated "key=value" entries. It is
                 // cleared first so entries from an earlier run cannot be read again.
-                var displayStrings = McDialogs.paramstring.Split(':');
+                var settings = McDialogs.paramstring.Split(':');
 
                 int A_MIN_ANGLE;
                 int A_MAX_ANGLE;
@@ -76,10 +76,10 @@ namespace valvilin
                 int B_MAX_ANGLE;
                 // All four limits must parse before anything is sent. If any one is missing, the
                 // post-processor is never called, and the command still returns Success.
-                if (GetStringValue("a_minangle", displayStrings, out A_MIN_ANGLE)
-                    && GetStringValue("a_maxangle", displayStrings, out A_MAX_ANGLE)
-                    && GetStringValue("b_minangle", displayStrings, out B_MIN_ANGLE)
-                    && GetStringValue("b_maxangle", displayStrings, out B_MAX_ANGLE))
+                if (GetStringValue("a_minangle", settings, out A_MIN_ANGLE)
+                    && GetStringValue("a_maxangle", settings, out A_MAX_ANGLE)
+                    && GetStringValue("b_minangle", settings, out B_MIN_ANGLE)
+                    && GetStringValue("b_maxangle", settings, out B_MAX_ANGLE))
                 {
                     // A false return means the custom DLL does not handle axis limits, not that
                     // the values were rejected.
