@@ -293,8 +293,8 @@ namespace valvilin
 
         public static void CheckRegistry()
         {
-            string mydocs = (string)Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-            string commondocs = (string)Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string mydocs = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            string commondocs = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 
 
             RegistryKey rk = Registry.LocalMachine;
