@@ -180,7 +180,6 @@ namespace valvilin
                         Circle cir = new Circle(pnt, 0.5 * Mc.Cutter.d);
                         Cylinder cyl = new Cylinder(cir, Mc.Cutter.l - Mc.Cutter.fl);
 
-                        shaft = new Brep();
                         shaft = cyl.ToBrep(false, false);
                     }
 
@@ -207,8 +206,7 @@ namespace valvilin
                     Plane zaxis = new Plane(new Point3d(0, 0, 0), new Vector3d(0, 0, 1));
                     Transform xfm;
                     xfm = Transform.PlaneToPlane(zaxis, plane);
-                    Brep oriented = new Brep();
-                    oriented = brep.DuplicateBrep();
+                    Brep oriented = brep.DuplicateBrep();
                     oriented.Transform(xfm);
                     return (oriented);
 
