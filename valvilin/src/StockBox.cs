@@ -227,7 +227,6 @@ namespace valvilin
                 for (int i = 1; i < Pl1.Count; i++)
                 {
                     l.From = Pl1[i];
-                    l.To = Pl1[i];
                     l.To = Pl2[i];
                     Rhino.RhinoDoc.ActiveDoc.Objects.AddLine(l, att);
                 }
