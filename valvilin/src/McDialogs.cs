@@ -263,14 +263,14 @@ namespace valvilin
       // stay in place.
       if (!Mc.Cutter.PrevCutter.get)
       {
-        (MC_Dlgs[0].dlg as RoughingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[1].dlg as ZlevelDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Roughing].dlg as RoughingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Zlevels].dlg as ZlevelDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[2].dlg as PlanarDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[3].dlg as PencilTraceDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[4].dlg as ProfilingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[5].dlg as PocketingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[6].dlg as FacingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[7].dlg as Re_RoughingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.PencilTrace].dlg as PencilTraceDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Profiling].dlg as ProfilingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.PocketRaster_2D].dlg as PocketingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Facing_2D].dlg as FacingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Reroughing].dlg as Re_RoughingDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[8].dlg as ZlevelReMachiningDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[9].dlg as PlanarReMachiningDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[10].dlg as ContourReMachiningDLG).DefaultSettings(d, tool, offset);
@@ -279,7 +279,7 @@ namespace valvilin
         (MC_Dlgs[13].dlg as BetweenCurvesDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[14].dlg as FromBoundaryCurvesDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[16].dlg as FiveAxisProfilingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[17].dlg as Profiling2DDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Profiling_2D].dlg as Profiling2DDLG).DefaultSettings(d, tool, offset);
         //-------------------------------------
         McDriveSurface.SrfHeight = Mc.Cutter.CurveStep();
         // The drive surface depth is the negated value of Mc.Cutter.fl.
@@ -384,7 +384,7 @@ namespace valvilin
         if (dlgresult)
         {
           //------------------------------------------------
-          if (dlgindex == 1)
+          if (dlgindex == (int)mc_dlgs.Zlevels)
           {
             (dlg as ZlevelDLG).CheckSelectedTab();
           }
