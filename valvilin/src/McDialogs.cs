@@ -331,7 +331,7 @@ namespace valvilin
               {
                 // Method names are compared case-insensitively. The loop keeps the last match, so
                 // "Profiling" resolves to index 17 here, not index 4.
-                if (MC_Dlgs[i].methood.ToUpper() == method.ToUpper())
+                if (MC_Dlgs[i].method.ToUpper() == method.ToUpper())
                 {
                   dlg = MC_Dlgs[i].dlg;
                   dlgindex = i;
@@ -493,26 +493,26 @@ namespace valvilin
       // ToolpathDialog is a struct, so each Add stores a copy, and the same variable can be reused
       // for the next entry.
       ToolpathDialog td;
-      td.dlg = new RoughingDLG(); td.methood = "Roughing"; MC_Dlgs.Add(td);
-      td.dlg = new ZlevelDLG(); td.methood = "Zlevels"; MC_Dlgs.Add(td);
-      td.dlg = new PlanarDLG(); td.methood = "Planar"; MC_Dlgs.Add(td);
-      td.dlg = new PencilTraceDLG(); td.methood = "Pencil_Trace"; MC_Dlgs.Add(td);
-      td.dlg = new ProfilingDLG(); td.methood = "Profiling"; MC_Dlgs.Add(td);
-      td.dlg = new PocketingDLG(); td.methood = "Pocketing"; MC_Dlgs.Add(td);
-      td.dlg = new FacingDLG(); td.methood = "Facing"; MC_Dlgs.Add(td);
-      td.dlg = new Re_RoughingDLG(); td.methood = "ReRoughing"; MC_Dlgs.Add(td);
-      td.dlg = new ZlevelReMachiningDLG(); td.methood = "ZLEVEL_REMACHINING"; MC_Dlgs.Add(td);
-      td.dlg = new PlanarReMachiningDLG(); td.methood = "Planar_ReMachining"; MC_Dlgs.Add(td);
-      td.dlg = new ContourReMachiningDLG(); td.methood = "Contour_ReMachining"; MC_Dlgs.Add(td);
-      td.dlg = new AlongCurvesDLG(); td.methood = "Along_Curves"; MC_Dlgs.Add(td);
-      td.dlg = new ProjectCurvesDLG(); td.methood = "Project_Curves"; MC_Dlgs.Add(td);
-      td.dlg = new BetweenCurvesDLG(); td.methood = "Between_Curves"; MC_Dlgs.Add(td);
-      td.dlg = new FromBoundaryCurvesDLG(); td.methood = "From_Boundary"; MC_Dlgs.Add(td);
-      td.dlg = new DrillDLG(); td.methood = "Drill"; MC_Dlgs.Add(td);
-      td.dlg = new FiveAxisProfilingDLG(); td.methood = "FiveAxisProfiling"; MC_Dlgs.Add(td);
+      td.dlg = new RoughingDLG(); td.method = "Roughing"; MC_Dlgs.Add(td);
+      td.dlg = new ZlevelDLG(); td.method = "Zlevels"; MC_Dlgs.Add(td);
+      td.dlg = new PlanarDLG(); td.method = "Planar"; MC_Dlgs.Add(td);
+      td.dlg = new PencilTraceDLG(); td.method = "Pencil_Trace"; MC_Dlgs.Add(td);
+      td.dlg = new ProfilingDLG(); td.method = "Profiling"; MC_Dlgs.Add(td);
+      td.dlg = new PocketingDLG(); td.method = "Pocketing"; MC_Dlgs.Add(td);
+      td.dlg = new FacingDLG(); td.method = "Facing"; MC_Dlgs.Add(td);
+      td.dlg = new Re_RoughingDLG(); td.method = "ReRoughing"; MC_Dlgs.Add(td);
+      td.dlg = new ZlevelReMachiningDLG(); td.method = "ZLEVEL_REMACHINING"; MC_Dlgs.Add(td);
+      td.dlg = new PlanarReMachiningDLG(); td.method = "Planar_ReMachining"; MC_Dlgs.Add(td);
+      td.dlg = new ContourReMachiningDLG(); td.method = "Contour_ReMachining"; MC_Dlgs.Add(td);
+      td.dlg = new AlongCurvesDLG(); td.method = "Along_Curves"; MC_Dlgs.Add(td);
+      td.dlg = new ProjectCurvesDLG(); td.method = "Project_Curves"; MC_Dlgs.Add(td);
+      td.dlg = new BetweenCurvesDLG(); td.method = "Between_Curves"; MC_Dlgs.Add(td);
+      td.dlg = new FromBoundaryCurvesDLG(); td.method = "From_Boundary"; MC_Dlgs.Add(td);
+      td.dlg = new DrillDLG(); td.method = "Drill"; MC_Dlgs.Add(td);
+      td.dlg = new FiveAxisProfilingDLG(); td.method = "FiveAxisProfiling"; MC_Dlgs.Add(td);
       // This entry uses the same method name "Profiling" as index 4, so a lookup by method name
       // can resolve to either entry.
-      td.dlg = new Profiling2DDLG(); td.methood = "Profiling"; MC_Dlgs.Add(td);
+      td.dlg = new Profiling2DDLG(); td.method = "Profiling"; MC_Dlgs.Add(td);
       //-------------
       if (!jaltaVel.LocalizeClass.strculture.Contains("en-US")) // == not English
       {
@@ -606,14 +606,14 @@ namespace valvilin
       {
         if (MC_Dlgs[i].dlg != null)
         {
-          if (MC_Dlgs[i].methood.ToUpper() == s.ToUpper())
+          if (MC_Dlgs[i].method.ToUpper() == s.ToUpper())
           {
             // The whole command string, including the method prefix, becomes paramstring.
             // GetSetting still finds the name=value pairs, because it searches by name.
             paramstring = commandstr;
             dlgindex = i;
             dlgname = MC_Dlgs[i].dlg.Name;
-            methodstring = MC_Dlgs[i].methood;
+            methodstring = MC_Dlgs[i].method;
             return true;
           }
         }
@@ -1037,7 +1037,7 @@ namespace valvilin
     public struct ToolpathDialog
     {
       public Form dlg;
-      public string methood;
+      public string method;
     }
   }
 }
