@@ -293,8 +293,7 @@ namespace valvilin
       // the current paramstring to that dialog.
       if((dialogindex > -1) && (dialogindex < MC_Dlgs.Count))
       {
-        Form dlg = null;
-        dlg = MC_Dlgs[dialogindex].dlg;
+        Form dlg = MC_Dlgs[dialogindex].dlg;
         if (dlg == null)
         {
           return false;
