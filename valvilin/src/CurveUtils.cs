@@ -24,7 +24,6 @@ namespace valvilin
             // axis, so vn is left unchanged.
             if (vp < 1)
             {
-                ma = 0;
                 ma = System.Math.Acos(vp);
                 Util.CrossProduct(PerpLinesForm.anglevector, vn, ref vrot);
                 if (ma > PerpLinesForm.maxangle)
@@ -121,7 +120,6 @@ namespace valvilin
                 // line has no valid predecessor and keeps its direction.
                 if (Util.VectorProduct(l1.UnitTangent, l2.UnitTangent) < 0)
                 {
-                    vdir = new Vector3d();
                     vdir = l2.Direction;
                     for (int i = 0; (i < 3); i++)
                     {
@@ -142,7 +140,6 @@ namespace valvilin
 
             if (ln.IsValid)
             {
-                vdir = new Vector3d();
                 vdir = ln.Direction;
                 for (int i = 0; (i < 3); i++)
                 {
@@ -175,8 +172,7 @@ namespace valvilin
             {
                 return false;
             }
-            ObjectAttributes attr = new ObjectAttributes();
-            attr = doc.CreateDefaultAttributes();
+            ObjectAttributes attr = doc.CreateDefaultAttributes();
             attr.AddToGroup(idx);
 
             Line ln_curr = new Line();
