@@ -129,7 +129,7 @@ namespace valvilin
             anglevector = Util.StrToVector3d(AngleVector.Text);
             anglevector.Unitize();
 
-            ObjRef[] csrfs, csrvs;
+            ObjRef[] curves;
             ObjRef[] surfaces;
             int n;
 
@@ -143,17 +143,17 @@ namespace valvilin
                 var objs = Rhino.RhinoDoc.ActiveDoc.Objects;
 
                 n = objs.GetObjectList(filter).Count();
-                csrvs = new ObjRef[n];
+                curves = new ObjRef[n];
 
                 for (int i = 0; i < n; i++)
                 {
-                    csrvs[i] = new ObjRef(objs.GetObjectList(filter).ElementAt(i));
+                    curves[i] = new ObjRef(objs.GetObjectList(filter).ElementAt(i));
                 }
 
             }
             else
             {
-                csrvs = gocrv.Objects();
+                curves = gocrv.Objects();
             }
 
             if (gosrf == null)
@@ -185,7 +185,7 @@ namespace valvilin
             // Otherwise nothing is created, but the dialog still closes.
             if (distance > 0 & length > 0)
             {
-                CurveUtils.SurfPerpLines(csrvs, surfaces, distance, length, UniFy.Checked, Flip.Checked, Segments.Checked);
+                CurveUtils.SurfPerpLines(curves, surfaces, distance, length, UniFy.Checked, Flip.Checked, Segments.Checked);
             }
 
             Close();
