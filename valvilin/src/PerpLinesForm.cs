@@ -92,11 +92,8 @@ namespace valvilin
             Visible = false;
             McDriveSurface.PickAngle(ref minangle, mcprompt.Pick_Line_for_Min_Angle_limit);
 
-            double degree;
             // PickAngle yields radians and the box shows degrees. For example, π/2 becomes 90.
-            degree = 180 / Math.PI * minangle;
-
-            MinAngle.Text = Util.DoubleToStr(degree);
+            MinAngle.Text = Util.DoubleToStr(180 / Math.PI * minangle);
 
             Visible = true;
         }
@@ -105,10 +102,7 @@ namespace valvilin
             Visible = false;
             McDriveSurface.PickAngle(ref maxangle, mcprompt.Pick_Line_for_Max_Angle_limit);
 
-            double degree;
-            degree = 180 / Math.PI * maxangle;
-
-            MaxAngle.Text = Util.DoubleToStr(degree);
+            MaxAngle.Text = Util.DoubleToStr(180 / Math.PI * maxangle);
 
             Visible = true;
         }
