@@ -438,10 +438,10 @@ namespace valvilin
 
             // These assignments mirror LoadSilent; keep both in step. The form closes after this
             // handler because button5 has DialogResult.OK.
-            Mc.Cutter.tang = (float)60f;
+            Mc.Cutter.tang = 60f;
             Mc.Cutter.td = (float)(0);
             Mc.Cutter.r = (float)(0);
-            Double rx = (Double)0.5 * Mc.Cutter.d;
+            Double rx = 0.5 * Mc.Cutter.d;
             Double ang = (Math.PI / 3);
             // Tip length of a 60° point: (d/2) / tan(60°). For example, d = 10 gives 5 / 1.732 ≈
             // 2.887.
@@ -517,10 +517,10 @@ namespace valvilin
             Mc.Cutter.d = Util.Val(D.Text);
             Mc.Cutter.l = Util.Val(L.Text);
 
-            Mc.Cutter.tang = (float)60f;
+            Mc.Cutter.tang = 60f;
             Mc.Cutter.td = (float)(0);
             Mc.Cutter.r = (float)(0);
-            Double rx = (Double)0.5 * Mc.Cutter.d;
+            Double rx = 0.5 * Mc.Cutter.d;
             Double ang = (Math.PI / 3);
             Mc.Cutter.fl = (float)(rx / Math.Tan(ang));
 
