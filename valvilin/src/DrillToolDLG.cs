@@ -321,8 +321,7 @@ namespace valvilin
         {
             if (Drill_List.SelectedItem != null)
             {
-                string str = Drill_List.SelectedItem.ToString();
-                File_name.Text = str;
+                File_name.Text = Drill_List.SelectedItem.ToString();
                 // The file name is the list entry plus ".drl" in the folder shown in File_path.
                 ReadDrillTool(File_path.Text + "\\" + File_name.Text + ".drl");
             }
@@ -419,8 +418,7 @@ namespace valvilin
             if (D.Text != "")
             {
                 // Suggests a name from the diameter. For example, D = 6.5 gives "DRILL_D6.5".
-                var name = "DRILL_D" + D.Text;
-                File_name.Text = name;
+                File_name.Text = "DRILL_D" + D.Text;
             }
             else
             {
