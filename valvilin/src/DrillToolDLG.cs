@@ -186,74 +186,74 @@ namespace valvilin
         {
             // The StreamWriter creates the file or truncates an existing one. The overwrite prompt
             // is handled by the caller.
-            StreamWriter sr = new StreamWriter(path);
+            StreamWriter sw = new StreamWriter(path);
 
             try
             {
-                sr.WriteLine("TOOLHOLDER");
-                sr.WriteLine(C.Text);
+                sw.WriteLine("TOOLHOLDER");
+                sw.WriteLine(C.Text);
 
-                sr.WriteLine("DIAMETER");
-                sr.WriteLine(D.Text);
+                sw.WriteLine("DIAMETER");
+                sw.WriteLine(D.Text);
 
-                sr.WriteLine("LENGTH");
-                sr.WriteLine(L.Text);
+                sw.WriteLine("LENGTH");
+                sw.WriteLine(L.Text);
 
-                sr.WriteLine("TOOLNUMBER");
-                sr.WriteLine(Tool_number.Text);
+                sw.WriteLine("TOOLNUMBER");
+                sw.WriteLine(Tool_number.Text);
 
-                sr.WriteLine("TOOL OFFSET NUMBER");
-                sr.WriteLine(ToolOffsetNumber.Text);
+                sw.WriteLine("TOOL OFFSET NUMBER");
+                sw.WriteLine(ToolOffsetNumber.Text);
 
-                sr.WriteLine("SPEED");
-                sr.WriteLine(Spindle.Text);
+                sw.WriteLine("SPEED");
+                sw.WriteLine(Spindle.Text);
 
-                sr.WriteLine("FEED");
-                sr.WriteLine(Feed.Text);
+                sw.WriteLine("FEED");
+                sw.WriteLine(Feed.Text);
 
-                sr.WriteLine("COOLANT");
+                sw.WriteLine("COOLANT");
 
                 if (Coolant.Checked == true)
-                    sr.WriteLine("Y");
+                    sw.WriteLine("Y");
 
                 else
-                    sr.WriteLine("N");
+                    sw.WriteLine("N");
 
-                sr.WriteLine("PIVOT DISTANCE");
-                sr.WriteLine(PivotDistance.Text);
+                sw.WriteLine("PIVOT DISTANCE");
+                sw.WriteLine(PivotDistance.Text);
 
-                sr.WriteLine("ANGLE OFFSET 1");
-                sr.WriteLine(AngleOffset1.Text);
+                sw.WriteLine("ANGLE OFFSET 1");
+                sw.WriteLine(AngleOffset1.Text);
 
-                sr.WriteLine("ANGLE OFFSET 2");
-                sr.WriteLine(AngleOffset2.Text);
+                sw.WriteLine("ANGLE OFFSET 2");
+                sw.WriteLine(AngleOffset2.Text);
 
-                sr.WriteLine("TOOLPATH COLOR");
+                sw.WriteLine("TOOLPATH COLOR");
                 // Colours are stored as signed ARGB integers, which the reader turns back into
                 // colours with IntToColor.
-                sr.WriteLine(ToolpathColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine(ToolpathColorButton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("TOOLPATH LINE STYLE");
-                sr.WriteLine(ToolpathLineStyle.SelectedIndex.ToString());
+                sw.WriteLine("TOOLPATH LINE STYLE");
+                sw.WriteLine(ToolpathLineStyle.SelectedIndex.ToString());
 
-                sr.WriteLine("RAPID COLOR");
-                sr.WriteLine(RapidsColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("RAPID COLOR");
+                sw.WriteLine(RapidsColorButton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("RAPIDS LINE STYLE");
-                sr.WriteLine(RapidLineStyle.SelectedIndex.ToString());
+                sw.WriteLine("RAPIDS LINE STYLE");
+                sw.WriteLine(RapidLineStyle.SelectedIndex.ToString());
 
-                sr.WriteLine("CHUCK COLOR");
-                sr.WriteLine(ChuckColorbutton.BackColor.ToArgb().ToString());
+                sw.WriteLine("CHUCK COLOR");
+                sw.WriteLine(ChuckColorbutton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("SHANK COLOR");
-                sr.WriteLine(ShankColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("SHANK COLOR");
+                sw.WriteLine(ShankColorButton.BackColor.ToArgb().ToString());
 
                 // This section must stay last because the reader takes every remaining line as a
                 // variable row. It is written only when the grid holds at least one row besides
                 // the new-row placeholder.
                 if (CustomVariables.Rows.Count > 1)
                 {
-                    sr.WriteLine("CUSTOM VARIABLES");
+                    sw.WriteLine("CUSTOM VARIABLES");
 
                     // Stopping at Count - 1 skips the grid's empty new-row placeholder. Each row
                     // becomes "name;value"; for example, "DEPTH" and "12" give "DEPTH;12".
@@ -264,7 +264,7 @@ namespace valvilin
                             string str = Convert.ToString(CustomVariables.Rows[i].Cells[0].Value);
                             str += ";";
                             str += Convert.ToString(CustomVariables.Rows[i].Cells[1].Value);
-                            sr.WriteLine(str);
+                            sw.WriteLine(str);
                         }
                     }
                 }
@@ -273,7 +273,7 @@ namespace valvilin
 
             finally
             {
-                sr.Close();
+                sw.Close();
             }
         }
 
