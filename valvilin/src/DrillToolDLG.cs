@@ -186,74 +186,74 @@ namespace valvilin
         {
             // The StreamWriter creates the file or truncates an existing one. The overwrite prompt
             // is handled by the caller.
-            StreamWriter sr = new StreamWriter(path);
+            StreamWriter sw = new StreamWriter(path);
 
             try
             {
-                sr.WriteLine("TOOLHOLDER");
-                sr.WriteLine(C.Text);
+                sw.WriteLine("TOOLHOLDER");
+                sw.WriteLine(C.Text);
 
-                sr.WriteLine("DIAMETER");
-                sr.WriteLine(D.Text);
+                sw.WriteLine("DIAMETER");
+                sw.WriteLine(D.Text);
 
-                sr.WriteLine("LENGTH");
-                sr.WriteLine(L.Text);
+                sw.WriteLine("LENGTH");
+                sw.WriteLine(L.Text);
 
-                sr.WriteLine("TOOLNUMBER");
-                sr.WriteLine(Tool_number.Text);
+                sw.WriteLine("TOOLNUMBER");
+                sw.WriteLine(Tool_number.Text);
 
-                sr.WriteLine("TOOL OFFSET NUMBER");
-                sr.WriteLine(ToolOffsetNumber.Text);
+                sw.WriteLine("TOOL OFFSET NUMBER");
+                sw.WriteLine(ToolOffsetNumber.Text);
 
-                sr.WriteLine("SPEED");
-                sr.WriteLine(Spindle.Text);
+                sw.WriteLine("SPEED");
+                sw.WriteLine(Spindle.Text);
 
-                sr.WriteLine("FEED");
-                sr.WriteLine(Feed.Text);
+                sw.WriteLine("FEED");
+                sw.WriteLine(Feed.Text);
 
-                sr.WriteLine("COOLANT");
+                sw.WriteLine("COOLANT");
 
                 if (Coolant.Checked == true)
-                    sr.WriteLine("Y");
+                    sw.WriteLine("Y");
 
                 else
-                    sr.WriteLine("N");
+                    sw.WriteLine("N");
 
-                sr.WriteLine("PIVOT DISTANCE");
-                sr.WriteLine(PivotDistance.Text);
+                sw.WriteLine("PIVOT DISTANCE");
+                sw.WriteLine(PivotDistance.Text);
 
-                sr.WriteLine("ANGLE OFFSET 1");
-                sr.WriteLine(AngleOffset1.Text);
+                sw.WriteLine("ANGLE OFFSET 1");
+                sw.WriteLine(AngleOffset1.Text);
 
-                sr.WriteLine("ANGLE OFFSET 2");
-                sr.WriteLine(AngleOffset2.Text);
+                sw.WriteLine("ANGLE OFFSET 2");
+                sw.WriteLine(AngleOffset2.Text);
 
-                sr.WriteLine("TOOLPATH COLOR");
+                sw.WriteLine("TOOLPATH COLOR");
                 // Colours are stored as signed ARGB integers, which the reader turns back into
                 // colours with IntToColor.
-                sr.WriteLine(ToolpathColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine(ToolpathColorButton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("TOOLPATH LINE STYLE");
-                sr.WriteLine(ToolpathLineStyle.SelectedIndex.ToString());
+                sw.WriteLine("TOOLPATH LINE STYLE");
+                sw.WriteLine(ToolpathLineStyle.SelectedIndex.ToString());
 
-                sr.WriteLine("RAPID COLOR");
-                sr.WriteLine(RapidsColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("RAPID COLOR");
+                sw.WriteLine(RapidsColorButton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("RAPIDS LINE STYLE");
-                sr.WriteLine(RapidLineStyle.SelectedIndex.ToString());
+                sw.WriteLine("RAPIDS LINE STYLE");
+                sw.WriteLine(RapidLineStyle.SelectedIndex.ToString());
 
-                sr.WriteLine("CHUCK COLOR");
-                sr.WriteLine(ChuckColorbutton.BackColor.ToArgb().ToString());
+                sw.WriteLine("CHUCK COLOR");
+                sw.WriteLine(ChuckColorbutton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("SHANK COLOR");
-                sr.WriteLine(ShankColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("SHANK COLOR");
+                sw.WriteLine(ShankColorButton.BackColor.ToArgb().ToString());
 
                 // This section must stay last because the reader takes every remaining line as a
                 // variable row. It is written only when the grid holds at least one row besides
                 // the new-row placeholder.
                 if (CustomVariables.Rows.Count > 1)
                 {
-                    sr.WriteLine("CUSTOM VARIABLES");
+                    sw.WriteLine("CUSTOM VARIABLES");
 
                     // Stopping at Count - 1 skips the grid's empty new-row placeholder. Each row
                     // becomes "name;value"; for example, "DEPTH" and "12" give "DEPTH;12".
@@ -264,7 +264,7 @@ namespace valvilin
                             string str = Convert.ToString(CustomVariables.Rows[i].Cells[0].Value);
                             str += ";";
                             str += Convert.ToString(CustomVariables.Rows[i].Cells[1].Value);
-                            sr.WriteLine(str);
+                            sw.WriteLine(str);
                         }
                     }
                 }
@@ -273,7 +273,7 @@ namespace valvilin
 
             finally
             {
-                sr.Close();
+                sw.Close();
             }
         }
 
@@ -321,8 +321,7 @@ namespace valvilin
         {
             if (Drill_List.SelectedItem != null)
             {
-                string str = Drill_List.SelectedItem.ToString();
-                File_name.Text = str;
+                File_name.Text = Drill_List.SelectedItem.ToString();
                 // The file name is the list entry plus ".drl" in the folder shown in File_path.
                 ReadDrillTool(File_path.Text + "\\" + File_name.Text + ".drl");
             }
@@ -419,8 +418,7 @@ namespace valvilin
             if (D.Text != "")
             {
                 // Suggests a name from the diameter. For example, D = 6.5 gives "DRILL_D6.5".
-                var name = "DRILL_D" + D.Text;
-                File_name.Text = name;
+                File_name.Text = "DRILL_D" + D.Text;
             }
             else
             {
@@ -438,10 +436,10 @@ namespace valvilin
 
             // These assignments mirror LoadSilent; keep both in step. The form closes after this
             // handler because button5 has DialogResult.OK.
-            Mc.Cutter.tang = (float)60f;
+            Mc.Cutter.tang = 60f;
             Mc.Cutter.td = (float)(0);
             Mc.Cutter.r = (float)(0);
-            Double rx = (Double)0.5 * Mc.Cutter.d;
+            Double rx = 0.5 * Mc.Cutter.d;
             Double ang = (Math.PI / 3);
             // Tip length of a 60° point: (d/2) / tan(60°). For example, d = 10 gives 5 / 1.732 ≈
             // 2.887.
@@ -517,10 +515,10 @@ namespace valvilin
             Mc.Cutter.d = Util.Val(D.Text);
             Mc.Cutter.l = Util.Val(L.Text);
 
-            Mc.Cutter.tang = (float)60f;
+            Mc.Cutter.tang = 60f;
             Mc.Cutter.td = (float)(0);
             Mc.Cutter.r = (float)(0);
-            Double rx = (Double)0.5 * Mc.Cutter.d;
+            Double rx = 0.5 * Mc.Cutter.d;
             Double ang = (Math.PI / 3);
             Mc.Cutter.fl = (float)(rx / Math.Tan(ang));
 

@@ -263,14 +263,14 @@ namespace valvilin
       // stay in place.
       if (!Mc.Cutter.PrevCutter.get)
       {
-        (MC_Dlgs[0].dlg as RoughingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[1].dlg as ZlevelDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Roughing].dlg as RoughingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Zlevels].dlg as ZlevelDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[2].dlg as PlanarDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[3].dlg as PencilTraceDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[4].dlg as ProfilingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[5].dlg as PocketingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[6].dlg as FacingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[7].dlg as Re_RoughingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.PencilTrace].dlg as PencilTraceDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Profiling].dlg as ProfilingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.PocketRaster_2D].dlg as PocketingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Facing_2D].dlg as FacingDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Reroughing].dlg as Re_RoughingDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[8].dlg as ZlevelReMachiningDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[9].dlg as PlanarReMachiningDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[10].dlg as ContourReMachiningDLG).DefaultSettings(d, tool, offset);
@@ -279,7 +279,7 @@ namespace valvilin
         (MC_Dlgs[13].dlg as BetweenCurvesDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[14].dlg as FromBoundaryCurvesDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[16].dlg as FiveAxisProfilingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[17].dlg as Profiling2DDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Profiling_2D].dlg as Profiling2DDLG).DefaultSettings(d, tool, offset);
         //-------------------------------------
         McDriveSurface.SrfHeight = Mc.Cutter.CurveStep();
         // The drive surface depth is the negated value of Mc.Cutter.fl.
@@ -293,8 +293,7 @@ namespace valvilin
       // the current paramstring to that dialog.
       if((dialogindex > -1) && (dialogindex < MC_Dlgs.Count))
       {
-        Form dlg = null;
-        dlg = MC_Dlgs[dialogindex].dlg;
+        Form dlg = MC_Dlgs[dialogindex].dlg;
         if (dlg == null)
         {
           return false;
@@ -331,7 +330,7 @@ namespace valvilin
               {
                 // Method names are compared case-insensitively. The loop keeps the last match, so
                 // "Profiling" resolves to index 17 here, not index 4.
-                if (MC_Dlgs[i].methood.ToUpper() == method.ToUpper())
+                if (MC_Dlgs[i].method.ToUpper() == method.ToUpper())
                 {
                   dlg = MC_Dlgs[i].dlg;
                   dlgindex = i;
@@ -384,7 +383,7 @@ namespace valvilin
         if (dlgresult)
         {
           //------------------------------------------------
-          if (dlgindex == 1)
+          if (dlgindex == (int)mc_dlgs.Zlevels)
           {
             (dlg as ZlevelDLG).CheckSelectedTab();
           }
@@ -493,26 +492,26 @@ namespace valvilin
       // ToolpathDialog is a struct, so each Add stores a copy, and the same variable can be reused
       // for the next entry.
       ToolpathDialog td;
-      td.dlg = new RoughingDLG(); td.methood = "Roughing"; MC_Dlgs.Add(td);
-      td.dlg = new ZlevelDLG(); td.methood = "Zlevels"; MC_Dlgs.Add(td);
-      td.dlg = new PlanarDLG(); td.methood = "Planar"; MC_Dlgs.Add(td);
-      td.dlg = new PencilTraceDLG(); td.methood = "Pencil_Trace"; MC_Dlgs.Add(td);
-      td.dlg = new ProfilingDLG(); td.methood = "Profiling"; MC_Dlgs.Add(td);
-      td.dlg = new PocketingDLG(); td.methood = "Pocketing"; MC_Dlgs.Add(td);
-      td.dlg = new FacingDLG(); td.methood = "Facing"; MC_Dlgs.Add(td);
-      td.dlg = new Re_RoughingDLG(); td.methood = "ReRoughing"; MC_Dlgs.Add(td);
-      td.dlg = new ZlevelReMachiningDLG(); td.methood = "ZLEVEL_REMACHINING"; MC_Dlgs.Add(td);
-      td.dlg = new PlanarReMachiningDLG(); td.methood = "Planar_ReMachining"; MC_Dlgs.Add(td);
-      td.dlg = new ContourReMachiningDLG(); td.methood = "Contour_ReMachining"; MC_Dlgs.Add(td);
-      td.dlg = new AlongCurvesDLG(); td.methood = "Along_Curves"; MC_Dlgs.Add(td);
-      td.dlg = new ProjectCurvesDLG(); td.methood = "Project_Curves"; MC_Dlgs.Add(td);
-      td.dlg = new BetweenCurvesDLG(); td.methood = "Between_Curves"; MC_Dlgs.Add(td);
-      td.dlg = new FromBoundaryCurvesDLG(); td.methood = "From_Boundary"; MC_Dlgs.Add(td);
-      td.dlg = new DrillDLG(); td.methood = "Drill"; MC_Dlgs.Add(td);
-      td.dlg = new FiveAxisProfilingDLG(); td.methood = "FiveAxisProfiling"; MC_Dlgs.Add(td);
+      td.dlg = new RoughingDLG(); td.method = "Roughing"; MC_Dlgs.Add(td);
+      td.dlg = new ZlevelDLG(); td.method = "Zlevels"; MC_Dlgs.Add(td);
+      td.dlg = new PlanarDLG(); td.method = "Planar"; MC_Dlgs.Add(td);
+      td.dlg = new PencilTraceDLG(); td.method = "Pencil_Trace"; MC_Dlgs.Add(td);
+      td.dlg = new ProfilingDLG(); td.method = "Profiling"; MC_Dlgs.Add(td);
+      td.dlg = new PocketingDLG(); td.method = "Pocketing"; MC_Dlgs.Add(td);
+      td.dlg = new FacingDLG(); td.method = "Facing"; MC_Dlgs.Add(td);
+      td.dlg = new Re_RoughingDLG(); td.method = "ReRoughing"; MC_Dlgs.Add(td);
+      td.dlg = new ZlevelReMachiningDLG(); td.method = "ZLEVEL_REMACHINING"; MC_Dlgs.Add(td);
+      td.dlg = new PlanarReMachiningDLG(); td.method = "Planar_ReMachining"; MC_Dlgs.Add(td);
+      td.dlg = new ContourReMachiningDLG(); td.method = "Contour_ReMachining"; MC_Dlgs.Add(td);
+      td.dlg = new AlongCurvesDLG(); td.method = "Along_Curves"; MC_Dlgs.Add(td);
+      td.dlg = new ProjectCurvesDLG(); td.method = "Project_Curves"; MC_Dlgs.Add(td);
+      td.dlg = new BetweenCurvesDLG(); td.method = "Between_Curves"; MC_Dlgs.Add(td);
+      td.dlg = new FromBoundaryCurvesDLG(); td.method = "From_Boundary"; MC_Dlgs.Add(td);
+      td.dlg = new DrillDLG(); td.method = "Drill"; MC_Dlgs.Add(td);
+      td.dlg = new FiveAxisProfilingDLG(); td.method = "FiveAxisProfiling"; MC_Dlgs.Add(td);
       // This entry uses the same method name "Profiling" as index 4, so a lookup by method name
       // can resolve to either entry.
-      td.dlg = new Profiling2DDLG(); td.methood = "Profiling"; MC_Dlgs.Add(td);
+      td.dlg = new Profiling2DDLG(); td.method = "Profiling"; MC_Dlgs.Add(td);
       //-------------
       if (!jaltaVel.LocalizeClass.strculture.Contains("en-US")) // == not English
       {
@@ -606,14 +605,14 @@ namespace valvilin
       {
         if (MC_Dlgs[i].dlg != null)
         {
-          if (MC_Dlgs[i].methood.ToUpper() == s.ToUpper())
+          if (MC_Dlgs[i].method.ToUpper() == s.ToUpper())
           {
             // The whole command string, including the method prefix, becomes paramstring.
             // GetSetting still finds the name=value pairs, because it searches by name.
             paramstring = commandstr;
             dlgindex = i;
             dlgname = MC_Dlgs[i].dlg.Name;
-            methodstring = MC_Dlgs[i].methood;
+            methodstring = MC_Dlgs[i].method;
             return true;
           }
         }
@@ -1037,7 +1036,7 @@ namespace valvilin
     public struct ToolpathDialog
     {
       public Form dlg;
-      public string methood;
+      public string method;
     }
   }
 }

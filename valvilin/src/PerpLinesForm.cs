@@ -92,11 +92,8 @@ namespace valvilin
             Visible = false;
             McDriveSurface.PickAngle(ref minangle, mcprompt.Pick_Line_for_Min_Angle_limit);
 
-            double degree;
             // PickAngle yields radians and the box shows degrees. For example, π/2 becomes 90.
-            degree = 180 / Math.PI * minangle;
-
-            MinAngle.Text = Util.DoubleToStr(degree);
+            MinAngle.Text = Util.DoubleToStr(180 / Math.PI * minangle);
 
             Visible = true;
         }
@@ -105,10 +102,7 @@ namespace valvilin
             Visible = false;
             McDriveSurface.PickAngle(ref maxangle, mcprompt.Pick_Line_for_Max_Angle_limit);
 
-            double degree;
-            degree = 180 / Math.PI * maxangle;
-
-            MaxAngle.Text = Util.DoubleToStr(degree);
+            MaxAngle.Text = Util.DoubleToStr(180 / Math.PI * maxangle);
 
             Visible = true;
         }
@@ -129,7 +123,7 @@ namespace valvilin
             anglevector = Util.StrToVector3d(AngleVector.Text);
             anglevector.Unitize();
 
-            ObjRef[] csrfs, csrvs;
+            ObjRef[] curves;
             ObjRef[] surfaces;
             int n;
 
@@ -143,17 +137,17 @@ namespace valvilin
                 var objs = Rhino.RhinoDoc.ActiveDoc.Objects;
 
                 n = objs.GetObjectList(filter).Count();
-                csrvs = new ObjRef[n];
+                curves = new ObjRef[n];
 
                 for (int i = 0; i < n; i++)
                 {
-                    csrvs[i] = new ObjRef(objs.GetObjectList(filter).ElementAt(i));
+                    curves[i] = new ObjRef(objs.GetObjectList(filter).ElementAt(i));
                 }
 
             }
             else
             {
-                csrvs = gocrv.Objects();
+                curves = gocrv.Objects();
             }
 
             if (gosrf == null)
@@ -185,7 +179,7 @@ namespace valvilin
             // Otherwise nothing is created, but the dialog still closes.
             if (distance > 0 & length > 0)
             {
-                CurveUtils.SurfPerpLines(csrvs, surfaces, distance, length, UniFy.Checked, Flip.Checked, Segments.Checked);
+                CurveUtils.SurfPerpLines(curves, surfaces, distance, length, UniFy.Checked, Flip.Checked, Segments.Checked);
             }
 
             Close();
