@@ -17,7 +17,7 @@ namespace valvilin
         static void CheckPlaneMinMaxAngle(ref Vector3d vn)
         {
             double ma;
-            double vp = Util.VectorProduct(PerpLinesForm.anglevector, vn);
+            double vp = Util.DotProduct(PerpLinesForm.anglevector, vn);
             Vector3d vrot = new Vector3d();
 
             // A vp of 1 or more means vn already lies along anglevector. There is then no rotation
@@ -118,7 +118,7 @@ namespace valvilin
             {
                 // The line is reversed only when it points against the previous line. The first
                 // line has no valid predecessor and keeps its direction.
-                if (Util.VectorProduct(l1.UnitTangent, l2.UnitTangent) < 0)
+                if (Util.DotProduct(l1.UnitTangent, l2.UnitTangent) < 0)
                 {
                     vdir = l2.Direction;
                     for (int i = 0; (i < 3); i++)

@@ -115,7 +115,7 @@ namespace valvilin
             {
                 public static string Path;
                 public static string Name;
-                public static bool get = false;
+                public static bool same = false;
                 public static string diameter = "0";
                 public static string radius = "0";
                 public static int listindex = 0;

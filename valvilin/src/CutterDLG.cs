@@ -152,65 +152,65 @@ namespace valvilin
 
         private void SaveCutter(string path)
         {
-            StreamWriter sr = new StreamWriter(path);
+            StreamWriter sw = new StreamWriter(path);
 
             try
             {
-                sr.WriteLine("TOOLHOLDER");
-                sr.WriteLine(C.Text);
+                sw.WriteLine("TOOLHOLDER");
+                sw.WriteLine(C.Text);
 
-                sr.WriteLine("DIAMETER");
-                sr.WriteLine(D.Text);
+                sw.WriteLine("DIAMETER");
+                sw.WriteLine(D.Text);
 
-                sr.WriteLine("CORNER RADIUS");
-                sr.WriteLine(R.Text);
+                sw.WriteLine("CORNER RADIUS");
+                sw.WriteLine(R.Text);
 
-                sr.WriteLine("LENGTH");
-                sr.WriteLine(L.Text);
+                sw.WriteLine("LENGTH");
+                sw.WriteLine(L.Text);
 
-                sr.WriteLine("FLUTE LENGTH");
-                sr.WriteLine(FL.Text);
+                sw.WriteLine("FLUTE LENGTH");
+                sw.WriteLine(FL.Text);
 
-                sr.WriteLine("TAPER ANGLE");
-                sr.WriteLine(TA.Text);
+                sw.WriteLine("TAPER ANGLE");
+                sw.WriteLine(TA.Text);
 
-                sr.WriteLine("TIP DIAMETER");
-                sr.WriteLine(TD.Text);
+                sw.WriteLine("TIP DIAMETER");
+                sw.WriteLine(TD.Text);
 
-                sr.WriteLine("TOLERANCE");
-                sr.WriteLine(Tolerance.Text);
+                sw.WriteLine("TOLERANCE");
+                sw.WriteLine(Tolerance.Text);
 
-                sr.WriteLine("OFFSET");
-                sr.WriteLine(Offset.Text);
+                sw.WriteLine("OFFSET");
+                sw.WriteLine(Offset.Text);
 
-                sr.WriteLine("LINK DISTANCE");
-                sr.WriteLine(LinkDistance.Text);
+                sw.WriteLine("LINK DISTANCE");
+                sw.WriteLine(LinkDistance.Text);
 
-                sr.WriteLine("TOOLPATH COLOR");
-                sr.WriteLine(ToolpathColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("TOOLPATH COLOR");
+                sw.WriteLine(ToolpathColorButton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("TOOLPATH LINE STYLE");
-                sr.WriteLine(ToolpathLineStyle.SelectedIndex.ToString());
+                sw.WriteLine("TOOLPATH LINE STYLE");
+                sw.WriteLine(ToolpathLineStyle.SelectedIndex.ToString());
 
-                sr.WriteLine("RAPID COLOR");
-                sr.WriteLine(RapidsColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("RAPID COLOR");
+                sw.WriteLine(RapidsColorButton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("RAPIDS LINE STYLE");
-                sr.WriteLine(RapidLineStyle.SelectedIndex.ToString());
+                sw.WriteLine("RAPIDS LINE STYLE");
+                sw.WriteLine(RapidLineStyle.SelectedIndex.ToString());
 
-                sr.WriteLine("CHUCK COLOR");
-                sr.WriteLine(ChuckColorbutton.BackColor.ToArgb().ToString());
+                sw.WriteLine("CHUCK COLOR");
+                sw.WriteLine(ChuckColorbutton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("SHANK COLOR");
-                sr.WriteLine(ShankColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("SHANK COLOR");
+                sw.WriteLine(ShankColorButton.BackColor.ToArgb().ToString());
 
-                sr.WriteLine("FLUTE COLOR");
-                sr.WriteLine(FluteColorButton.BackColor.ToArgb().ToString());
+                sw.WriteLine("FLUTE COLOR");
+                sw.WriteLine(FluteColorButton.BackColor.ToArgb().ToString());
             }
 
             finally
             {
-                sr.Close();
+                sw.Close();
             }
         }
 
@@ -287,7 +287,7 @@ namespace valvilin
                 Mc.Cutter.Geometry.Create();
                 // Getting the previous cutter back (as MC_Drill does after drilling) keeps the
                 // values in the dialogs; any other cutter gives them its defaults.
-                Mc.Cutter.PrevCutter.get = (Mc.Cutter.CutterName == Mc.Cutter.PrevCutter.Name && Mc.Cutter.CuttersPath == Mc.Cutter.PrevCutter.Path);
+                Mc.Cutter.PrevCutter.same = (Mc.Cutter.CutterName == Mc.Cutter.PrevCutter.Name && Mc.Cutter.CuttersPath == Mc.Cutter.PrevCutter.Path);
                 McDialogs.SetDefaultSettings(Mc.Cutter.d, Mc.Cutter.tol, Mc.Cutter.offs);
                 Mc.Cutter.PrevCutter.Name = Mc.Cutter.CutterName;
                 Mc.Cutter.PrevCutter.Path = Mc.Cutter.CuttersPath;

@@ -261,7 +261,7 @@ namespace valvilin
     {
       // When PrevCutter is set, the defaults are skipped, so the values already in the dialogs
       // stay in place.
-      if (!Mc.Cutter.PrevCutter.get)
+      if (!Mc.Cutter.PrevCutter.same)
       {
         (MC_Dlgs[(int)mc_dlgs.Roughing].dlg as RoughingDLG).DefaultSettings(d, tool, offset);
         (MC_Dlgs[(int)mc_dlgs.Zlevels].dlg as ZlevelDLG).DefaultSettings(d, tool, offset);

@@ -65,7 +65,7 @@ namespace valvilin
         }
         //-------------------------------
         // scalar product a . b
-        public static double VectorProduct(Vector3d a, Vector3d b)
+        public static double DotProduct(Vector3d a, Vector3d b)
         {
             return a.X * b.X + a.Y * b.Y + a.Z * b.Z;
         }
