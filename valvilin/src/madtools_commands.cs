@@ -446,16 +446,16 @@ namespace valvilin
     }
 
     [Guid("100feade-34eb-49f7-bd37-7696be350c59")]
-    public class RhoughingCommand : Command
+    public class RoughingCommand : Command
     {
-        private static RhoughingCommand _instance;
+        private static RoughingCommand _instance;
 
-        public RhoughingCommand()
+        public RoughingCommand()
         {
             _instance = this;
         }
 
-        public static RhoughingCommand Instance
+        public static RoughingCommand Instance
         {
             get { return _instance; }
         }
