@@ -122,7 +122,8 @@ namespace valvilin.Tests
             Console.SetOut(output);
             try { StandIn.RunScript(new[] { "-MC_AxisMode", "1", "OpenDocument" }); }
             finally { Console.SetOut(stdout); }
-            Assert.DoesNotContain("Exception", output.ToString());
+            // the update check in the background may report meanwhile that the vendor's server cannot be reached
+            Assert.DoesNotContain("Exception", System.Text.RegularExpressions.Regex.Replace(output.ToString(), "WebException: [^\r\n]*", ""));
             File.Delete(saved);
             LoadIn(1033);
         }
