@@ -19,7 +19,7 @@ namespace valvilin
         /// Set only after UpdateSettings reads existing planes. Until then OK does nothing and the
         /// dialog stays open.
         /// </summary>
-        bool koll;
+        bool planesRead;
         /// <summary>
         /// z1 is the top level and z2 the bottom. They persist between picks, so picking one side
         /// reuses the other side's last value.
@@ -68,7 +68,7 @@ namespace valvilin
             {
                 this.Top.Text = Util.DoubleToStr(z1);
                 this.Bottom.Text = Util.DoubleToStr(z2);
-                koll = true;
+                planesRead = true;
             }
         }
         private void ClippingPlanesDLG_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
@@ -78,7 +78,7 @@ namespace valvilin
         }
         public void OKButton_Click(object sender, System.EventArgs e)
         {
-            if (koll)
+            if (planesRead)
             {
                 z1 = Util.Val(this.Top.Text);
                 z2 = Util.Val(this.Bottom.Text);
