@@ -142,7 +142,6 @@ namespace valvilin
         private void button2_Click(object sender, System.EventArgs e)
         {
             this.Visible = false;
-            this.Visible = false;
             Point3d p1 = new Point3d(0, 0, 0);
             Point3d p2 = new Point3d(1, 0, 0);
 
