@@ -72,18 +72,18 @@ namespace valvilin
 
         private void GetDimensionValues()
         {
-            float rad;
-            float val;
+            float length;
+            float radius;
 
             // fill p1, p2 with values from textboxes.
-            rad = Util.Val(L1.Text);
-            val = Util.Val(RTop.Text);
+            length = Util.Val(L1.Text);
+            radius = Util.Val(RTop.Text);
             // The cylinder is kept in the stock box points as (length, 0, radius). X holds L1 or
             // L2, Z holds the radius at that end, and Y is always 0.
-            Mc.StockBox.p1 = new Point3d(rad, 0,val);
-            rad = Util.Val(L2.Text);
-            val = Util.Val(RBottom.Text);
-            Mc.StockBox.p2 = new Point3d(rad, 0,val);
+            Mc.StockBox.p1 = new Point3d(length, 0,radius);
+            length = Util.Val(L2.Text);
+            radius = Util.Val(RBottom.Text);
+            Mc.StockBox.p2 = new Point3d(length, 0,radius);
         }
 
         public void BoxDLG_Load(object sender, EventArgs e)
@@ -138,9 +138,9 @@ namespace valvilin
             {
                 // The clearance is half the cutter diameter plus tolerance plus offset. With d 10,
                 // tol 0.01 and offs 0.5, each end widens by 5.51.
-                double tmp = (0.5 * Mc.Cutter.d + Mc.Cutter.tol + Mc.Cutter.offs);
-                Mc.StockBox.p1 = new Point3d(px - tmp, py, pz);
-                Mc.StockBox.p2 = new Point3d(p2x + tmp, p2y, p2z);
+                double clearance = (0.5 * Mc.Cutter.d + Mc.Cutter.tol + Mc.Cutter.offs);
+                Mc.StockBox.p1 = new Point3d(px - clearance, py, pz);
+                Mc.StockBox.p2 = new Point3d(p2x + clearance, p2y, p2z);
                 SetDimensionValues();
             }
             GetDimensionValues();
