@@ -55,13 +55,13 @@ namespace valvilin
         /// Fills every value field from d and tool; the step fields start at zero, matching the
         /// unchecked multiple-cut state.
         /// </summary>
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             RaiseZ.Text = "0";
             StepDown.Text = "0";
-            // Chord of a circle of diameter d at depth tool, e.g. d = 10, tool = 2 gives 2 *
-            // sqrt(20 - 4) = 8. tool must not exceed d, or Math.Sqrt yields NaN.
-            double ramp = 2 * System.Math.Sqrt(d * tool - tool * tool);
+            // Chord of a circle of diameter d at depth tol, e.g. d = 10, tol = 2 gives 2 *
+            // sqrt(20 - 4) = 8. tol must not exceed d, or Math.Sqrt yields NaN.
+            double ramp = 2 * System.Math.Sqrt(d * tol - tol * tol);
             Ramp_depth.Text = Util.DoubleToStr(ramp);
             Ramp_angle.Text = "45";
             // Half of d, e.g. d = 10 gives 5.

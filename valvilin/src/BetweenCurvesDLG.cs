@@ -10,12 +10,12 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             Stock_To_Leave.Text = Util.DoubleToStr(offset);
-            // Chord width 2·√(tool·(d − tool)); e.g. d = 10, tool = 0.5 gives 2·√4.75 ≈ 4.36. It
-            // is NaN when tool is outside 0..d.
-            double stepover = 2.0 * System.Math.Sqrt(d * tool - tool * tool);
+            // Chord width 2·√(tol·(d − tol)); e.g. d = 10, tol = 0.5 gives 2·√4.75 ≈ 4.36. It
+            // is NaN when tol is outside 0..d.
+            double stepover = 2.0 * System.Math.Sqrt(d * tol - tol * tol);
             StepOver.Text = Util.DoubleToStr(stepover);
             Ramp_depth.Text = Util.DoubleToStr(stepover);
             Ramp_angle.Text = "45";

@@ -36,11 +36,11 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
-            // Step-over of a cutter of diameter d for the height tool, as in BetweenCurvesDLG:
-            // 2*sqrt(tool*(d - tool)).
-            StepOver.Text = Util.DoubleToStr(2.0 * Math.Sqrt(d * tool - tool * tool));
+            // Step-over of a cutter of diameter d for the height tol, as in BetweenCurvesDLG:
+            // 2*sqrt(tol*(d - tol)).
+            StepOver.Text = Util.DoubleToStr(2.0 * Math.Sqrt(d * tol - tol * tol));
             Stock_To_Leave.Text = Util.DoubleToStr(offset);
             Safe_Clearance.Text = Util.DoubleToStr(0.5 * d);
             // The reference cutter is the larger one that machined before: a ball of twice the

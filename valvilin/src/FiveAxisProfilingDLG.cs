@@ -44,7 +44,7 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             Depth.Text = Util.DoubleToStr(0.5 * d);
             StepDown.Text = Util.DoubleToStr(0.25 * d);

@@ -36,11 +36,11 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             Stock_To_Leave.Text = Util.DoubleToStr(offset);
             // Offsets of the boundary lie a scallop step-over apart, as in BetweenCurvesDLG.
-            double stepover = 2.0 * Math.Sqrt(d * tool - tool * tool);
+            double stepover = 2.0 * Math.Sqrt(d * tol - tol * tol);
             StepOver.Text = Util.DoubleToStr(stepover);
             Ramp_depth.Text = Util.DoubleToStr(stepover);
             Ramp_angle.Text = "45";

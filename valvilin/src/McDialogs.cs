@@ -257,29 +257,29 @@ namespace valvilin
       SetDialogSettings(P);
     }
     //-------------------------------
-    public static void SetDefaultSettings(double d, double tool, double offset)
+    public static void SetDefaultSettings(double d, double tol, double offset)
     {
       // When PrevCutter is set, the defaults are skipped, so the values already in the dialogs
       // stay in place.
       if (!Mc.Cutter.PrevCutter.same)
       {
-        (MC_Dlgs[(int)mc_dlgs.Roughing].dlg as RoughingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[(int)mc_dlgs.Zlevels].dlg as ZlevelDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[2].dlg as PlanarDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[(int)mc_dlgs.PencilTrace].dlg as PencilTraceDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[(int)mc_dlgs.Profiling].dlg as ProfilingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[(int)mc_dlgs.PocketRaster_2D].dlg as PocketingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[(int)mc_dlgs.Facing_2D].dlg as FacingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[(int)mc_dlgs.Reroughing].dlg as Re_RoughingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[8].dlg as ZlevelReMachiningDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[9].dlg as PlanarReMachiningDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[10].dlg as ContourReMachiningDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[11].dlg as AlongCurvesDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[12].dlg as ProjectCurvesDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[13].dlg as BetweenCurvesDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[14].dlg as FromBoundaryCurvesDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[16].dlg as FiveAxisProfilingDLG).DefaultSettings(d, tool, offset);
-        (MC_Dlgs[(int)mc_dlgs.Profiling_2D].dlg as Profiling2DDLG).DefaultSettings(d, tool, offset);
+        (MC_Dlgs[(int)mc_dlgs.Roughing].dlg as RoughingDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[(int)mc_dlgs.Zlevels].dlg as ZlevelDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[2].dlg as PlanarDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[(int)mc_dlgs.PencilTrace].dlg as PencilTraceDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[(int)mc_dlgs.Profiling].dlg as ProfilingDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[(int)mc_dlgs.PocketRaster_2D].dlg as PocketingDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[(int)mc_dlgs.Facing_2D].dlg as FacingDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[(int)mc_dlgs.Reroughing].dlg as Re_RoughingDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[8].dlg as ZlevelReMachiningDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[9].dlg as PlanarReMachiningDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[10].dlg as ContourReMachiningDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[11].dlg as AlongCurvesDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[12].dlg as ProjectCurvesDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[13].dlg as BetweenCurvesDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[14].dlg as FromBoundaryCurvesDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[16].dlg as FiveAxisProfilingDLG).DefaultSettings(d, tol, offset);
+        (MC_Dlgs[(int)mc_dlgs.Profiling_2D].dlg as Profiling2DDLG).DefaultSettings(d, tol, offset);
         //-------------------------------------
         McDriveSurface.SrfHeight = Mc.Cutter.CurveStep();
         // The drive surface depth is the negated value of Mc.Cutter.fl.

@@ -33,11 +33,11 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             // One pass along the corners; further passes lie a scallop step-over apart.
             Passes.Text = "1";
-            StepOver.Text = Util.DoubleToStr(2.0 * Math.Sqrt(d * tool - tool * tool));
+            StepOver.Text = Util.DoubleToStr(2.0 * Math.Sqrt(d * tol - tol * tol));
             Stock_To_Leave.Text = Util.DoubleToStr(offset);
             Safe_Clearance.Text = Util.DoubleToStr(0.5 * d);
         }

@@ -46,7 +46,7 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             MaterialTop.Text = "0";
             MaterialBottom.Text = "0";

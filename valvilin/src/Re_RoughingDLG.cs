@@ -43,7 +43,7 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
             StepDown.Text = Util.DoubleToStr(0.25 * d);
             StepOver.Text = Util.DoubleToStr(0.5 * d);

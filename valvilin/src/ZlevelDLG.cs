@@ -41,12 +41,12 @@ namespace valvilin
             DarkModeHelper.ApplyRhinoTheme(this);
         }
 
-        public void DefaultSettings(double d, double tool, double offset)
+        public void DefaultSettings(double d, double tol, double offset)
         {
-            // Level distance of a cutter of diameter d for the height tool, as in ProfilingDLG:
-            // 2*sqrt(tool*(d - tool)).
-            StepDown.Text = Util.DoubleToStr(2.0 * Math.Sqrt(d * tool - tool * tool));
-            Scallop.Text = Util.DoubleToStr(tool);
+            // Level distance of a cutter of diameter d for the height tol, as in ProfilingDLG:
+            // 2*sqrt(tol*(d - tol)).
+            StepDown.Text = Util.DoubleToStr(2.0 * Math.Sqrt(d * tol - tol * tol));
+            Scallop.Text = Util.DoubleToStr(tol);
             Stock_To_Leave.Text = Util.DoubleToStr(offset);
             Safe_Clearance.Text = Util.DoubleToStr(0.5 * d);
             Radius.Text = Safe_Clearance.Text;
