@@ -259,7 +259,7 @@ namespace valvilin
     //-------------------------------
     public static void SetDefaultSettings(double d, double tol, double offset)
     {
-      // When PrevCutter is set, the defaults are skipped, so the values already in the dialogs
+      // When PrevCutter.same is set (the previous cutter set again), the defaults are skipped, so the values already in the dialogs
       // stay in place.
       if (!Mc.Cutter.PrevCutter.same)
       {
